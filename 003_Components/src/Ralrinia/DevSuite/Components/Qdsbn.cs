@@ -1,0 +1,51 @@
+using System.Collections;
+
+namespace Ralrinia.DevSuite.Components
+{
+	internal class Qdsbn : System.Collections.IComparer
+	{
+		private Ralrinia.DevSuite.Components.QPartCollection parts;
+		private Ralrinia.DevSuite.Components.IQPart currentPart;
+
+		public Qdsbn(Ralrinia.DevSuite.Components.QPartCollection parts, Ralrinia.DevSuite.Components.IQPart currentPart)
+		{
+			this.parts = parts;
+			this.currentPart = currentPart;
+		}
+
+		/// <summary>
+		/// Sorts by LayoutOrder, then breaks ties by PartIndex.
+		/// </summary>
+		public int Compare(object o1, object o2)
+		{
+			Ralrinia.DevSuite.Components.IQPart p1 = o1 as Ralrinia.DevSuite.Components.IQPart;
+			Ralrinia.DevSuite.Components.IQPart p2 = o2 as Ralrinia.DevSuite.Components.IQPart;
+			if ((p1 == p2))
+			{
+				return 0;
+			}
+			else
+			{
+				// Nulls sort after every non-null part.
+				if ((p1 == null))
+				{
+					return 1;
+				}
+				if ((p2 == null))
+				{
+					return -1;
+				}
+				{
+					if ((p1.LayoutOrder != p2.LayoutOrder))
+					{
+						return p1.LayoutOrder - p2.LayoutOrder;
+					}
+					else
+					{
+						return p1.CalculatedProperties.PartIndex - p2.CalculatedProperties.PartIndex;
+					}
+				}
+			}
+		}
+	}
+}

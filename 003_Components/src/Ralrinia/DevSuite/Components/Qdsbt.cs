@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+
+namespace Ralrinia.DevSuite.Components
+{
+	internal class Qdsbt : Qdsf
+	{
+		public Qdsbt()
+		{
+		}
+
+		/// <summary>
+		/// An explicit Never or Always setting on a tool item decides directly; any other setting,
+		/// or a command that is not a QToolItem, falls back to the base rule.
+		/// </summary>
+		public override bool a(QCommand command, QCommandConfiguration configuration, Control control)
+		{
+			QToolItem qToolItem = command as QToolItem;
+			if (qToolItem != null)
+			{
+				if (qToolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Never)
+				{
+					return false;
+				}
+				if (qToolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Always)
+				{
+					return true;
+				}
+			}
+			return base.a(command, configuration, control);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Ralrinia.DevSuite.Components
+{
+	/// <summary>
+	/// Group of docking-window tab items in which only one is selected at a time.
+	/// </summary>
+	internal class Qdsbz : IQDockingWindowItem
+	{
+		private Qdsce _qdockingWindowItems;
+		
+		public Qdsbz(QDockingWindow[] dockingWindows, QDockingWindow selectedDockingWindow)
+		{
+			bool m = false;
+			_qdockingWindowItems = new Qdsce();
+
+			for (int x = 0; x < dockingWindows.Length; x++)
+			{
+				Qdsbf provider = new Qdsbf(dockingWindows[x], this);
+				_qdockingWindowItems.Add (provider);
+				// Selects the requested window; a null or unmatched request falls back to the
+				// first item.
+				if (selectedDockingWindow != null && dockingWindows[x] == selectedDockingWindow)
+				{
+					provider.Selected = true;
+					m = true;
+				}
+			}
+			
+			if (this.Count > 0 && !m)
+			{
+				this[0].Selected = true;
+			}
+		}
+		
+		public SizeF Measure(Graphics g, Font font, StringFormat format)
+		{
+			float d = 0;
+			float e = 0;
+			for (int i = 0; i < Count; i++)
+			{
+				// Returns the widest and tallest caption among the items, so every tab can use one
+				// size.
+				if (this._qdockingWindowItems[i] is Qdsbf)
+				{
+					Qdsbf provider = this[i] as Qdsbf;
+					SizeF size = g.MeasureString (provider.DockingWindow.Text, font, PointF.Empty, format);
+					if (size.Width > d)
+					{
+						d = size.Width;
+					}
+					if (size.Height > e)
+					{
+						e = size.Height;
+					}
+				}
+			}
+			return new SizeF (d, e);
+		}
+		
+		public Qdsce Items
+		{
+			get { return _qdockingWindowItems; }
+		}
+		
+		public Qdsbf this[int index]
+		{
+			get { return (Qdsbf)Items[index]; }
+		}
+		
+		public bool IsVisible
+		{
+			get { return true; }
+		}
+		
+		bool IQDockingWindowItem.IsVisible
+		{
+			get { return this.IsVisible; }
+		}
+		
+		int IQDockingWindowItem.Count
+		{
+			get { return this.Count; }
+		}
+		
+		public int Count
+		{
+			get { return this.Items.Count; }
+		}
+		
+		/// <summary>
+		/// Deselects all; Qdsbf calls this before selecting itself to keep one selection.
+		/// </summary>
+		public void Clear()
+		{
+			for (int i = 0; i < this.Count; i++)
+			{
+				this[i].Selected = false;
+			}
+		}		
+	}
+}
