@@ -21,7 +21,7 @@ namespace Ralrinia.DevSuite.Components
 		{
 			AssemblyName runtimeAssemblyName = runtimeAssembly.GetName();
 			IsolatedStorageFile isf = null;
-			isf = Qdsi.a(runtimeAssembly);
+			isf = QIsolatedStorageHelper.GetStore(runtimeAssembly);
 			Qdscj ei = GetExpirationData(isf);
 			if (ei == null)
 			{
@@ -33,7 +33,7 @@ namespace Ralrinia.DevSuite.Components
 			}
 			try
 			{
-				Qdsi.a("__QDEVSUITEEXPIRATIONINFO", ei.GetBytes(), isf);
+				QIsolatedStorageHelper.WriteFile("__QDEVSUITEEXPIRATIONINFO", ei.GetBytes(), isf);
 			}
 			finally
 			{
@@ -58,13 +58,13 @@ namespace Ralrinia.DevSuite.Components
 				if (isf == null)
 				{
 					closeIsolatedStorage = true;
-					currentIsf = Qdsi.a(runtimeAssembly);
+					currentIsf = QIsolatedStorageHelper.GetStore(runtimeAssembly);
 				}
 				else
 				{
 					currentIsf = isf;
 				}
-				expirationInformationData = Qdsi.a("__QDEVSUITEEXPIRATIONINFO", currentIsf);
+				expirationInformationData = QIsolatedStorageHelper.ReadFile("__QDEVSUITEEXPIRATIONINFO", currentIsf);
 			}
 			catch
 			{

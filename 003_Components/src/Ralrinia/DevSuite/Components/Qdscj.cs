@@ -104,32 +104,32 @@ namespace Ralrinia.DevSuite.Components
 		{
 			MemoryStream dataStream = new MemoryStream();
 			// The field order here must match Load exactly, since the stream has no field tags.
-			Qdsby.a(formatVersion, dataStream);
-			Qdsby.a(assemblyName, dataStream);
-			Qdsby.a(expirationDate, dataStream);
-			Qdsby.a(originalAssemblyVersion, dataStream);
-			Qdsby.a(creationDate, dataStream);
-			Qdsby.a(lastAssemblyVersion, dataStream);
-			Qdsby.a(lastAccessDate, dataStream);
-			Qdsby.a(accessCount, dataStream);
+			QStreamHelper.Write(formatVersion, dataStream);
+			QStreamHelper.Write(assemblyName, dataStream);
+			QStreamHelper.Write(expirationDate, dataStream);
+			QStreamHelper.Write(originalAssemblyVersion, dataStream);
+			QStreamHelper.Write(creationDate, dataStream);
+			QStreamHelper.Write(lastAssemblyVersion, dataStream);
+			QStreamHelper.Write(lastAccessDate, dataStream);
+			QStreamHelper.Write(accessCount, dataStream);
 			dataStream.Position = 0;
 			byte[] data = new byte[dataStream.Length];
 			dataStream.Read(data, 0, data.Length);
-			return Qdsbr.b().a(data);
+			return QLicenseCrypto.Instance.Encrypt(data);
 		}
 
 		private void Load(byte[] data)
 		{
-			byte[] decryptedData = Qdsbr.b().b(data);
+			byte[] decryptedData = QLicenseCrypto.Instance.Decrypt(data);
 			MemoryStream dataStream = new MemoryStream(decryptedData);
-			formatVersion = Qdsby.h(dataStream);
-			assemblyName = Qdsby.d(dataStream);
-			expirationDate = Qdsby.c(dataStream);
-			originalAssemblyVersion = Qdsby.b(dataStream);
-			creationDate = Qdsby.c(dataStream);
-			lastAssemblyVersion = Qdsby.b(dataStream);
-			lastAccessDate = Qdsby.c(dataStream);
-			accessCount = Qdsby.h(dataStream);
+			formatVersion = QStreamHelper.ReadInt32(dataStream);
+			assemblyName = QStreamHelper.ReadString(dataStream);
+			expirationDate = QStreamHelper.ReadDateTime(dataStream);
+			originalAssemblyVersion = QStreamHelper.ReadVersion(dataStream);
+			creationDate = QStreamHelper.ReadDateTime(dataStream);
+			lastAssemblyVersion = QStreamHelper.ReadVersion(dataStream);
+			lastAccessDate = QStreamHelper.ReadDateTime(dataStream);
+			accessCount = QStreamHelper.ReadInt32(dataStream);
 		}
 	}
 }
