@@ -45,7 +45,7 @@ internal sealed class MyProject
 	[DebuggerHidden()]
 	internal static void Main(string[] args)
 	{
-		Application.SetCompatibleTextRenderingDefault(false);
+		System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
 		MyProject.Application.Run(args);
 	}
 

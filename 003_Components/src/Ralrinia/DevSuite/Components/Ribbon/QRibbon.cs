@@ -204,8 +204,8 @@ namespace Ralrinia.DevSuite.Components.Ribbon
 				if (m_oAppearance.BackgroundStyle == QColorStyle.Metallic)
 				{
 					ColorBlend blend = new ColorBlend();
-					blend.Colors = new Color[] { Color.FromArgb(246, 247, 249), Color.FromArgb(214, 219, 227), Color.FromArgb(188, 195, 206), Color.FromArgb(208, 214, 223), Color.FromArgb(232, 235, 240) };
-					blend.Positions = new float[] { 0f, 0.45f, 0.5f, 0.8f, 1f };
+					blend.Colors = new Color[] { Color.FromArgb(250, 251, 252), Color.FromArgb(218, 222, 229), Color.FromArgb(192, 198, 208), Color.FromArgb(214, 219, 226), Color.FromArgb(236, 238, 242) };
+					blend.Positions = new float[] { 0f, 0.2f, 0.24f, 0.6f, 1f };
 					brush.InterpolationColors = blend;
 				}
 				graphics.FillRectangle(brush, ClientRectangle);

@@ -19,6 +19,7 @@ namespace Ralrinia.DevSuite.Components.Ribbon
 		public QRibbonItem()
 		{
 			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw, true);
+			SetStyle(ControlStyles.Selectable, false);
 			BackColor = Color.Transparent;
 			UpdateWidth();
 		}
