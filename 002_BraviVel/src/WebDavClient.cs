@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+
+namespace BraviVel
+{
+    /// <summary>
+    /// Moves files between the local machine and a folder.
+    /// </summary>
+    public class WebDavClient
+    {
+        /// <summary>
+        /// The drive (as DriveInfo names it) that the WebDAV share is mapped to, or null while
+        /// none is.
+        /// </summary>
+        public static string siDriveLetter;
+
+        /// <summary>
+        /// Copies each dropped file into the folder, under its own name. A file that cannot be
+        /// copied (a folder, or a name already there) is traced and skipped.
+        /// </summary>
+        public static void ScheduleUploadDownload(string folder, Array files)
+        {
+            if (files == null)
+            {
+                return;
+            }
+            string target = LocalClient.ToLocalPath(folder);
+            foreach (string file in files)
+            {
+                try
+                {
+                    File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine(ex.Message);
+                }
+            }
+        }
+    }
+}
