@@ -15,8 +15,9 @@ namespace BraviVel
         public static string siDriveLetter;
 
         /// <summary>
-        /// Copies each dropped file into the folder, under its own name. A file that cannot be
-        /// copied (a folder, or a name already there) is traced and skipped.
+        /// Copies each dropped file into the folder, under its own name; both read "\" as the
+        /// directory separator. A file that cannot be copied (a folder, or a name already there)
+        /// is traced and skipped.
         /// </summary>
         public static void ScheduleUploadDownload(string folder, Array files)
         {
@@ -29,7 +30,8 @@ namespace BraviVel
             {
                 try
                 {
-                    File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+                    string source = LocalClient.ToLocalPath(file);
+                    File.Copy(source, Path.Combine(target, Path.GetFileName(source)));
                 }
                 catch (Exception ex)
                 {

@@ -28,6 +28,7 @@ namespace Ralrinia.DevSuite.Components
 			Padding = new Padding(0, CaptionHeight, 0, 0);
 			BackColor = m_oColorScheme.DockingWindowBackground1.Current;
 			m_oColorScheme.ColorsChanged += new EventHandler(ColorScheme_ColorsChanged);
+			m_oToolTip.ShowAlways = true;
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
