@@ -12,14 +12,14 @@ namespace RTE.Tests
 {
     public class Form1Tests
     {
-        private static Form1 Start()
+        internal static Form1 Start()
         {
             Form1 form = MyProject.Forms.Form1;
             Ui.Show(form);
             return form;
         }
 
-        private static void PressButton(Form dialog, string text)
+        internal static void PressButton(Form dialog, string text)
         {
             Ui.Find<Button>(dialog, b => b.Text == text).PerformClick();
         }
@@ -31,7 +31,7 @@ namespace RTE.Tests
             PressButton(dialog, button);
         }
 
-        private static void ClickTab(Form1 form, QRibbonPage page)
+        internal static void ClickTab(Form1 form, QRibbonPage page)
         {
             Ui.Click(form.QRibbon1, Ui.Centre(form.QRibbon1.GetTabBounds(page)));
         }
