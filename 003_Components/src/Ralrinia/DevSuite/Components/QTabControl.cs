@@ -28,22 +28,31 @@ namespace Ralrinia.DevSuite.Components
 		}
 
 		/// <summary>
-		/// The page shown below the buttons. It may be set before the page is added.
+		/// The page shown below the buttons; setting another page shows it and raises its
+		/// Activated. It may be set before the page is added.
 		/// </summary>
 		public QTabPage ActiveTabPage
 		{
 			get { return m_oActiveTabPage; }
 			set
 			{
+				if (m_oActiveTabPage == value)
+				{
+					return;
+				}
 				m_oActiveTabPage = value;
 				ShowActiveTabPage();
+				if (value != null)
+				{
+					value.OnActivated(EventArgs.Empty);
+				}
 			}
 		}
 
 		/// <summary>
 		/// The pages in button order.
 		/// </summary>
-		protected List<QTabPage> TabPages
+		private List<QTabPage> TabPages
 		{
 			get
 			{
@@ -60,9 +69,12 @@ namespace Ralrinia.DevSuite.Components
 			}
 		}
 
+		/// <summary>
+		/// Where the pages go: below the buttons.
+		/// </summary>
 		public override Rectangle DisplayRectangle
 		{
-			get { return new Rectangle(0, ButtonRowHeight, Width, Math.Max(0, Height - ButtonRowHeight)); }
+			get { return new Rectangle(0, ButtonRowHeight, Math.Max(0, Width - 2), Math.Max(0, Height - ButtonRowHeight - 2)); }
 		}
 
 		public void BeginInit()
@@ -93,7 +105,10 @@ namespace Ralrinia.DevSuite.Components
 		protected override void OnControlAdded(ControlEventArgs e)
 		{
 			base.OnControlAdded(e);
-			ShowActiveTabPage();
+			if (e.Control is QTabPage)
+			{
+				ShowActiveTabPage();
+			}
 		}
 
 		protected override void OnLayout(LayoutEventArgs levent)
@@ -105,15 +120,18 @@ namespace Ralrinia.DevSuite.Components
 			base.OnLayout(levent);
 		}
 
-		private Rectangle GetButtonBounds(Graphics graphics, List<QTabPage> pages, int index)
+		/// <summary>
+		/// The bounds of the page's button.
+		/// </summary>
+		internal Rectangle GetTabBounds(QTabPage page)
 		{
-			int x = 2;
-			for (int i = 0; i <= index; i++)
+			int x = 6;
+			foreach (QTabPage tabPage in TabPages)
 			{
-				int width = (int)graphics.MeasureString(pages[i].Text, Font).Width + 16;
-				if (i == index)
+				int width = TextRenderer.MeasureText(tabPage.Text, Font).Width + 20;
+				if (tabPage == page)
 				{
-					return new Rectangle(x, 4, width, ButtonRowHeight - 4);
+					return new Rectangle(x, 7, width, ButtonRowHeight - 7);
 				}
 				x += width + 2;
 			}
@@ -122,30 +140,34 @@ namespace Ralrinia.DevSuite.Components
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			e.Graphics.Clear(BackColor);
-			List<QTabPage> pages = TabPages;
-			for (int i = 0; i < pages.Count; i++)
+			foreach (QTabPage page in TabPages)
 			{
-				Rectangle bounds = GetButtonBounds(e.Graphics, pages, i);
-				e.Graphics.FillRectangle(pages[i] == m_oActiveTabPage ? SystemBrushes.Window : SystemBrushes.ControlLight, bounds);
-				e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height);
-				TextRenderer.DrawText(e.Graphics, pages[i].Text, Font, bounds, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+				Rectangle tab = GetTabBounds(page);
+				if (page == m_oActiveTabPage)
+				{
+					e.Graphics.FillRectangle(Brushes.White, tab.X, tab.Y, tab.Width, tab.Height + 1);
+					using (Pen pen = new Pen(Color.FromArgb(150, 164, 186)))
+					{
+						e.Graphics.DrawLines(pen, new Point[] { new Point(tab.Left, tab.Bottom), tab.Location, new Point(tab.Right, tab.Top), new Point(tab.Right, tab.Bottom) });
+					}
+				}
+				TextRenderer.DrawText(e.Graphics, page.Text, Font, tab, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 			}
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
-			List<QTabPage> pages = TabPages;
-			using (Graphics graphics = CreateGraphics())
+			if (e.Button != MouseButtons.Left)
 			{
-				for (int i = 0; i < pages.Count; i++)
+				return;
+			}
+			foreach (QTabPage page in TabPages)
+			{
+				if (GetTabBounds(page).Contains(e.Location))
 				{
-					if (GetButtonBounds(graphics, pages, i).Contains(e.Location))
-					{
-						ActiveTabPage = pages[i];
-						return;
-					}
+					ActiveTabPage = page;
+					return;
 				}
 			}
 		}
@@ -159,6 +181,11 @@ namespace Ralrinia.DevSuite.Components
 		private int m_iButtonOrder;
 		private Guid m_oPersistGuid = Guid.NewGuid();
 
+		/// <summary>
+		/// Raised when the page becomes its tab control's active page.
+		/// </summary>
+		public event EventHandler Activated;
+
 		public int ButtonOrder
 		{
 			get { return m_iButtonOrder; }
@@ -169,6 +196,14 @@ namespace Ralrinia.DevSuite.Components
 		{
 			get { return m_oPersistGuid; }
 			set { m_oPersistGuid = value; }
+		}
+
+		protected internal virtual void OnActivated(EventArgs e)
+		{
+			if (Activated != null)
+			{
+				Activated(this, e);
+			}
 		}
 	}
 }

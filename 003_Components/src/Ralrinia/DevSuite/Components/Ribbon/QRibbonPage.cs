@@ -9,50 +9,18 @@ namespace Ralrinia.DevSuite.Components.Ribbon
 	/// <summary>
 	/// A page of a ribbon: its panels left to right, shown while its tab is the active one.
 	/// </summary>
-	public class QRibbonPage : Control, ISupportInitialize
+	public class QRibbonPage : QTabPage, ISupportInitialize
 	{
-		private int m_iButtonOrder;
-		private Guid m_oPersistGuid;
 		private bool m_bWrapTabAround;
-
-		/// <summary>
-		/// Raised when the page becomes the ribbon's active page.
-		/// </summary>
-		public event EventHandler Activated;
 
 		public QRibbonPage()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
 		}
 
-		/// <summary>
-		/// The place of the page's tab in the ribbon's row of tabs.
-		/// </summary>
-		public int ButtonOrder
-		{
-			get { return m_iButtonOrder; }
-			set
-			{
-				m_iButtonOrder = value;
-				if (Parent != null)
-				{
-					Parent.Invalidate();
-				}
-			}
-		}
-
 		public Control.ControlCollection Items
 		{
 			get { return Controls; }
-		}
-
-		/// <summary>
-		/// Identifies the page when its layout is persisted.
-		/// </summary>
-		public Guid PersistGuid
-		{
-			get { return m_oPersistGuid; }
-			set { m_oPersistGuid = value; }
 		}
 
 		/// <summary>
@@ -70,23 +38,6 @@ namespace Ralrinia.DevSuite.Components.Ribbon
 
 		public void EndInit()
 		{
-		}
-
-		internal void RaiseActivated()
-		{
-			if (Activated != null)
-			{
-				Activated(this, EventArgs.Empty);
-			}
-		}
-
-		protected override void OnTextChanged(EventArgs e)
-		{
-			base.OnTextChanged(e);
-			if (Parent != null)
-			{
-				Parent.Invalidate();
-			}
 		}
 
 		protected override void OnLayout(LayoutEventArgs e)
