@@ -167,6 +167,21 @@ namespace RTE.Tests
         }
 
         [Fact]
+        public void CaptionButtonsMaximizeRestoreAndMinimizeTheWindow()
+        {
+            using (Form1 form = Start())
+            {
+                QRibbonCaption caption = form.QRibbonCaption1;
+                foreach (FormWindowState state in new[] { FormWindowState.Maximized, FormWindowState.Normal, FormWindowState.Minimized })
+                {
+                    QRibbonCaption.CaptionButton button = state == FormWindowState.Minimized ? QRibbonCaption.CaptionButton.Minimize : QRibbonCaption.CaptionButton.Maximize;
+                    Ui.Click(caption, Ui.Centre(caption.GetButtonBounds(button)));
+                    Assert.Equal(state, form.WindowState);
+                }
+            }
+        }
+
+        [Fact]
         public void CaptionDragMovesTheWindow_AndCloseEndsTheProgram()
         {
             Form1 form = null;
