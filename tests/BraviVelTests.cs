@@ -123,21 +123,14 @@ namespace RTE.Tests
         [Fact]
         public void FileCreatedInTheWatchedFolderAppearsAfterRefresh()
         {
-            panel.currentFolder = "C:";
-            File.WriteAllText("C:/" + name + ".txt", "");
-            try
+            panel.currentFolder = @"C:\" + name;
+            File.WriteAllText("C:/" + name + "/new.txt", "");
+            for (int i = 0; i < 100 && !Texts().Contains("new.txt"); i++)
             {
-                for (int i = 0; i < 100 && !Texts().Contains(name + ".txt"); i++)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    Application.DoEvents();
-                }
-                Assert.Contains(name + ".txt", Texts());
+                System.Threading.Thread.Sleep(50);
+                Application.DoEvents();
             }
-            finally
-            {
-                File.Delete("C:/" + name + ".txt");
-            }
+            Assert.Contains("new.txt", Texts());
         }
     }
 }

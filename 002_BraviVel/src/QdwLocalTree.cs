@@ -372,8 +372,10 @@ namespace BraviVel
             }
         }
         /// <summary>
-        /// Turns a logical path into a file-system path by removing a single leading backslash, so
-        /// "\D:\Temp" becomes "D:\Temp". Null returns null, and "\" becomes an empty string.
+        /// Turns a logical path into a file-system path by removing a single leading backslash and
+        /// giving the rest in the local form (LocalClient.ToLocalPath), so "\D:\Temp" becomes
+        /// "D:\Temp" on Windows and "\/\tmp\a" becomes "/tmp/a" where "/" is the separator. Null
+        /// returns null, and "\" becomes an empty string.
         /// </summary>
         public string LogicalPath2Physical(string path)
         {
@@ -383,9 +385,9 @@ namespace BraviVel
             }
             if (path.StartsWith(@"\"))    // trim off the leading '\'!
             {
-                return path.Substring(1);
+                return LocalClient.ToLocalPath(path.Substring(1));
             }
-            return path;
+            return LocalClient.ToLocalPath(path);
         }
 
         /// <summary>
