@@ -559,13 +559,10 @@ internal class Qdsb : Qdsc1
                 ((QMenuItem[]) lines[line])[slot] = item;
                 y = y + item.OuterBounds.Height;
                 slot = slot + 1;
-                // This runs for every later item once an overflow index is set. It assumes
-                // item.Control is not null, and it sets Visible on the Control directly instead of
-                // setting ForceInvisibility.
-                if (paintParams.ai() >= 0 && this.a().c(item, configuration, control))
-                {
-                    item.Control.Visible = false;
-                }
+                // Once an overflow index has been recorded, every later item is tested with
+                // this.a().c, and ForceInvisibility is set or cleared from the result. Before that
+                // point, ForceInvisibility is always cleared.
+                item.ForceInvisibility = paintParams.ai() >= 0 && this.a().c(item, configuration, control);
             }
             else
             {
@@ -1042,15 +1039,16 @@ internal class Qdsb : Qdsc1
         base.b(bounds, appearance, colorScheme, paintParameters, configuration, control, graphics);
         bool firstButtonVisible = (paintParams.j()&Qdsaa.e) == Qdsaa.e;
         bool secondButtonVisible = (paintParams.j()&Qdsaa.c) == Qdsaa.c;
+        bool endAreaVisible = (paintParams.j()&Qdsaa.d) == Qdsaa.d;
         bool gripVisible = (paintParams.j()&Qdsaa.b) == Qdsaa.b;
         // The vertical painter uses a flipped copy of the appearance, so gradients run across the
         // bar.
         Qdsy rotatedAppearance = new Qdsy(appearance);
         rotatedAppearance.h();
         System.Drawing.Rectangle backgroundBounds;
-        // The vertical bar draws its end strip only when the second button is visible, not when an
-        // end-area flag is set.
-        if (secondButtonVisible)
+        // As the horizontal bar, the vertical bar draws its end strip when the end-area flag is
+        // set.
+        if (endAreaVisible)
         {
             int endHeight = System.Math.Min(bounds.Height, paintParams.o() + paintParams.r());
             System.Drawing.Rectangle endBounds = new System.Drawing.Rectangle(bounds.Left, bounds.Bottom - endHeight, bounds.Width, endHeight);

@@ -421,6 +421,7 @@ internal class Qdsbg : Qdsc1 {
                     childItemsImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(item.UsedConfiguration.UsedHasChildItemsMask, System.Drawing.Color.Empty, System.Drawing.Color.FromArgb(255, 0, 0), textColor);
                 }
                 graphics.DrawImage(childItemsImage, item.ContentsRectangleToParent(item.HasChildItemsBounds));
+                childItemsImage.Dispose();
             }
         }
 
@@ -433,14 +434,14 @@ internal class Qdsbg : Qdsc1 {
                         continue;
                     }
                     Ralrinia.DevSuite.Components.QCommandPaintOptions childOptions = Ralrinia.DevSuite.Components.QCommandPaintOptions.None;
-                    if (item.MenuItems[i] == explorerBar.ExpandedItem) {
+                    if (explorerBar != null && item.MenuItems[i] == explorerBar.ExpandedItem) {
                         childOptions |= Ralrinia.DevSuite.Components.QCommandPaintOptions.Expanded;
                     }
                     // Information-only items never show as pressed or hot.
-                    if (item.MenuItems[i] == explorerBar.MouseDownItem && !item.MenuItems[i].IsInformationOnly) {
+                    if (explorerBar != null && item.MenuItems[i] == explorerBar.MouseDownItem && !item.MenuItems[i].IsInformationOnly) {
                         childOptions |= Ralrinia.DevSuite.Components.QCommandPaintOptions.Pressed;
                     }
-                    if (item.MenuItems[i] == explorerBar.HotItem && !item.MenuItems[i].IsInformationOnly) {
+                    if (explorerBar != null && item.MenuItems[i] == explorerBar.HotItem && !item.MenuItems[i].IsInformationOnly) {
                         childOptions |= Ralrinia.DevSuite.Components.QCommandPaintOptions.Hot;
                     }
                     // Children are always painted with paintInMotion false. The bitmap exclusion
@@ -473,6 +474,7 @@ internal class Qdsbg : Qdsc1 {
                 System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(item.DepersonalizeItemBounds.Left + paintParams.g().ItemPadding.Left, item.DepersonalizeItemBounds.Top + paintParams.g().ItemPadding.Top, item.DepersonalizeItemBounds.Width - paintParams.g().ItemPadding.Horizontal, item.DepersonalizeItemBounds.Height - paintParams.g().ItemPadding.Vertical);
                 System.Drawing.Image image = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(paintParams.ac().UsedDepersonalizeMenuMask, paintParams.k(), System.Drawing.Color.FromArgb(255, 0, 0), paintParams.ae());
                 Ralrinia.DevSuite.Components.QControlPaint.DrawImage(image, Ralrinia.DevSuite.Components.QImageAlign.Centered, rectangle, graphics);
+                image.Dispose();
             }
         }
 

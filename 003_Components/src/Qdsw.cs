@@ -422,9 +422,12 @@ internal partial class Qdsw
 			if (image != null)
 			{
 				bounds = owner.n().ButtonPadding.InflateRectangleWithPadding(bounds, false, dockStyle);
-				// The image area is shrunk by padding and then by the shape's content inset;
-				// qShape is assumed non-null here.
-				bounds = qShape.InflateRectangle(bounds, false, dockStyle);
+				// The image area is shrunk by padding and then by the shape's content inset, where
+				// there is a shape.
+				if (qShape != null)
+				{
+					bounds = qShape.InflateRectangle(bounds, false, dockStyle);
+				}
 				Rectangle imageBounds = QMath.AlignElement(image.Size, ContentAlignment.MiddleCenter, bounds, true);
 				QControlPaint.DrawImage(graphics, image, Color.Red, itemColorSet.Foreground, imageBounds);
 			}
@@ -624,8 +627,8 @@ internal partial class Qdsw
 
 	/// <summary>
 	/// Converts a thumb edge coordinate to a scroll offset, the inverse of the thumb placement in
-	/// c(). A point equal to the thumb's current edge returns the current offset unchanged.
-	/// trackRange is zero when the thumb fills the track, which makes the division fail.
+	/// c(). A point equal to the thumb's current edge returns the current offset unchanged, and so
+	/// does any point while the thumb fills the track (trackRange is zero).
 	/// </summary>
 	private int GetScrollPosition(int position)
 	{
@@ -638,7 +641,7 @@ internal partial class Qdsw
 		case DockStyle.Bottom:
 			scrollRange = owner.l().Width - owner.k().Width;
 			trackRange = trackArea.Width - trackButton.Bounds.Width;
-			if (trackButton.Bounds.X == position)
+			if (trackButton.Bounds.X == position || trackRange == 0)
 			{
 				return owner.g().X;
 			}
@@ -648,7 +651,7 @@ internal partial class Qdsw
 		case DockStyle.Right:
 			scrollRange = owner.l().Height - owner.k().Height;
 			trackRange = trackArea.Height - trackButton.Bounds.Height;
-			if (trackButton.Bounds.Y == position)
+			if (trackButton.Bounds.Y == position || trackRange == 0)
 			{
 				return owner.g().Y;
 			}

@@ -308,6 +308,10 @@ internal class Qdsz
 					image = QControlPaint.CreateColorizedImage(this.Configuration.UsedCustomMdiRestoreButtonMask, Color.Empty, Color.FromArgb(255, 0, 0), this.MainMenu.ColorScheme.MenuText);
 				}
 				QControlPaint.DrawImage(image, QImageAlign.Centered, this.Bounds, this.Size, graphics);
+				if (image != null)
+				{
+					image.Dispose();
+				}
 			}
 		}
 	}

@@ -266,10 +266,9 @@ namespace Ralrinia.DevSuite.Components
 						{
 							QSpacing iconSpacing = this.GetIconSpacing(qMenuItem, configuration, control);
 							width += iconSpacing.Before;
-							// configuration is dereferenced here without a null check. This is
-							// reached only when IsIconVisible is true, which for a menu item with
-							// an icon also holds when configuration is null.
-							Size iconSize = qMenuItem.CalculateIconSizes(configuration.IconSize);
+							// IsIconVisible also holds for a menu item with an icon when
+							// configuration is null; the icon then keeps its own size.
+							Size iconSize = qMenuItem.CalculateIconSizes(configuration != null ? configuration.IconSize : qMenuItem.UsedIcon.Size);
 							qMenuItem.l(new Rectangle(width, 0, iconSize.Width, iconSize.Height));
 							height = Math.Max(height, iconSize.Height);
 							width += qMenuItem.IconBounds.Width + iconSpacing.After;
@@ -310,7 +309,7 @@ namespace Ralrinia.DevSuite.Components
 						{
 							QSpacing hasChildItemsSpacing = this.GetHasChildItemsSpacing(qMenuItem, configuration, control);
 							width += hasChildItemsSpacing.Before;
-							Size hasChildItemsSize = configuration.UsedHasChildItemsMask.Size;
+							Size hasChildItemsSize = configuration != null ? configuration.UsedHasChildItemsMask.Size : Size.Empty;
 							qMenuItem.g(new Rectangle(width, 0, hasChildItemsSize.Width, hasChildItemsSize.Height));
 							height = Math.Max(height, hasChildItemsSize.Height);
 							width += qMenuItem.HasChildItemsBounds.Width + hasChildItemsSpacing.After;
@@ -334,7 +333,7 @@ namespace Ralrinia.DevSuite.Components
 					// apply the same minimum to their height instead, after all parts are placed.
 					if (!qMenuItem.OrientationForFlow)
 					{
-						width = checked(configuration.MinimumItemHeight);
+						width = checked(configuration != null ? configuration.MinimumItemHeight : 0);
 					}
 					if (!qMenuItem.IsSeparator)
 					{
@@ -342,7 +341,7 @@ namespace Ralrinia.DevSuite.Components
 						{
 							QSpacing iconSpacing = this.GetIconSpacing(qMenuItem, configuration, control);
 							height += iconSpacing.Before;
-							Size iconSize = qMenuItem.CalculateIconSizes(configuration.IconSize);
+							Size iconSize = qMenuItem.CalculateIconSizes(configuration != null ? configuration.IconSize : qMenuItem.UsedIcon.Size);
 							qMenuItem.l(new Rectangle(0, height, iconSize.Width, iconSize.Height));
 							width = Math.Max(width, iconSize.Width);
 							height += qMenuItem.IconBounds.Height + iconSpacing.After;
@@ -379,7 +378,7 @@ namespace Ralrinia.DevSuite.Components
 						if (this.IsHasChildItemsVisible(qMenuItem, configuration, control))
 						{
 							QSpacing hasChildItemsSpacing = this.GetHasChildItemsSpacing(qMenuItem, configuration, control);
-							Size hasChildItemsSize = configuration.UsedHasChildItemsMask.Size;
+							Size hasChildItemsSize = configuration != null ? configuration.UsedHasChildItemsMask.Size : Size.Empty;
 							// On a QToolBar or QExplorerBar the arrow sits beside the stacked
 							// parts rather than below them. Its width is added to the item width,
 							// and the height is only raised to fit it. In plain menus the arrow is
@@ -396,12 +395,12 @@ namespace Ralrinia.DevSuite.Components
 								height += hasChildItemsSpacing.Before;
 								qMenuItem.g(new Rectangle(0, height, hasChildItemsSize.Width, hasChildItemsSize.Height));
 								width = Math.Max(width, hasChildItemsSize.Width);
-								height += qMenuItem.HasChildItemsBounds.Width + hasChildItemsSpacing.After;
+								height += qMenuItem.HasChildItemsBounds.Height + hasChildItemsSpacing.After;
 							}
 						}
 						if (qMenuItem.OrientationForFlow)
 						{
-							height = Math.Max(height, configuration.MinimumItemHeight);
+							height = Math.Max(height, configuration != null ? configuration.MinimumItemHeight : 0);
 						}
 					}
 					else if (qFloatingMenu != null)

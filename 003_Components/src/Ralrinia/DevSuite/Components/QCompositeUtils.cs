@@ -690,7 +690,7 @@ namespace Ralrinia.DevSuite.Components
 			IQMouseHandler mouseHandler = part as IQMouseHandler;
 			// Called before the pressed state is checked, so every mouse handler in the tree sees
 			// the mouse up.
-			bool mouseClick = mouseHandler != null ? cc.HandleMouseUp(e) : true;
+			bool mouseClick = mouseHandler != null ? mouseHandler.HandleMouseUp(e) : true;
 
 			if (itemStatesInterface != null)
 			{
@@ -804,7 +804,7 @@ namespace Ralrinia.DevSuite.Components
 
 			if (mouseHandler != null)
 			{
-				cc.HandleMouseMove(e);
+				mouseHandler.HandleMouseMove(e);
 			}
 
 			if (part.ContentObject is IQPartCollection)

@@ -36,8 +36,9 @@ namespace  Ralrinia.DevSuite.Components
         
         public void ResetIcon()
             {
-            // ActualIcon falls back to the default icon after this.
-            this.icon = null;
+            // As assigning null: ActualIcon falls back to the default icon after this, and the
+            // resource link and the cached size are cleared.
+            this.Icon = null;
             }
 
         public System.Drawing.Icon Icon

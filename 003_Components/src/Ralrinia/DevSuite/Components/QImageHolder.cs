@@ -35,7 +35,8 @@ namespace  Ralrinia.DevSuite.Components
         
         public void ResetImage()
             {
-            this.image = null;
+            // As assigning null, which also clears the resource link.
+            this.Image = null;
             }
 
         public System.Drawing.Image Image

@@ -149,7 +149,7 @@ namespace  Ralrinia.DevSuite.Components
                     {
                     // For WH_KEYBOARD, wParam is the virtual key and bit 31 of lParam is the
                     // transition state. In the high word that is 0x8000, set on key up.
-                    int state = QWin32Helper.HiWord((int)lParam);
+                    int state = QWin32Helper.HiWord(unchecked((int)lParam.ToInt64()));
                     
                     bool isKeyUp = ((state & KEY_TRANSITION_FLAG) == KEY_TRANSITION_FLAG);
                     

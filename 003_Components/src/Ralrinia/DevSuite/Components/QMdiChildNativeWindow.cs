@@ -73,8 +73,8 @@ namespace Ralrinia.DevSuite.Components
 
         private void HandleCreated(object sender, EventArgs e)
         {
-            // After handle re-creation the child is registered again. AddMenuChild ignores it if
-            // it is still listed.
+            // After handle re-creation this wrapper is still listed, so AddMenuChild ignores the
+            // child and this wrapper takes the new handle.
             this.m_mdiMenuMergeCollection.AddMenuChild(this.m_menuChild);
 
             this.AssignHandle(this.m_menuChild.Handle);
@@ -82,9 +82,12 @@ namespace Ralrinia.DevSuite.Components
 
         private void HandleDestroyed(object sender, EventArgs e)
         {
-            // The wrapper leaves the collection before releasing its handle, so FindMenuChild no
-            // longer returns it.
-            this.m_mdiMenuMergeCollection.RemoveMenuChild(this);
+            // Unless the handle is being re-created, the wrapper leaves the collection before
+            // releasing its handle, so FindMenuChild no longer returns it.
+            if (!this.m_menuChild.RecreatingHandle)
+            {
+                this.m_mdiMenuMergeCollection.RemoveMenuChild(this);
+            }
 
             this.ReleaseHandle();
         }

@@ -114,6 +114,7 @@ namespace Ralrinia.DevSuite.Components
 					}
 
 					this.m_mdiClientWindow.ReleaseHandle();
+					this.m_mdiClientWindow = null;
 				}
 
 				if (ctrl != null)

@@ -63,7 +63,7 @@ namespace Ralrinia.DevSuite.Components
 
                 case WM_ACTIVATE:
                     {
-                        int activation = (int)m.WParam;
+                        int activation = m.WParam.ToInt32() & 0xFFFF;
 
                         if (activation == WA_INACTIVE)
                         {

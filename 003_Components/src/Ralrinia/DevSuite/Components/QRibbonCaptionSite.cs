@@ -143,7 +143,7 @@ namespace Ralrinia.DevSuite.Components
                         base.WndProc(ref m);
                         return;
                     }
-                    Point screen = new Point(m.LParam.ToInt32());
+                    Point screen = new Point(unchecked((int)m.LParam.ToInt64()));
                     Point client = this._caption.PointToClient(screen);
                     if (_caption.ClientRectangle.Contains(client))
                     {
@@ -161,7 +161,7 @@ namespace Ralrinia.DevSuite.Components
                 }
                 else if (_enableDwm == false && m.Msg == 6)
                 {
-                    int activation = (int)m.WParam;
+                    int activation = m.WParam.ToInt32() & 0xFFFF;
                     _caption.Active = (activation == 1 || activation == 2);
                 }
                 else if (m.Msg == 5)

@@ -15,6 +15,19 @@ namespace Ralrinia.DevSuite.Components
             }
         }
 
+        // A stream may return fewer bytes than asked for while more are still to come, so this
+        // reads until the array is full or the stream ends, and returns the count read.
+        private static int Read(Stream stream, byte[] array)
+        {
+            int total = 0;
+            int num;
+            while (total < array.Length && (num = stream.Read(array, total, array.Length - total)) > 0)
+            {
+                total += num;
+            }
+            return total;
+        }
+
         public static void Write(int value, Stream stream)
         {
             stream.Write(BitConverter.GetBytes(value), 0, Marshal.SizeOf(value));
@@ -23,7 +36,7 @@ namespace Ralrinia.DevSuite.Components
         public static int ReadInt32(Stream stream)
         {
             byte[] array = new byte[Marshal.SizeOf(typeof(int))];
-            int num = stream.Read(array, 0, array.Length);
+            int num = QStreamHelper.Read(stream, array);
             QStreamHelper.EnsureRead(num, array.Length);
             return BitConverter.ToInt32(array, 0);
         }
@@ -36,7 +49,7 @@ namespace Ralrinia.DevSuite.Components
         public static long ReadInt64(Stream stream)
         {
             byte[] array = new byte[Marshal.SizeOf(typeof(long))];
-            int num = stream.Read(array, 0, array.Length);
+            int num = QStreamHelper.Read(stream, array);
             QStreamHelper.EnsureRead(num, array.Length);
             return BitConverter.ToInt64(array, 0);
         }
@@ -49,7 +62,7 @@ namespace Ralrinia.DevSuite.Components
         public static bool ReadBoolean(Stream stream)
         {
             byte[] array = new byte[1];
-            int num = stream.Read(array, 0, array.Length);
+            int num = QStreamHelper.Read(stream, array);
             QStreamHelper.EnsureRead(num, array.Length);
             return BitConverter.ToBoolean(array, 0);
         }
@@ -74,7 +87,7 @@ namespace Ralrinia.DevSuite.Components
             byte[] array = new byte[num];
             if (num > 0)
             {
-                int num2 = stream.Read(array, 0, array.Length);
+                int num2 = QStreamHelper.Read(stream, array);
                 QStreamHelper.EnsureRead(num2, array.Length);
             }
             return array;
@@ -142,7 +155,7 @@ namespace Ralrinia.DevSuite.Components
         public static Guid ReadGuid(Stream stream)
         {
             byte[] array = new byte[16];
-            int num = stream.Read(array, 0, array.Length);
+            int num = QStreamHelper.Read(stream, array);
             QStreamHelper.EnsureRead(num, array.Length);
             return new Guid(array);
         }

@@ -654,7 +654,7 @@ namespace Ralrinia.DevSuite.Components {
 						fitWidth -= (this.ToolBarHost.Horizontal
 							? toolBarA.MinimumSize.Width
 							: toolBarA.MinimumSize.Height)
-							- this.ToolBarHost.ToolBarMargin.Horizontal;
+							+ this.ToolBarHost.ToolBarMargin.Horizontal;
 
 						num--;
 					}

@@ -15,6 +15,7 @@ namespace Ralrinia.DevSuite.Components
 		private int interval;
 		private IntPtr timerHandle = IntPtr.Zero;
 		private QWeakReferenceCollection targets = null;
+		private QTimerProc callback = null;
 
 		public QWeakTimerContainer(int interval)
 		{
@@ -64,6 +65,10 @@ namespace Ralrinia.DevSuite.Components
 					if (client == null)
 						continue;
 					client.OnWeakTimerEvent(this);
+					// A client that unregistered in its handler, itself or one before it, moved
+					// the next client into this place.
+					if (i < this.targets.Count && this.targets[i].Target != client)
+						--i;
 				}
 			}
 		}
@@ -86,11 +91,11 @@ namespace Ralrinia.DevSuite.Components
 		{
 			if (this.timerHandle != IntPtr.Zero)
 				this.InternalDisableTimer();
-			QTimerProc callback = new QTimerProc(this.TimerProc);		
-			// To make sure this does not get collected
-			GCHandle.Alloc(callback);
+			// The field keeps the callback from being collected while the timer can call it,
+			// without rooting this container, so the finalizer can still kill the timer.
+			this.callback = new QTimerProc(this.TimerProc);
 			// With a null window handle SetTimer returns a new id, which KillTimer needs later.
-			this.timerHandle = NativeMethods.SetTimer(IntPtr.Zero, IntPtr.Zero, (uint)this.interval, callback);
+			this.timerHandle = NativeMethods.SetTimer(IntPtr.Zero, IntPtr.Zero, (uint)this.interval, this.callback);
 		}
 		private void InternalDisableTimer()
 		{

@@ -109,11 +109,12 @@ namespace Ralrinia.DevSuite.Components
 			public void Remove (Qdscp q)
 			{
 				_qdelegates.Remove (q);
-				// The last listener leaving unhooks the control events and drops the container
-				// from the registry.
+				// The last listener leaving unhooks the control events and the window, and drops
+				// the container from the registry.
 				if (_qdelegates.Count == 0)
 				{
 					_qkeyedDelegates.Dispose ();
+					ReleaseHandle ();
 					Qdsco.RemoveAssignedControl (this);
 				}
 			}

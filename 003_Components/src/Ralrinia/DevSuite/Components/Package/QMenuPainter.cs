@@ -421,8 +421,9 @@ namespace Ralrinia.DevSuite.Components.Package
 			// Create the actual temp background
 			Image backgroundImage = QControlPaint.CreateColorizedImage(configuration.UsedDepersonalizeMenuMask, paintParams.DepersonalizeBackgroundColor, Color.FromArgb(255, 0, 0), paintParams.DepersonalizeImageColor);
 			// The mask is colorized for each paint call into a new image that holds the current
-			// colours.
+			// colours, and that image is disposed once drawn.
 			QControlPaint.DrawImage(backgroundImage, QImageAlign.Centered, buttonRectangle, a_graphics);
+			backgroundImage.Dispose();
 		}
 		
 		public override void PaintBackground(Rectangle a_bounds, QAppearanceBase a_appearanceInput, QColorSchemeBase a_colorInput, QPainterParameters a_painterParameters, QCommandConfiguration a_configuration, Control a_ownerControl, Graphics a_graphics)
@@ -618,6 +619,7 @@ namespace Ralrinia.DevSuite.Components.Package
 				}
 				
 				a_graphics.DrawImage(submenuIndicatorImage, menuItem.ContentsRectangleToParent(menuItem.HasChildItemsBounds));
+				submenuIndicatorImage.Dispose();
 			}
 
 			// Dispose the brush when needed
