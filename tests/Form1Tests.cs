@@ -106,6 +106,23 @@ namespace RTE.Tests
         }
 
         [Fact]
+        public void SaveToAPlaceThatCannotBeWrittenShowsTheError()
+        {
+            using (Form1 form = Start())
+            {
+                Form box = null;
+                Ui.AnswerNextDialog(dialog =>
+                {
+                    Ui.AnswerNextDialog(shown => { box = shown; PressButton(shown, "OK"); });
+                    ChooseFile(dialog, "/proc/rte-denied.txt", "Save");
+                });
+                Ui.Click(form.QRibbonItem4);
+                Assert.Equal("Save", box?.Text);
+                Assert.Null(Ui.Find<Label>(box, l => l.Text == "File name:"));
+            }
+        }
+
+        [Fact]
         public void OpenPutsTheChosenFileInTheEditor_AndCancelKeepsIt()
         {
             string path = Path.Combine(Path.GetTempPath(), "rte-" + Guid.NewGuid() + ".txt");

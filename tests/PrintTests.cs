@@ -65,5 +65,29 @@ namespace RTE.Tests
                 Assert.Null(WaitForPdf(before, "", 3));
             }
         }
+
+        [Fact]
+        public void PrintGoesOnOverPagesAndLongLines_WithTheCopiesChosenInTheDialog()
+        {
+            using (Form1 form = Form1Tests.Start())
+            {
+                string[] lines = Enumerable.Range(1, 150).Select(i => "line " + i).ToArray();
+                lines[0] = string.Join(" ", Enumerable.Repeat("word", 60)) + " longlineend";
+                form.RichTextBox1.Text = string.Join("\n", lines);
+                Form1Tests.ClickTab(form, form.QRibbonPage3);
+                string[] before = Pdfs();
+                Ui.AnswerNextDialog(dialog =>
+                {
+                    Ui.Find<System.Windows.Forms.NumericUpDown>(dialog, n => true).Value = 2;
+                    Form1Tests.PressButton(dialog, "OK");
+                });
+                Ui.Click(form.QRibbonItem15);
+                string printed = WaitForPdf(before, "line 150", 30);
+                Assert.NotNull(printed);
+                Assert.Equal(2, printed.Split(new[] { "line 150" }, StringSplitOptions.None).Length - 1);
+                Assert.Contains("longlineend", printed);
+                Assert.True(printed.Split('\f').Length > 4);
+            }
+        }
     }
 }

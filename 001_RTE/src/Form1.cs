@@ -475,6 +475,7 @@ namespace RTE
             // PrintDialog1
             //
             PrintDialog1.UseEXDialog = true;
+            PrintDialog1.Document = PrintDocument1;
             //
             // QRibbonItem17
             //
@@ -1517,27 +1518,28 @@ namespace RTE
             saveFileDialog.FileName = "";
             saveFileDialog.Filter = "Text Files (*.txt)|*.txt";
             saveFileDialog.Title = "Save";
-            // Cancel is handled indirectly here. On Cancel, FileName stays empty and the
-            // StreamWriter constructor throws. The catch below absorbs that, so nothing is written
-            // and no message appears.
-            saveFileDialog.ShowDialog();
-            // Every failure ends in the empty catch with no feedback to the user: an empty name, a
-            // denied path or a locked file.
+            // Cancel writes nothing and shows no message.
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                return;
+            // A failure, such as a denied path or a locked file, is shown to the user, and the
+            // writer is closed whatever happens.
             try
             {
                 // This constructor overwrites an existing file rather than appending, and writes
                 // UTF-8.
-                System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(saveFileDialog.FileName);
-                // Only the plain Text is written, so the font and background colour set on the
-                // control are not saved with the file.
-                streamWriter.Write(RichTextBox1.Text);
-                // Close flushes the writer's buffer. The file content is complete only after this
-                // call.
-                streamWriter.Close();
+                using (System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(saveFileDialog.FileName))
+                {
+                    // Only the plain Text is written, so the font and background colour set on the
+                    // control are not saved with the file.
+                    streamWriter.Write(RichTextBox1.Text);
+                    // Close flushes the writer's buffer. The file content is complete only after
+                    // this call.
+                    streamWriter.Close();
+                }
             }
             catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message, "Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1553,21 +1555,25 @@ namespace RTE
             openFileDialog.FileName = "";
             openFileDialog.Filter = "Text Files (*.txt)|*.txt";
             openFileDialog.Title = "Open";
-            // Cancel leaves FileName empty, so the StreamReader constructor throws. The catch
-            // keeps the current document unchanged.
-            openFileDialog.ShowDialog();
+            // Cancel keeps the current document unchanged.
+            if (openFileDialog.ShowDialog() != DialogResult.OK)
+                return;
+            // A file that cannot be read keeps the current document and is reported, and the
+            // reader is closed whatever happens.
             try
             {
                 // StreamReader picks UTF-8 or UTF-16 from a byte order mark when the file has one,
                 // and otherwise reads UTF-8.
-                System.IO.StreamReader streamReader = new System.IO.StreamReader(openFileDialog.FileName);
-                // Assigning Text replaces the entire document with the file's plain text.
-                RichTextBox1.Text = streamReader.ReadToEnd();
-                streamReader.Close();
+                using (System.IO.StreamReader streamReader = new System.IO.StreamReader(openFileDialog.FileName))
+                {
+                    // Assigning Text replaces the entire document with the file's plain text.
+                    RichTextBox1.Text = streamReader.ReadToEnd();
+                    streamReader.Close();
+                }
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1686,15 +1692,27 @@ namespace RTE
         {
         }
 
+        // The count of characters already printed by the pages before this one.
+        private int printedCharacters;
+
         private void PrintDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            // The whole text is drawn once at (100, 100). Print graphics measure in hundredths of
-            // an inch by default, so that is about one inch in from the page origin. No layout
-            // rectangle is given, so lines break only at newline characters. HasMorePages stays
-            // false, so the job always ends after this one page, and text past the bottom edge is
-            // cut off. Brushes.Black means the background colour chosen in the editor is not
-            // printed.
-            e.Graphics.DrawString(RichTextBox1.Text, RichTextBox1.Font, Brushes.Black, 100, 100);
+            // The text not yet printed is drawn in the page's margins, one inch in from the edges
+            // by default. The margins come in hundredths of an inch and are turned into points,
+            // the unit the page is drawn in, in which Mono's text agrees with the page too. Long
+            // lines wrap at the margin, and what does not fit goes on the next page until the
+            // whole text is printed. Brushes.Black means the background colour chosen in the
+            // editor is not printed.
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            RectangleF margins = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+            string text = RichTextBox1.Text.Substring(printedCharacters);
+            int charactersOnPage, linesOnPage;
+            e.Graphics.MeasureString(text, RichTextBox1.Font, margins.Size, StringFormat.GenericTypographic, out charactersOnPage, out linesOnPage);
+            e.Graphics.DrawString(text, RichTextBox1.Font, Brushes.Black, margins, StringFormat.GenericTypographic);
+            printedCharacters += charactersOnPage;
+            e.HasMorePages = printedCharacters < RichTextBox1.Text.Length;
+            if (!e.HasMorePages)
+                printedCharacters = 0;
         }
 
         private void QRibbonPage4_Activated(object sender, EventArgs e)
