@@ -68,6 +68,7 @@ namespace RTE.Tests
             Assert.Equal(drives.Select(d => d.VolumeLabel + " (" + d.Name + ")"), Texts());
             Open(Texts()[0]);
             Assert.Equal(@"\" + drives[0].Name.TrimEnd('\\'), panel.currentFolder);
+            Assert.Equal("D:" + Path.DirectorySeparatorChar, panel.LogicalPath2Physical(@"\D:"));
 
             Directory.CreateDirectory("C:/" + name + "/sub");
             File.WriteAllBytes("C:/" + name + "/a.txt", new byte[1536]);

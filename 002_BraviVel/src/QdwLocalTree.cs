@@ -374,14 +374,19 @@ namespace BraviVel
         /// <summary>
         /// Turns a logical path into a file-system path by removing a single leading backslash and
         /// giving the rest in the local form (LocalClient.ToLocalPath), so "\D:\Temp" becomes
-        /// "D:\Temp" on Windows and "\/\tmp\a" becomes "/tmp/a" where "/" is the separator. Null
-        /// returns null, and "\" becomes an empty string.
+        /// "D:\Temp" on Windows and "\/\tmp\a" becomes "/tmp/a" where "/" is the separator. A
+        /// drive alone, "\D:", becomes its root "D:\" (a bare "D:" is that drive's current folder).
+        /// Null returns null, and "\" becomes an empty string.
         /// </summary>
         public string LogicalPath2Physical(string path)
         {
             if (path == null)
             {
                 return null;
+            }
+            if (path.Length == 3 && path[0] == '\\' && path[2] == ':')
+            {
+                path += @"\";
             }
             if (path.StartsWith(@"\"))    // trim off the leading '\'!
             {
@@ -480,17 +485,25 @@ namespace BraviVel
             StringBuilder sb = new StringBuilder();
             foreach (ListViewItem item in lvFolder.SelectedItems)
             {
-                string s = item.Text;
-                // At the drive list the current folder is "\", so this branch still runs and "\" +
-                // "\" + "D:" becomes "\D:".
+                // The entry's own name is dragged, "D:" for a drive and not its shown
+                // "label (D:\)"; the ".." row, which names no entry, is left out.
+                WebDavFile file = item.Tag as WebDavFile;
+                if (file == null)
+                {
+                    continue;
+                }
+                string s = file.Name;
+                // Names are joined as a double-click joins them: at the drive list "\" and "D:"
+                // give "\D:", the drive's root.
                 if (currentFolder != "")
                 {
-                    s = this.LogicalPath2Physical(currentFolder + @"\" + s);
+                    s = this.LogicalPath2Physical((currentFolder == RootFolder ? currentFolder : currentFolder + @"\") + s);
                 }
                 sItems[i] = s;
                 sb.AppendLine(s);
                 i++;
             }
+            Array.Resize(ref sItems, i);
             // KEEP creating new object: SetData only add one for once
             DataObject p = new DataObject(DataFormats.FileDrop, sItems);
             p.SetData(DataFormats.StringFormat, sb.ToString());
@@ -571,6 +584,11 @@ namespace BraviVel
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The watcher stops with the panel, so no change reaches a disposed control.
+            if (disposing)
+            {
+                FsWatcher.Dispose();
             }
             base.Dispose(disposing);
         }
