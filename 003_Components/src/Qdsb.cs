@@ -847,8 +847,9 @@ internal class Qdsb : Qdsc1
         {
             arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, System.Drawing.Color.Empty, System.Drawing.Color.FromArgb(255, 0, 0), paintParams.aq());
         }
-        // The arrow image from CreateColorizedImage is drawn but never disposed in this method.
+        // The arrow image from CreateColorizedImage is disposed once drawn.
         graphics.DrawImage(arrowImage, item.ContentsRectangleToParent(item.HasChildItemsBounds));
+        arrowImage.Dispose();
     }
 
     /// <summary>
@@ -1091,9 +1092,8 @@ internal class Qdsb : Qdsc1
         {
             backgroundBounds = bounds;
         }
-        // Unlike the horizontal painter, this path does not check for an empty background before
-        // filling it.
-        if (paintParams.s() == Ralrinia.DevSuite.Components.QToolBarStyle.Beveled)
+        // As in the horizontal painter, an empty background is neither filled nor beveled.
+        if (paintParams.s() == Ralrinia.DevSuite.Components.QToolBarStyle.Beveled && backgroundBounds.Width > 0 && backgroundBounds.Height > 0)
         {
             Ralrinia.DevSuite.Components.QRoundedRectanglePainter.Default.FillBackground(backgroundBounds, rotatedAppearance, new Ralrinia.DevSuite.Components.QColorSet(paintParams.ay(), paintParams.az()), new Ralrinia.DevSuite.Components.QRoundedRectanglePainterProperties(Ralrinia.DevSuite.Components.QDrawRoundedRectangleOptions.All, paintParams.r()), Ralrinia.DevSuite.Components.QAppearanceFillerProperties.Default, Ralrinia.DevSuite.Components.QPainterOptions.Default, graphics);
             int lineWidth = 1;

@@ -289,9 +289,16 @@ internal class Qdsbg : Qdsc1 {
                             // back before the foreground fill.
                             System.Drawing.Region previousClip = graphics.Clip;
                             System.Drawing.Drawing2D.GraphicsPath panelPath = Ralrinia.DevSuite.Components.QRoundedRectanglePainter.Default.a(item.PanelBounds, paintParams.ac().PanelRoundedCornerSize, Qdsa5.f, panelCorners);
-                            graphics.Clip = new System.Drawing.Region(panelPath);
-                            Ralrinia.DevSuite.Components.QControlPaint.DrawImage(item.GroupPanelBackgroundImage, item.GroupPanelBackgroundImageAlign, item.PanelBounds, item.GroupPanelBackgroundImage.Size, graphics, new System.Drawing.Imaging.ImageAttributes(), false);
+                            System.Drawing.Region panelClip = new System.Drawing.Region(panelPath);
+                            System.Drawing.Imaging.ImageAttributes panelImageAttributes = new System.Drawing.Imaging.ImageAttributes();
+                            graphics.Clip = panelClip;
+                            Ralrinia.DevSuite.Components.QControlPaint.DrawImage(item.GroupPanelBackgroundImage, item.GroupPanelBackgroundImageAlign, item.PanelBounds, item.GroupPanelBackgroundImage.Size, graphics, panelImageAttributes, false);
                             graphics.Clip = previousClip;
+                            // The graphics keeps its own copy of each clip, so these are disposed.
+                            previousClip.Dispose();
+                            panelClip.Dispose();
+                            panelPath.Dispose();
+                            panelImageAttributes.Dispose();
                         }
                         // The foreground goes after the background image, so the image sits
                         // between the two panel layers.
@@ -308,11 +315,14 @@ internal class Qdsbg : Qdsc1 {
                 // The clip is cloned so the untouched original can be restored below. Intersecting
                 // the live clip would change the clip object that gets restored.
                 System.Drawing.Region motionClip = clip.Clone();
-                motionClip.Intersect(new System.Drawing.Region(item.a(paintParams.ac(), item.ExpandedBitmap.Width)));
+                System.Drawing.Region motionArea = new System.Drawing.Region(item.a(paintParams.ac(), item.ExpandedBitmap.Width));
+                motionClip.Intersect(motionArea);
                 graphics.Clip = motionClip;
                 // The group header's rounded outline is cut out of the clip, so the sliding panel
                 // image never covers the header.
-                graphics.ExcludeClip(new System.Drawing.Region(Ralrinia.DevSuite.Components.QRoundedRectanglePainter.Default.a(item.Bounds, paintParams.ac().ItemRoundedCornerSize, Qdsa5.f, itemCorners)));
+                System.Drawing.Drawing2D.GraphicsPath headerPath = Ralrinia.DevSuite.Components.QRoundedRectanglePainter.Default.a(item.Bounds, paintParams.ac().ItemRoundedCornerSize, Qdsa5.f, itemCorners);
+                System.Drawing.Region headerArea = new System.Drawing.Region(headerPath);
+                graphics.ExcludeClip(headerArea);
                 System.Drawing.Imaging.ImageAttributes imageAttribute = new System.Drawing.Imaging.ImageAttributes();
                 if (paintParams.ac().UsedAnimationType == Ralrinia.DevSuite.Components.QExplorerItemAnimationType.Fade || paintParams.ac().UsedAnimationType == Ralrinia.DevSuite.Components.QExplorerItemAnimationType.Both) {
                     System.Drawing.Imaging.ColorMatrix colorMatrix = new System.Drawing.Imaging.ColorMatrix();
@@ -333,8 +343,14 @@ internal class Qdsbg : Qdsc1 {
                     graphics.DrawImage(item.ExpandedBitmap, new System.Drawing.Rectangle(0, item.GroupBounds.Y - System.Math.Abs(paintParams.ac().ShadePosition.X) - (slide ? item.MotionOffset : 0) - 1, item.ExpandedBitmap.Width, item.ExpandedBitmap.Height), 0, 0, item.ExpandedBitmap.Width, item.ExpandedBitmap.Height, System.Drawing.GraphicsUnit.Pixel, imageAttribute);
                 }
                 // Restores the clip saved above so later drawing is not limited to the animation
-                // area.
+                // area. The graphics keeps its own copy of each clip, so these are disposed.
                 graphics.Clip = clip;
+                clip.Dispose();
+                motionClip.Dispose();
+                motionArea.Dispose();
+                headerPath.Dispose();
+                headerArea.Dispose();
+                imageAttribute.Dispose();
             }
 
             // The icon and check mark are drawn only if the icon is enabled for this item and its

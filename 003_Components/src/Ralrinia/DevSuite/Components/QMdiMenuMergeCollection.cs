@@ -16,6 +16,7 @@ namespace Ralrinia.DevSuite.Components
 		private QMenuNativeWindow m_menuForm = null;
 		private Form m_menuWindow = null;
 		private Icon m_activeIcon = null;
+		private bool m_activeIconCopied = false;
 		private Size m_iconSize;
 		private QWeakEventConsumerCollection m_eventHolder;
 		private QMdiClientNativeWindow m_mdiClientWindow;
@@ -170,6 +171,14 @@ namespace Ralrinia.DevSuite.Components
 
 		public void UpdateActiveIcon()
 		{
+			// A copy made before is this collection's own and is disposed; a child's own icon is
+			// left to the child.
+			if (this.m_activeIconCopied)
+			{
+				this.m_activeIcon.Dispose();
+				this.m_activeIcon = null;
+				this.m_activeIconCopied = false;
+			}
 			if (this.m_menuChild != null)
 			{
 				if (this.m_menuChild.Icon != null)
@@ -179,6 +188,7 @@ namespace Ralrinia.DevSuite.Components
 					if (this.m_menuChild.Icon.Size != this.m_iconSize)
 					{
 						this.m_activeIcon = new Icon(this.m_menuChild.Icon, this.m_iconSize);
+						this.m_activeIconCopied = true;
 					}
 					else
 					{

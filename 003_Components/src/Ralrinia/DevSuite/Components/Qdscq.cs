@@ -209,10 +209,11 @@ namespace Ralrinia.DevSuite.Components
 			Region region = null;
 			// The shade is clipped to the intersection of the current clip and the invisible
 			// region; the state is restored afterwards so Paint handlers see the original clip.
+			// The Clip getter already gives a copy, which is disposed below.
 			if (_region != null)
 			{
 				graphicsState = pevent.Graphics.Save ();
-				region = pevent.Graphics.Clip.Clone ();
+				region = pevent.Graphics.Clip;
 				region.Intersect (_region);
 				pevent.Graphics.Clip = region; 
 			}
