@@ -74,8 +74,8 @@ namespace Ralrinia.DevSuite.Components
 			{
 				// The coordinates are signed screen values; casting to short keeps negative
 				// positions on multi-monitor setups.
-				short x = (short)NativeMethods.LOWORD(m.LParam.ToInt32());
-				short y = (short)NativeMethods.HIWORD(m.LParam.ToInt32());
+				short x = (short)NativeMethods.LOWORD(unchecked((int)m.LParam.ToInt64()));
+				short y = (short)NativeMethods.HIWORD(unchecked((int)m.LParam.ToInt64()));
 				
 				Point point = Point.Empty;
 				// -1,-1 means the menu came from the keyboard, so the menu opens at the control's

@@ -74,8 +74,8 @@ namespace Ralrinia.DevSuite.Components
 				case WM_CONTEXTMENU:
 					// The short cast keeps negative screen coordinates on monitors left of or
 					// above the primary one.
-					short x = (short)NativeMethods.LOWORD(m.LParam.ToInt32());
-					short y = (short)NativeMethods.HIWORD(m.LParam.ToInt32());
+					short x = (short)NativeMethods.LOWORD(unchecked((int)m.LParam.ToInt64()));
+					short y = (short)NativeMethods.HIWORD(unchecked((int)m.LParam.ToInt64()));
 					Point point = Point.Empty;
 					
 					// -1,-1 marks a keyboard-invoked menu, which opens at the control's centre.
