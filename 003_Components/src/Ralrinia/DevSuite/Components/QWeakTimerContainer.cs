@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 using Ralrinia.DevSuite.Components;
 
 namespace Ralrinia.DevSuite.Components
