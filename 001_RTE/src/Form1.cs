@@ -534,19 +534,19 @@ namespace RTE
                 // built here can remove the one attached earlier because delegates to the same
                 // method on the same instance compare equal. A null on either side skips that
                 // half, so assigning null only unhooks the old control.
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonCaption1_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonCaption1_ItemActivated);
                 // The first assignment, made in InitializeComponent, finds null here, so nothing
                 // is detached.
                 if (_QRibbonCaption1 != null)
                 {
 
-                    _QRibbonCaption1.ItemActivated -= value2;
+                    _QRibbonCaption1.ItemActivated -= handler;
                 }
                 _QRibbonCaption1 = value;
                 if (_QRibbonCaption1 != null)
                 {
 
-                    _QRibbonCaption1.ItemActivated += value2;
+                    _QRibbonCaption1.ItemActivated += handler;
                 }
             }
         }
@@ -576,17 +576,17 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbon1_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbon1_ItemActivated);
                 if (_QRibbon1 != null)
                 {
 
-                    _QRibbon1.ItemActivated -= value2;
+                    _QRibbon1.ItemActivated -= handler;
                 }
                 _QRibbon1 = value;
                 if (_QRibbon1 != null)
                 {
                     
-                    _QRibbon1.ItemActivated += value2;
+                    _QRibbon1.ItemActivated += handler;
                 }
             }
         }
@@ -641,17 +641,17 @@ namespace RTE
             {
                 // The handler attached to this page is QRibbonPage1_Activated_1, not
                 // QRibbonPage1_Activated.
-                EventHandler value2 = new EventHandler(QRibbonPage1_Activated_1);
+                EventHandler handler = new EventHandler(QRibbonPage1_Activated_1);
                 if (_QRibbonPage1 != null)
                 {
 
-                    _QRibbonPage1.Activated -= value2;
+                    _QRibbonPage1.Activated -= handler;
                 }
                 _QRibbonPage1 = value;
                 if (_QRibbonPage1 != null)
                 {
 
-                    _QRibbonPage1.Activated += value2;
+                    _QRibbonPage1.Activated += handler;
                 }
             }
         }
@@ -665,17 +665,17 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(QRibbonPage2_Activated);
+                EventHandler handler = new EventHandler(QRibbonPage2_Activated);
                 if (_QRibbonPage2 != null)
                 {
 
-                    _QRibbonPage2.Activated -= value2;
+                    _QRibbonPage2.Activated -= handler;
                 }
                 _QRibbonPage2 = value;
                 if (_QRibbonPage2 != null)
                 {
 
-                    _QRibbonPage2.Activated += value2;
+                    _QRibbonPage2.Activated += handler;
                 }
             }
         }
@@ -702,17 +702,17 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(QRibbonPage3_Activated);
+                EventHandler handler = new EventHandler(QRibbonPage3_Activated);
                 if (_QRibbonPage3 != null)
                 {
 
-                    _QRibbonPage3.Activated -= value2;
+                    _QRibbonPage3.Activated -= handler;
                 }
                 _QRibbonPage3 = value;
                 if (_QRibbonPage3 != null)
                 {
 
-                    _QRibbonPage3.Activated += value2;
+                    _QRibbonPage3.Activated += handler;
                 }
             }
         }
@@ -726,15 +726,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(RichTextBox1_TextChanged);
+                EventHandler handler = new EventHandler(RichTextBox1_TextChanged);
                 if (_RichTextBox1 != null)
                 {
-                    _RichTextBox1.TextChanged -= value2;
+                    _RichTextBox1.TextChanged -= handler;
                 }
                 _RichTextBox1 = value;
                 if (_RichTextBox1 != null)
                 {
-                    _RichTextBox1.TextChanged += value2;
+                    _RichTextBox1.TextChanged += handler;
                 }
             }
         }
@@ -813,15 +813,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem1_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem1_ItemActivated);
                 if (_QRibbonItem1 != null)
                 {
-                    _QRibbonItem1.ItemActivated -= value2;
+                    _QRibbonItem1.ItemActivated -= handler;
                 }
                 _QRibbonItem1 = value;
                 if (_QRibbonItem1 != null)
                 {
-                    _QRibbonItem1.ItemActivated += value2;
+                    _QRibbonItem1.ItemActivated += handler;
                 }
             }
         }
@@ -848,15 +848,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem2_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem2_ItemActivated);
                 if (_QRibbonItem2 != null)
                 {
-                    _QRibbonItem2.ItemActivated -= value2;
+                    _QRibbonItem2.ItemActivated -= handler;
                 }
                 _QRibbonItem2 = value;
                 if (_QRibbonItem2 != null)
                 {
-                    _QRibbonItem2.ItemActivated += value2;
+                    _QRibbonItem2.ItemActivated += handler;
                 }
             }
         }
@@ -870,15 +870,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem3_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem3_ItemActivated);
                 if (_QRibbonItem3 != null)
                 {
-                    _QRibbonItem3.ItemActivated -= value2;
+                    _QRibbonItem3.ItemActivated -= handler;
                 }
                 _QRibbonItem3 = value;
                 if (_QRibbonItem3 != null)
                 {
-                    _QRibbonItem3.ItemActivated += value2;
+                    _QRibbonItem3.ItemActivated += handler;
                 }
             }
         }
@@ -918,15 +918,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem4_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem4_ItemActivated);
                 if (_QRibbonItem4 != null)
                 {
-                    _QRibbonItem4.ItemActivated -= value2;
+                    _QRibbonItem4.ItemActivated -= handler;
                 }
                 _QRibbonItem4 = value;
                 if (_QRibbonItem4 != null)
                 {
-                    _QRibbonItem4.ItemActivated += value2;
+                    _QRibbonItem4.ItemActivated += handler;
                 }
             }
         }
@@ -940,15 +940,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem5_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem5_ItemActivated);
                 if (_QRibbonItem5 != null)
                 {
-                    _QRibbonItem5.ItemActivated -= value2;
+                    _QRibbonItem5.ItemActivated -= handler;
                 }
                 _QRibbonItem5 = value;
                 if (_QRibbonItem5 != null)
                 {
-                    _QRibbonItem5.ItemActivated += value2;
+                    _QRibbonItem5.ItemActivated += handler;
                 }
             }
         }
@@ -962,15 +962,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem6_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem6_ItemActivated);
                 if (_QRibbonItem6 != null)
                 {
-                    _QRibbonItem6.ItemActivated -= value2;
+                    _QRibbonItem6.ItemActivated -= handler;
                 }
                 _QRibbonItem6 = value;
                 if (_QRibbonItem6 != null)
                 {
-                    _QRibbonItem6.ItemActivated += value2;
+                    _QRibbonItem6.ItemActivated += handler;
                 }
             }
         }
@@ -997,15 +997,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem7_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem7_ItemActivated);
                 if (_QRibbonItem7 != null)
                 {
-                    _QRibbonItem7.ItemActivated -= value2;
+                    _QRibbonItem7.ItemActivated -= handler;
                 }
                 _QRibbonItem7 = value;
                 if (_QRibbonItem7 != null)
                 {
-                    _QRibbonItem7.ItemActivated += value2;
+                    _QRibbonItem7.ItemActivated += handler;
                 }
             }
         }
@@ -1019,15 +1019,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(QButton1_Click);
+                EventHandler handler = new EventHandler(QButton1_Click);
                 if (_QButton1 != null)
                 {
-                    _QButton1.Click -= value2;
+                    _QButton1.Click -= handler;
                 }
                 _QButton1 = value;
                 if (_QButton1 != null)
                 {
-                    _QButton1.Click += value2;
+                    _QButton1.Click += handler;
                 }
             }
         }
@@ -1041,15 +1041,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(QButton2_Click);
+                EventHandler handler = new EventHandler(QButton2_Click);
                 if (_QButton2 != null)
                 {
-                    _QButton2.Click -= value2;
+                    _QButton2.Click -= handler;
                 }
                 _QButton2 = value;
                 if (_QButton2 != null)
                 {
-                    _QButton2.Click += value2;
+                    _QButton2.Click += handler;
                 }
             }
         }
@@ -1102,15 +1102,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem9_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem9_ItemActivated);
                 if (_QRibbonItem9 != null)
                 {
-                    _QRibbonItem9.ItemActivated -= value2;
+                    _QRibbonItem9.ItemActivated -= handler;
                 }
                 _QRibbonItem9 = value;
                 if (_QRibbonItem9 != null)
                 {
-                    _QRibbonItem9.ItemActivated += value2;
+                    _QRibbonItem9.ItemActivated += handler;
                 }
             }
         }
@@ -1189,15 +1189,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem13_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem13_ItemActivated);
                 if (_QRibbonItem13 != null)
                 {
-                    _QRibbonItem13.ItemActivated -= value2;
+                    _QRibbonItem13.ItemActivated -= handler;
                 }
                 _QRibbonItem13 = value;
                 if (_QRibbonItem13 != null)
                 {
-                    _QRibbonItem13.ItemActivated += value2;
+                    _QRibbonItem13.ItemActivated += handler;
                 }
             }
         }
@@ -1250,15 +1250,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem14_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem14_ItemActivated);
                 if (_QRibbonItem14 != null)
                 {
-                    _QRibbonItem14.ItemActivated -= value2;
+                    _QRibbonItem14.ItemActivated -= handler;
                 }
                 _QRibbonItem14 = value;
                 if (_QRibbonItem14 != null)
                 {
-                    _QRibbonItem14.ItemActivated += value2;
+                    _QRibbonItem14.ItemActivated += handler;
                 }
             }
         }
@@ -1287,15 +1287,15 @@ namespace RTE
             {
                 // The Print item is wired to QRibbonItem15_ItemActivated_1, so that method is the
                 // one the Print button runs.
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem15_ItemActivated_1);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem15_ItemActivated_1);
                 if (_QRibbonItem15 != null)
                 {
-                    _QRibbonItem15.ItemActivated -= value2;
+                    _QRibbonItem15.ItemActivated -= handler;
                 }
                 _QRibbonItem15 = value;
                 if (_QRibbonItem15 != null)
                 {
-                    _QRibbonItem15.ItemActivated += value2;
+                    _QRibbonItem15.ItemActivated += handler;
                 }
             }
         }
@@ -1311,15 +1311,15 @@ namespace RTE
             {
                 // Each PrintDocument1.Print call raises PrintPage through this handler. Without
                 // it, no text would be drawn on the printed page.
-                System.Drawing.Printing.PrintPageEventHandler value2 = new System.Drawing.Printing.PrintPageEventHandler(PrintDocument1_PrintPage);
+                System.Drawing.Printing.PrintPageEventHandler handler = new System.Drawing.Printing.PrintPageEventHandler(PrintDocument1_PrintPage);
                 if (_PrintDocument1 != null)
                 {
-                    _PrintDocument1.PrintPage -= value2;
+                    _PrintDocument1.PrintPage -= handler;
                 }
                 _PrintDocument1 = value;
                 if (_PrintDocument1 != null)
                 {
-                    _PrintDocument1.PrintPage += value2;
+                    _PrintDocument1.PrintPage += handler;
                 }
             }
         }
@@ -1346,17 +1346,17 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = new EventHandler(QRibbonPage4_Activated);
+                EventHandler handler = new EventHandler(QRibbonPage4_Activated);
                 if (_QRibbonPage4 != null)
                 {
 
-                    _QRibbonPage4.Activated -= value2;
+                    _QRibbonPage4.Activated -= handler;
                 }
                 _QRibbonPage4 = value;
                 if (_QRibbonPage4 != null)
                 {
 
-                    _QRibbonPage4.Activated += value2;
+                    _QRibbonPage4.Activated += handler;
                 }
             }
         }
@@ -1435,15 +1435,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem1111_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem1111_ItemActivated);
                 if (_QRibbonItem1111 != null)
                 {
-                    _QRibbonItem1111.ItemActivated -= value2;
+                    _QRibbonItem1111.ItemActivated -= handler;
                 }
                 _QRibbonItem1111 = value;
                 if (_QRibbonItem1111 != null)
                 {
-                    _QRibbonItem1111.ItemActivated += value2;
+                    _QRibbonItem1111.ItemActivated += handler;
                 }
             }
         }
@@ -1470,15 +1470,15 @@ namespace RTE
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                QCompositeEventHandler value2 = new QCompositeEventHandler(QRibbonItem19_ItemActivated);
+                QCompositeEventHandler handler = new QCompositeEventHandler(QRibbonItem19_ItemActivated);
                 if (_QRibbonItem19 != null)
                 {
-                    _QRibbonItem19.ItemActivated -= value2;
+                    _QRibbonItem19.ItemActivated -= handler;
                 }
                 _QRibbonItem19 = value;
                 if (_QRibbonItem19 != null)
                 {
-                    _QRibbonItem19.ItemActivated += value2;
+                    _QRibbonItem19.ItemActivated += handler;
                 }
             }
         }
@@ -1521,8 +1521,8 @@ namespace RTE
             // Cancel writes nothing and shows no message.
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
-            // A failure, such as a denied path or a locked file, is shown to the user, and the
-            // writer is closed whatever happens.
+            // A failure, such as a denied path or a locked file, is shown to the user. The writer
+            // is closed, and its buffer flushed, when the using block ends, whatever happens.
             try
             {
                 // This constructor overwrites an existing file rather than appending, and writes
@@ -1532,9 +1532,6 @@ namespace RTE
                     // Only the plain Text is written, so the font and background colour set on the
                     // control are not saved with the file.
                     streamWriter.Write(RichTextBox1.Text);
-                    // Close flushes the writer's buffer. The file content is complete only after
-                    // this call.
-                    streamWriter.Close();
                 }
             }
             catch (Exception ex)
@@ -1568,7 +1565,6 @@ namespace RTE
                 {
                     // Assigning Text replaces the entire document with the file's plain text.
                     RichTextBox1.Text = streamReader.ReadToEnd();
-                    streamReader.Close();
                 }
             }
             catch (Exception ex)
