@@ -3,7 +3,6 @@ namespace RTE;
 using System;
 using System.Diagnostics;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using Ralrinia.DevSuite.Components;
 using Ralrinia.DevSuite.Components.Ribbon;
@@ -274,16 +273,16 @@ public class Form2 : System.Windows.Forms.Form
 			// The old label is unhooked before the new one is hooked. Replacing a label stops the
 			// old one from showing FAQ text, and assigning the same label again leaves a single
 			// subscription. Null only unhooks.
-			LinkLabelLinkClickedEventHandler value1 = this.LinkLabel1_LinkClicked;
+			LinkLabelLinkClickedEventHandler handler = this.LinkLabel1_LinkClicked;
 			if (this._LinkLabel1 != null)
 			{
-				this._LinkLabel1.LinkClicked -= value1;
+				this._LinkLabel1.LinkClicked -= handler;
 			}
 
 			this._LinkLabel1 = value;
 			if (this._LinkLabel1 != null)
 			{
-				this._LinkLabel1.LinkClicked += value1;
+				this._LinkLabel1.LinkClicked += handler;
 			}
 		}
 	}
@@ -356,16 +355,16 @@ public class Form2 : System.Windows.Forms.Form
 		[DebuggerNonUserCode]
 		set
 		{
-			LinkLabelLinkClickedEventHandler value1 = this.LinkLabel4_LinkClicked;
+			LinkLabelLinkClickedEventHandler handler = this.LinkLabel4_LinkClicked;
 			if (this._LinkLabel4 != null)
 			{
-				this._LinkLabel4.LinkClicked -= value1;
+				this._LinkLabel4.LinkClicked -= handler;
 			}
 
 			this._LinkLabel4 = value;
 			if (this._LinkLabel4 != null)
 			{
-				this._LinkLabel4.LinkClicked += value1;
+				this._LinkLabel4.LinkClicked += handler;
 			}
 		}
 	}
@@ -384,16 +383,16 @@ public class Form2 : System.Windows.Forms.Form
 		[DebuggerNonUserCode]
 		set
 		{
-			LinkLabelLinkClickedEventHandler value1 = this.LinkLabel3_LinkClicked;
+			LinkLabelLinkClickedEventHandler handler = this.LinkLabel3_LinkClicked;
 			if (this._LinkLabel3 != null)
 			{
-				this._LinkLabel3.LinkClicked -= value1;
+				this._LinkLabel3.LinkClicked -= handler;
 			}
 
 			this._LinkLabel3 = value;
 			if (this._LinkLabel3 != null)
 			{
-				this._LinkLabel3.LinkClicked += value1;
+				this._LinkLabel3.LinkClicked += handler;
 			}
 		}
 	}
@@ -412,16 +411,16 @@ public class Form2 : System.Windows.Forms.Form
 		[DebuggerNonUserCode]
 		set
 		{
-			LinkLabelLinkClickedEventHandler value1 = this.LinkLabel2_LinkClicked;
+			LinkLabelLinkClickedEventHandler handler = this.LinkLabel2_LinkClicked;
 			if (this._LinkLabel2 != null)
 			{
-				this._LinkLabel2.LinkClicked -= value1;
+				this._LinkLabel2.LinkClicked -= handler;
 			}
 
 			this._LinkLabel2 = value;
 			if (this._LinkLabel2 != null)
 			{
-				this._LinkLabel2.LinkClicked += value1;
+				this._LinkLabel2.LinkClicked += handler;
 			}
 		}
 	}
@@ -448,48 +447,42 @@ public class Form2 : System.Windows.Forms.Form
 	}
 
 
-		private static System.Collections.Generic.List<WeakReference> __ENCList = new System.Collections.Generic.List<WeakReference>();
-		[DebuggerNonUserCode()]
-		private static void __ENCAddToList(object value)
+	private static System.Collections.Generic.List<WeakReference> __ENCList = new System.Collections.Generic.List<WeakReference>();
+	[DebuggerNonUserCode()]
+	private static void __ENCAddToList(object value)
+	{
+		// The list is static and shared by every Form2, so each add and sweep runs under this
+		// lock.
+		lock (__ENCList)
 		{
-			// The list is static and shared by every Form2, so each add and sweep runs under this
-			// lock.
-			Monitor.Enter(__ENCList);
-			try
+			// Compaction runs only when the list is full, so dead entries are swept just
+			// before it would grow. For example, with Capacity 4, Count 4 and two live forms,
+			// the list shrinks to 2 and the new entry makes 3.
+			if (__ENCList.Count == __ENCList.Capacity)
 			{
-				// Compaction runs only when the list is full, so dead entries are swept just
-				// before it would grow. For example, with Capacity 4, Count 4 and two live forms,
-				// the list shrinks to 2 and the new entry makes 3.
-				if (__ENCList.Count == __ENCList.Capacity)
+				int liveCount = 0;
+				for (int i = 0; i < __ENCList.Count; i++)
 				{
-					int num = 0;
-					int num2 = (__ENCList.Count - 1);
-					for (int i = 0; i <= num2; i++)
+					WeakReference item = __ENCList[i];
+					if (item.IsAlive)
 					{
-						WeakReference item = __ENCList[i];
-						if (item.IsAlive)
+						// Live entries are packed toward the front in their original order;
+						// copying an entry onto itself is skipped.
+						if (liveCount != i)
 						{
-							// Live entries are packed toward the front in their original order;
-							// copying an entry onto itself is skipped.
-							if (num != i)
-							{
-								__ENCList[num] = item;
-							}
-							num = (num + 1);
+							__ENCList[liveCount] = item;
 						}
+						liveCount++;
 					}
-					// Everything from num onward is either dead or already copied forward.
-					__ENCList.RemoveRange(num, (__ENCList.Count - num));
-					// Capacity is trimmed to the survivors, so the next full-list check comes
-					// after one more growth of the list.
-					__ENCList.Capacity = __ENCList.Count;
 				}
-				// A weak reference lets a closed form be collected even though it stays listed.
-				__ENCList.Add(new WeakReference(RuntimeHelpers.GetObjectValue(value)));
+				// Everything from liveCount onward is either dead or already copied forward.
+				__ENCList.RemoveRange(liveCount, __ENCList.Count - liveCount);
+				// Capacity is trimmed to the survivors, so the next full-list check comes
+				// after one more growth of the list.
+				__ENCList.Capacity = __ENCList.Count;
 			}
-			finally
-			{
-				Monitor.Exit(__ENCList);
-			}
+			// A weak reference lets a closed form be collected even though it stays listed.
+			__ENCList.Add(new WeakReference(value));
 		}
+	}
 }
