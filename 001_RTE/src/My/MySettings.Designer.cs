@@ -5,21 +5,18 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 
 [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
 [EditorBrowsable(EditorBrowsableState.Advanced)]
 internal sealed class MySettings : ApplicationSettingsBase
 {
-	private static MySettings defaultInstance = ((MySettings)(Synchronized(new MySettings())));
+	private static MySettings defaultInstance = (MySettings)Synchronized(new MySettings());
 
 	private static bool addedHandler;
 
-	private static object addedHandlerLockObject = RuntimeHelpers.GetObjectValue(new object());
+	private static object addedHandlerLockObject = new object();
 
 	[DebuggerNonUserCode()]
 	public MySettings() : base()
@@ -42,23 +39,12 @@ internal sealed class MySettings : ApplicationSettingsBase
 		{
 			if (!addedHandler)
 			{
-				object obj = addedHandlerLockObject;
-				ObjectFlowControl.CheckForSyncLockOnValueType(obj);
-				bool lockTaken = false;
-				try
+				lock (addedHandlerLockObject)
 				{
-					Monitor.Enter(obj, ref lockTaken);
 					if (!addedHandler)
 					{
 						MyProject.Application.Shutdown += AutoSaveSettings;
 						addedHandler = true;
-					}
-				}
-				finally
-				{
-					if (lockTaken)
-					{
-						Monitor.Exit(obj);
 					}
 				}
 			}

@@ -24,8 +24,7 @@ internal sealed class Resources
 		{
 			if (object.ReferenceEquals(_resourceMan, null))
 			{
-				var temp = new System.Resources.ResourceManager("RTE.Resources", typeof(Resources).Assembly);
-				_resourceMan = temp;
+				_resourceMan = new System.Resources.ResourceManager("RTE.Resources", typeof(Resources).Assembly);
 			}
 
 			return _resourceMan;
