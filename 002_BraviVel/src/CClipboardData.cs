@@ -34,7 +34,6 @@ namespace BraviVel
 
         public void ExtractDragData(DragEventArgs e)
         {
-            string[] allF = e.Data.GetFormats();
             // GetData returns null when the drag carries no FileDrop format, so fileList stays
             // null in that case.
             fileList = (Array)e.Data.GetData(DataFormats.FileDrop);	//for windows

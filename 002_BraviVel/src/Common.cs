@@ -38,8 +38,7 @@ namespace BraviVel
             // Conversion uses the converter registered for the target type, so the accepted text
             // format depends on that type.
             TypeConverter convert = TypeDescriptor.GetConverter(type);
-            object ret = convert.ConvertFromString(str);
-            return ret;
+            return convert.ConvertFromString(str);
         }
 
         public static string FormatSpeed(double speed)
@@ -237,14 +236,12 @@ namespace BraviVel
             // never throws.
             try
             {
-                string iconPath = iconsInfo[(object)fileType].ToString();
+                string iconPath = iconsInfo[fileType].ToString();
                 if (string.IsNullOrEmpty(iconPath))
                 {
                     return null;
                 }
-                bool isLarge = false;
-                Icon icon = RegisteredFileType.ExtractIconFromFile(iconPath, isLarge);
-                return icon;
+                return RegisteredFileType.ExtractIconFromFile(iconPath, false);
             }
             catch (Exception)
             {
@@ -252,7 +249,7 @@ namespace BraviVel
             }
         }
 
-        public static ListViewItem GetListViewItem(WebDavFile file, ImageList imageList1)
+        public static ListViewItem GetListViewItem(WebDavFile file, ImageList imageList)
         {
             ListViewItem item = new ListViewItem(file.Name);
             if (file.isFolder)
@@ -272,7 +269,7 @@ namespace BraviVel
                     extension = file.Name.Substring(dotIndex).ToLower();
                     // Each extension's icon is looked up once and then reused from the image list
                     // for later rows.
-                    if (imageList1.Images.ContainsKey(extension))
+                    if (imageList.Images.ContainsKey(extension))
                     {
                         item.ImageKey = extension;
                     }
@@ -286,7 +283,7 @@ namespace BraviVel
                         }
                         else
                         {
-                            imageList1.Images.Add(extension, icon);
+                            imageList.Images.Add(extension, icon);
                             item.ImageKey = extension;
                         }
                     }
