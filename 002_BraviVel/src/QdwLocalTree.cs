@@ -226,8 +226,7 @@ namespace BraviVel
         {
             // use WMI 
             ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk ");
-            ManagementObjectCollection queryCollection = query.Get();
-            return queryCollection;
+            return query.Get();
         }
 
         /// <summary>
@@ -358,7 +357,7 @@ namespace BraviVel
 
             // Joining names: "\" plus "D:" gives "\D:", and "\D:" plus "Temp" gives "\D:\Temp".
             string curr = this.currentFolder;
-            if (curr == @"\")
+            if (curr == RootFolder)
             {
                 currentFolder = curr + file.Name;
             }
@@ -402,7 +401,7 @@ namespace BraviVel
         public void RefreshFolder()
         {
             lvFolder.Items.Clear();
-            if (_currentFolder != @"\" && _currentFolder != "")
+            if (_currentFolder != RootFolder && _currentFolder != "")
             {
                 ListViewItem upItem = new ListViewItem("..");
                 upItem.ImageKey = "back";
@@ -435,8 +434,7 @@ namespace BraviVel
                 currentFolder = "";
                 return;
             }
-            string tmpDir = currentFolder.Substring(0, lastIndex);
-            currentFolder = tmpDir;
+            currentFolder = currentFolder.Substring(0, lastIndex);
         }
 
         private void lvFolder_DragEnter(object sender, DragEventArgs e)
@@ -505,10 +503,10 @@ namespace BraviVel
             }
             Array.Resize(ref sItems, i);
             // KEEP creating new object: SetData only add one for once
-            DataObject p = new DataObject(DataFormats.FileDrop, sItems);
-            p.SetData(DataFormats.StringFormat, sb.ToString());
+            DataObject dataObject = new DataObject(DataFormats.FileDrop, sItems);
+            dataObject.SetData(DataFormats.StringFormat, sb.ToString());
 
-            this.DoDragDrop(p, DragDropEffects.Copy);
+            this.DoDragDrop(dataObject, DragDropEffects.Copy);
         }
 
         private void lvFolder_SelectedIndexChanged(object sender, EventArgs e)
@@ -575,8 +573,6 @@ namespace BraviVel
 
         public void NewOperation(NotifyInfos infos)
         {
-            ShellNotifications.SHCNE action = infos.Notification;
-
         }
 
         protected override void Dispose(bool disposing)
