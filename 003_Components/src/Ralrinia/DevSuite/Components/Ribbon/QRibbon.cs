@@ -46,7 +46,7 @@ namespace Ralrinia.DevSuite.Components.Ribbon
 			}
 		}
 
-/// <summary>
+		/// <summary>
 		/// Where the pages go: below the tabs, inside the ribbon's border.
 		/// </summary>
 		public override Rectangle DisplayRectangle
