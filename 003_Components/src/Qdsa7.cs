@@ -15,39 +15,39 @@ internal class Qdsa7 : Qdsb
 	}
 
 	/// <summary>
-	/// Pass-through override kept as a place to vary menu bar painting without touching the base
-	/// class.
+	/// Pass-through override kept as a place to vary the horizontal layout without touching the
+	/// base class.
 	/// </summary>
-	public override void a(Rectangle rectangle, QCommandConfiguration configuration, Qdse appearance, Control parentControl, QCommandCollection menuCommands)
+	public override void a(Rectangle rectangle, QCommandConfiguration configuration, Qdse paintParameters, Control parentControl, QCommandCollection commands)
 	{
-		base.a(rectangle, configuration, appearance, parentControl, menuCommands);
+		base.a(rectangle, configuration, paintParameters, parentControl, commands);
 	}
 
 	/// <summary>
-	/// Pass-through for status bar painting; the arguments go to the base unchanged.
+	/// Pass-through for the vertical layout; the arguments go to the base unchanged.
 	/// </summary>
-	public override void b(Rectangle rectangle, QCommandConfiguration configuration, Qdse appearance, Control parentControl, QCommandCollection statusBarCommands)
+	public override void b(Rectangle rectangle, QCommandConfiguration configuration, Qdse paintParameters, Control parentControl, QCommandCollection commands)
 	{
-		base.b(rectangle, configuration, appearance, parentControl, statusBarCommands);
+		base.b(rectangle, configuration, paintParameters, parentControl, commands);
 	}
 
-	public override void c(QCommand command, QCommandConfiguration configuration, Qdse appearance, QCommandContainer containerItem, QCommandPaintOptions options, Graphics graphics)
+	public override void c(QCommand command, QCommandConfiguration configuration, Qdse paintParameters, QCommandContainer container, QCommandPaintOptions options, Graphics graphics)
 	{
-		base.c(command, configuration, appearance, containerItem, options, graphics);
+		base.c(command, configuration, paintParameters, container, options, graphics);
 	}
 
-	public override void a(QMenuItem menuItem, Color color1, Color color2, bool drawIcons, Graphics graphics)
+	public override void a(QMenuItem menuItem, Color color, Color shadeColor, bool drawShade, Graphics graphics)
 	{
-		base.a(menuItem, color1, color2, drawIcons, graphics);
+		base.a(menuItem, color, shadeColor, drawShade, graphics);
 	}
 
-	public override void d(Rectangle rectangle, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse appearance2, QCommandConfiguration configuration, Control parentControl, Graphics graphics)
+	public override void d(Rectangle rectangle, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, Control parentControl, Graphics graphics)
 	{
-		base.d(rectangle, appearance, colorScheme, appearance2, configuration, parentControl, graphics);
+		base.d(rectangle, appearance, colorScheme, paintParameters, configuration, parentControl, graphics);
 	}
 
-	public override void b(Rectangle rectangle, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse appearance2, QCommandConfiguration configuration, Control parentControl, Graphics graphics)
+	public override void b(Rectangle rectangle, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, Control parentControl, Graphics graphics)
 	{
-		base.b(rectangle, appearance, colorScheme, appearance2, configuration, parentControl, graphics);
+		base.b(rectangle, appearance, colorScheme, paintParameters, configuration, parentControl, graphics);
 	}
 }

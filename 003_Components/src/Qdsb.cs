@@ -10,7 +10,7 @@ using Ralrinia.DevSuite.Components;
 /// </summary>
 internal class Qdsb : Qdsc1
 {
-    private System.Drawing.Size lastItemsSize;
+    private Size lastItemsSize;
 
     public Qdsb() : base()
     {
@@ -23,7 +23,7 @@ internal class Qdsb : Qdsc1
         return (Qdsbt) base.d();
     }
 
-    private static System.Drawing.Size MeasureHorizontalEndItems(Qdsc7 paintParams)
+    private static Size MeasureHorizontalEndItems(Qdsc7 paintParams)
     {
         int width = 0;
         int height = 0;
@@ -32,53 +32,53 @@ internal class Qdsb : Qdsc1
             // The requested width is g().Width times a().j(), so the end control is measured for
             // that many units side by side. The size that a().d() returns after a().a(size) wins
             // over the request.
-            System.Drawing.Size size = new System.Drawing.Size(paintParams.g().Width*paintParams.a().j(), paintParams.g().Height);
+            Size size = new Size(paintParams.g().Width*paintParams.a().j(), paintParams.g().Height);
             paintParams.a().a(size);
             size = paintParams.a().d();
-            paintParams.e(new System.Drawing.Rectangle(0, 0, size.Width, size.Height));
+            paintParams.e(new Rectangle(0, 0, size.Width, size.Height));
             // z() is spacing around the end control. Its horizontal total adds to the width, and
             // its vertical total counts toward the height.
             width = width + (paintParams.z().Horizontal + size.Width);
-            height = System.Math.Max(height, paintParams.z().Vertical + size.Height);
+            height = Math.Max(height, paintParams.z().Vertical + size.Height);
         }
         else
         {
-            paintParams.e(System.Drawing.Rectangle.Empty);
+            paintParams.e(Rectangle.Empty);
         }
         if (paintParams.y())
         {
             // The o() width is reserved, but its height is left at 0 here.
             // LayoutHorizontalEndItems gives it the real height later.
             width = width + paintParams.o();
-            paintParams.b(new System.Drawing.Rectangle(0, 0, paintParams.o(), 0));
+            paintParams.b(new Rectangle(0, 0, paintParams.o(), 0));
         }
         else
         {
-            paintParams.b(System.Drawing.Rectangle.Empty);
+            paintParams.b(Rectangle.Empty);
         }
-        return new System.Drawing.Size(width, height);
+        return new Size(width, height);
     }
 
-    private static void LayoutHorizontalEndItems(System.Drawing.Rectangle bounds, int position, Qdsc7 paintParams)
+    private static void LayoutHorizontalEndItems(Rectangle bounds, int position, Qdsc7 paintParams)
     {
         if (paintParams.a() != null)
         {
             // The end items are placed left to right, starting at position. The second rectangle
             // follows the first rectangle's width and spacing.
-            paintParams.e(new System.Drawing.Rectangle(position + paintParams.z().Left, bounds.Top + paintParams.z().Top, paintParams.ae().Width, paintParams.ae().Height));
+            paintParams.e(new Rectangle(position + paintParams.z().Left, bounds.Top + paintParams.z().Top, paintParams.ae().Width, paintParams.ae().Height));
             position = position + (paintParams.ae().Width + paintParams.z().Horizontal);
         }
         else
         {
-            paintParams.e(System.Drawing.Rectangle.Empty);
+            paintParams.e(Rectangle.Empty);
         }
         if (paintParams.y())
         {
-            paintParams.b(new System.Drawing.Rectangle(position, bounds.Top, paintParams.o(), bounds.Height));
+            paintParams.b(new Rectangle(position, bounds.Top, paintParams.o(), bounds.Height));
         }
         else
         {
-            paintParams.b(System.Drawing.Rectangle.Empty);
+            paintParams.b(Rectangle.Empty);
         }
     }
 
@@ -86,7 +86,7 @@ internal class Qdsb : Qdsc1
     /// This is the horizontal layout. A first pass measures the items and assigns them to rows, and
     /// a second pass places them. Both passes must run in that order.
     /// </summary>
-    public override void a(System.Drawing.Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, System.Windows.Forms.Control control, QCommandCollection commands)
+    public override void a(Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, Control control, QCommandCollection commands)
     {
         base.a(bounds, configuration, paintParameters, control, commands);
         Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
@@ -98,51 +98,51 @@ internal class Qdsb : Qdsc1
         int lineSize = configuration.MinimumItemHeight;
         int contentsSize = 0;
         int itemsLength = 0;
-        System.Drawing.Size endItemsSize = System.Drawing.Size.Empty;
+        Size endItemsSize = Size.Empty;
         int firstItemLength = 0;
         bool firstItemFound = false;
         int position = bounds.Left;
         // The Graphics object is used only to measure items and is disposed at the end of the
         // method. An exception in between skips the dispose.
-        System.Drawing.Graphics graphics = control.CreateGraphics();
+        Graphics graphics = control.CreateGraphics();
         // The overflow index is reset to -1, meaning "no overflow", before every layout pass.
         // Stale indices from an earlier width would otherwise hide items.
         paintParams.h(-1);
         if (paintParams.c())
         {
             position = position + paintParams.t().Left;
-            paintParams.c(new System.Drawing.Rectangle(position, 0, paintParams.ag(), 0));
+            paintParams.c(new Rectangle(position, 0, paintParams.ag(), 0));
             position = position + (paintParams.ad().Width + paintParams.t().Right);
         }
         else
         {
-            paintParams.c(System.Drawing.Rectangle.Empty);
+            paintParams.c(Rectangle.Empty);
         }
         if (paintParams.p() != null)
         {
             position = position + paintParams.f().Left;
-            lineSize = System.Math.Max(paintParams.f().Vertical + configuration.IconSize.Height, lineSize);
-            paintParams.d(new System.Drawing.Rectangle(position, bounds.Top + paintParams.f().Top, configuration.IconSize.Width, configuration.IconSize.Height));
+            lineSize = Math.Max(paintParams.f().Vertical + configuration.IconSize.Height, lineSize);
+            paintParams.d(new Rectangle(position, bounds.Top + paintParams.f().Top, configuration.IconSize.Width, configuration.IconSize.Height));
             position = position + (paintParams.l().Width + paintParams.f().Right);
         }
         else
         {
-            paintParams.d(System.Drawing.Rectangle.Empty);
+            paintParams.d(Rectangle.Empty);
         }
         // position now marks where the items area starts, after the grip, the icon and the leading
         // spacing.
         position = position + paintParams.aa().Before;
         endItemsSize = MeasureHorizontalEndItems(paintParams);
-        lineSize = System.Math.Max(endItemsSize.Height, lineSize);
+        lineSize = Math.Max(endItemsSize.Height, lineSize);
         if (stretched || limited)
         {
-            paintParams.a(System.Drawing.Rectangle.FromLTRB(position, bounds.Top, bounds.Right - (endItemsSize.Width + paintParams.aa().After), bounds.Bottom));
+            paintParams.a(Rectangle.FromLTRB(position, bounds.Top, bounds.Right - (endItemsSize.Width + paintParams.aa().After), bounds.Bottom));
         }
         else
         {
             // When the bar is neither stretched nor limited, the width is int.MaxValue, so the
             // wrap test below never fires and every item stays on row 0.
-            paintParams.a(new System.Drawing.Rectangle(position, bounds.Top, int.MaxValue, bounds.Height));
+            paintParams.a(new Rectangle(position, bounds.Top, int.MaxValue, bounds.Height));
         }
         int x = paintParams.u().Left;
         int y = bounds.Top;
@@ -176,7 +176,7 @@ internal class Qdsb : Qdsc1
                         // holds the shade line.
                         separatorSize = paintParams.k() ? configuration.SeparatorSize + 1 : configuration.SeparatorSize;
                     }
-                    item.h(new System.Drawing.Rectangle(0, 0, separatorSize, 0));
+                    item.h(new Rectangle(0, 0, separatorSize, 0));
                 }
                 else
                 {
@@ -184,8 +184,8 @@ internal class Qdsb : Qdsc1
                     item.Margin = new Ralrinia.DevSuite.Components.QMargin(configuration.ItemMargin.Left, configuration.ItemMargin.Top, configuration.ItemMargin.Bottom, configuration.ItemMargin.Right);
                 }
                 this.a().a(item, configuration, 0, paintParams.a1(), control, graphics);
-                lineSize = System.Math.Max(item.OuterBounds.Height, lineSize);
-                contentsSize = System.Math.Max(item.ContentsBounds.Height, contentsSize);
+                lineSize = Math.Max(item.OuterBounds.Height, lineSize);
+                contentsSize = Math.Max(item.ContentsBounds.Height, contentsSize);
                 if (!firstItemFound)
                 {
                     firstItemLength = item.OuterBounds.Width;
@@ -249,7 +249,7 @@ internal class Qdsb : Qdsc1
             }
             else
             {
-                item.e(System.Drawing.Rectangle.Empty);
+                item.e(Rectangle.Empty);
             }
         }
         // The row height is the tallest item across every row, so each wrapped row gets the same
@@ -286,24 +286,24 @@ internal class Qdsb : Qdsc1
                     // pass, so the second pass must run after every item has been measured. The
                     // top moves down by SeparatorRelativeStart and the height is adjusted by both
                     // relative offsets.
-                    lineItem.h(new System.Drawing.Rectangle(lineItem.SeparatorBounds.Left, lineItem.SeparatorBounds.Top + configuration.SeparatorRelativeStart, lineItem.SeparatorBounds.Width, contentsSize - configuration.SeparatorRelativeStart + configuration.SeparatorRelativeEnd));
+                    lineItem.h(new Rectangle(lineItem.SeparatorBounds.Left, lineItem.SeparatorBounds.Top + configuration.SeparatorRelativeStart, lineItem.SeparatorBounds.Width, contentsSize - configuration.SeparatorRelativeStart + configuration.SeparatorRelativeEnd));
                 }
                 // Every item in a row gets the full row height, whatever its own measured height.
-                lineItem.e(new System.Drawing.Rectangle(x, y, lineItem.OuterBounds.Width, lineSize));
+                lineItem.e(new Rectangle(x, y, lineItem.OuterBounds.Width, lineSize));
                 // A split hot area is laid out only for toolbars. Its width is the spacing total
                 // plus the arrow width, and it is anchored to the item's right edge.
                 if (this.a().a(lineItem, configuration, control) && control is Ralrinia.DevSuite.Components.QToolBar)
                 {
                     Ralrinia.DevSuite.Components.QSpacing spacing = this.a().f(lineItem, configuration, control);
                     int hotWidth = spacing.All + lineItem.HasChildItemsBounds.Width;
-                    lineItem.j(new System.Drawing.Rectangle(lineItem.Bounds.Right - hotWidth, lineItem.Bounds.Top, hotWidth, lineItem.Bounds.Height));
+                    lineItem.j(new Rectangle(lineItem.Bounds.Right - hotWidth, lineItem.Bounds.Top, hotWidth, lineItem.Bounds.Height));
                     // The arrow bounds move right by the item's right padding, relative to where
                     // the measuring step put them.
                     lineItem.g(Ralrinia.DevSuite.Components.QMath.SetX(lineItem.HasChildItemsBounds, lineItem.HasChildItemsBounds.Left + lineItem.Padding.Right));
                 }
                 if (!lineItem.IsSeparator)
                 {
-                    this.a().a(lineItem, System.Drawing.StringAlignment.Center);
+                    this.a().a(lineItem, StringAlignment.Center);
                 }
                 x = x + lineItem.OuterBounds.Width;
                 if (paintParams.ai() >= 0 && itemIndex == paintParams.ai())
@@ -330,30 +330,30 @@ internal class Qdsb : Qdsc1
         int containerHeight = centered ? bounds.Height : paintParams.u().Height;
         if (paintParams.i())
         {
-            paintParams.d(new System.Drawing.Size(bounds.Width, lineSize));
+            paintParams.d(new Size(bounds.Width, lineSize));
         }
         else
         {
             // The preferred length is the leading offset, plus the sum of all visible item widths,
             // plus the end items and the trailing spacing. It sums all items, ignoring any
             // wrapping.
-            paintParams.d(new System.Drawing.Size(position - bounds.Left + itemsLength + endItemsSize.Width + paintParams.aa().After, lineSize));
+            paintParams.d(new Size(position - bounds.Left + itemsLength + endItemsSize.Width + paintParams.aa().After, lineSize));
         }
         if (stretched)
         {
-            paintParams.c(new System.Drawing.Size(bounds.Width, containerHeight));
+            paintParams.c(new Size(bounds.Width, containerHeight));
         }
         else if (limited)
         {
             // A limited bar takes the smaller of av() and the available width. A stretched bar
             // always takes the full width.
-            paintParams.c(new System.Drawing.Size(System.Math.Min(paintParams.av().Width, bounds.Width), containerHeight));
+            paintParams.c(new Size(Math.Min(paintParams.av().Width, bounds.Width), containerHeight));
         }
         else
         {
             paintParams.c(paintParams.av());
         }
-        System.Drawing.Rectangle containerBounds = new System.Drawing.Rectangle(bounds.Location, paintParams.al());
+        Rectangle containerBounds = new Rectangle(bounds.Location, paintParams.al());
         // The items area's right edge is pulled back from the container's right edge by the end
         // items and the trailing spacing, so they never overlap.
         paintParams.a(Ralrinia.DevSuite.Components.QMath.SetRight(paintParams.u(), containerBounds.Right-(endItemsSize.Width + paintParams.aa().After)));
@@ -373,15 +373,15 @@ internal class Qdsb : Qdsc1
         this.lastItemsSize = paintParams.u().Size;
         // This minimum size is the leading offset plus the first visible item plus the end items.
         // For example, a 10 offset, a 40 item, 4 after and 16 of end items give a width of 70.
-        paintParams.b(new System.Drawing.Size(paintParams.u().Left - bounds.Left + firstItemLength + paintParams.aa().After + endItemsSize.Width, lineSize));
+        paintParams.b(new Size(paintParams.u().Left - bounds.Left + firstItemLength + paintParams.aa().After + endItemsSize.Width, lineSize));
         LayoutHorizontalEndItems(containerBounds, containerBounds.Right-endItemsSize.Width, paintParams);
         // The grip rectangle is recomputed here because the container height is known only now.
         // Its height is clamped at 0 when the margins exceed it.
-        paintParams.c(new System.Drawing.Rectangle(paintParams.ad().Left, bounds.Top + paintParams.t().Top, paintParams.ad().Width, System.Math.Max(containerHeight - paintParams.t().Vertical, 0)));
+        paintParams.c(new Rectangle(paintParams.ad().Left, bounds.Top + paintParams.t().Top, paintParams.ad().Width, Math.Max(containerHeight - paintParams.t().Vertical, 0)));
         graphics.Dispose();
     }
 
-    private static System.Drawing.Size MeasureVerticalEndItems(Qdsc7 paintParams)
+    private static Size MeasureVerticalEndItems(Qdsc7 paintParams)
     {
         int width = 0;
         int height = 0;
@@ -390,56 +390,56 @@ internal class Qdsb : Qdsc1
             // The vertical measurement stacks the end control's units downward. It uses
             // z().Horizontal for the height and z().Vertical for the width, mirroring the
             // horizontal case.
-            System.Drawing.Size size = new System.Drawing.Size(paintParams.g().Width, paintParams.g().Height*paintParams.a().j());
+            Size size = new Size(paintParams.g().Width, paintParams.g().Height*paintParams.a().j());
             paintParams.a().a(size);
             size = paintParams.a().d();
-            paintParams.e(new System.Drawing.Rectangle(0, 0, size.Width, size.Height));
+            paintParams.e(new Rectangle(0, 0, size.Width, size.Height));
             height = height + (paintParams.z().Horizontal + size.Height);
-            width = System.Math.Max(width, paintParams.z().Vertical + size.Width);
+            width = Math.Max(width, paintParams.z().Vertical + size.Width);
         }
         else
         {
-            paintParams.e(System.Drawing.Rectangle.Empty);
+            paintParams.e(Rectangle.Empty);
         }
         if (paintParams.y())
         {
             height = height + paintParams.o();
-            paintParams.b(new System.Drawing.Rectangle(0, 0, 0, paintParams.o()));
+            paintParams.b(new Rectangle(0, 0, 0, paintParams.o()));
         }
         else
         {
-            paintParams.b(System.Drawing.Rectangle.Empty);
+            paintParams.b(Rectangle.Empty);
         }
-        return new System.Drawing.Size(width, height);
+        return new Size(width, height);
     }
 
-    private static void LayoutVerticalEndItems(System.Drawing.Rectangle bounds, int position, Qdsc7 paintParams)
+    private static void LayoutVerticalEndItems(Rectangle bounds, int position, Qdsc7 paintParams)
     {
         if (paintParams.a() != null)
         {
             // The end control's left edge uses z().Bottom, and its top edge uses z().Left, as the
             // axes swap.
-            paintParams.e(new System.Drawing.Rectangle(bounds.Left + paintParams.z().Bottom, position + paintParams.z().Left, paintParams.ae().Width, paintParams.ae().Height));
+            paintParams.e(new Rectangle(bounds.Left + paintParams.z().Bottom, position + paintParams.z().Left, paintParams.ae().Width, paintParams.ae().Height));
             position = position + (paintParams.ae().Height + paintParams.z().Horizontal);
         }
         else
         {
-            paintParams.e(System.Drawing.Rectangle.Empty);
+            paintParams.e(Rectangle.Empty);
         }
         if (paintParams.y())
         {
-            paintParams.b(new System.Drawing.Rectangle(bounds.Left, position, bounds.Width, paintParams.o()));
+            paintParams.b(new Rectangle(bounds.Left, position, bounds.Width, paintParams.o()));
         }
         else
         {
-            paintParams.b(System.Drawing.Rectangle.Empty);
+            paintParams.b(Rectangle.Empty);
         }
     }
 
     /// <summary>
     /// This is the vertical layout, mirroring the horizontal one with the axes swapped.
     /// </summary>
-    public override void b(System.Drawing.Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, System.Windows.Forms.Control control, QCommandCollection commands)
+    public override void b(Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, Control control, QCommandCollection commands)
     {
         base.b(bounds, configuration, paintParameters, control, commands);
         Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
@@ -449,48 +449,48 @@ internal class Qdsb : Qdsc1
         int lineSize = configuration.MinimumItemHeight;
         int contentsSize = 0;
         int itemsLength = 0;
-        System.Drawing.Size endItemsSize = System.Drawing.Size.Empty;
+        Size endItemsSize = Size.Empty;
         int firstItemLength = 0;
         bool firstItemFound = false;
         int position = bounds.Top;
-        System.Drawing.Graphics graphics = control.CreateGraphics();
+        Graphics graphics = control.CreateGraphics();
         // This is the vertical counterpart of the horizontal layout. Rows become columns, lineSize
         // is a column width, and wrapping compares against the bottom of the items area.
         paintParams.h(-1);
         if (paintParams.c())
         {
             position = position + paintParams.t().Left;
-            paintParams.c(new System.Drawing.Rectangle(0, position, 0, paintParams.ag()));
+            paintParams.c(new Rectangle(0, position, 0, paintParams.ag()));
             position = position + (paintParams.ad().Height + paintParams.t().Right);
         }
         else
         {
-            paintParams.c(System.Drawing.Rectangle.Empty);
+            paintParams.c(Rectangle.Empty);
         }
         if (paintParams.p() != null)
         {
             position = position + paintParams.f().Top;
             // In the vertical layout, the icon's width counts toward the column width.
-            lineSize = System.Math.Max(paintParams.f().Vertical + configuration.IconSize.Width, lineSize);
-            paintParams.d(new System.Drawing.Rectangle(bounds.Left + paintParams.f().Top, position, configuration.IconSize.Width, configuration.IconSize.Height));
+            lineSize = Math.Max(paintParams.f().Vertical + configuration.IconSize.Width, lineSize);
+            paintParams.d(new Rectangle(bounds.Left + paintParams.f().Top, position, configuration.IconSize.Width, configuration.IconSize.Height));
             position = position + (paintParams.l().Height + paintParams.f().Right);
         }
         else
         {
-            paintParams.d(System.Drawing.Rectangle.Empty);
+            paintParams.d(Rectangle.Empty);
         }
         position = position + paintParams.aa().Before;
         endItemsSize = MeasureVerticalEndItems(paintParams);
-        lineSize = System.Math.Max(endItemsSize.Width, lineSize);
+        lineSize = Math.Max(endItemsSize.Width, lineSize);
         if (stretched || limited)
         {
-            paintParams.a(System.Drawing.Rectangle.FromLTRB(bounds.Left, position, bounds.Right, bounds.Bottom - (endItemsSize.Height + paintParams.aa().After)));
+            paintParams.a(Rectangle.FromLTRB(bounds.Left, position, bounds.Right, bounds.Bottom - (endItemsSize.Height + paintParams.aa().After)));
         }
         else
         {
             // An unlimited vertical bar gets int.MaxValue height, so its items never wrap to a new
             // column.
-            paintParams.a(new System.Drawing.Rectangle(bounds.Left, position, bounds.Width, int.MaxValue));
+            paintParams.a(new Rectangle(bounds.Left, position, bounds.Width, int.MaxValue));
         }
         int x = bounds.Left;
         int y = paintParams.u().Top;
@@ -517,7 +517,7 @@ internal class Qdsb : Qdsc1
                     {
                         separatorSize = paintParams.k() ? configuration.SeparatorSize + 1 : configuration.SeparatorSize;
                     }
-                    item.h(new System.Drawing.Rectangle(0, 0, 0, separatorSize));
+                    item.h(new Rectangle(0, 0, 0, separatorSize));
                 }
                 else
                 {
@@ -525,8 +525,8 @@ internal class Qdsb : Qdsc1
                     item.Margin = new Ralrinia.DevSuite.Components.QMargin(configuration.ItemMargin.Left, configuration.ItemMargin.Top, configuration.ItemMargin.Bottom, configuration.ItemMargin.Right);
                 }
                 this.a().a(item, configuration, 0, paintParams.a1(), control, graphics);
-                lineSize = System.Math.Max(item.OuterBounds.Width, lineSize);
-                contentsSize = System.Math.Max(item.ContentsBounds.Width, contentsSize);
+                lineSize = Math.Max(item.OuterBounds.Width, lineSize);
+                contentsSize = Math.Max(item.ContentsBounds.Width, contentsSize);
                 if (!firstItemFound)
                 {
                     firstItemLength = item.OuterBounds.Height;
@@ -566,7 +566,7 @@ internal class Qdsb : Qdsc1
             }
             else
             {
-                item.e(System.Drawing.Rectangle.Empty);
+                item.e(Rectangle.Empty);
             }
         }
         // All columns are as wide as the widest item, so the total width is the column width times
@@ -595,21 +595,21 @@ internal class Qdsb : Qdsc1
                 {
                     // The vertical separator grows left by SeparatorRelativeEnd and is widened to
                     // the widest contents.
-                    lineItem.h(new System.Drawing.Rectangle(lineItem.SeparatorBounds.Left - configuration.SeparatorRelativeEnd, lineItem.SeparatorBounds.Top, contentsSize + configuration.SeparatorRelativeEnd-configuration.SeparatorRelativeStart, lineItem.SeparatorBounds.Height));
+                    lineItem.h(new Rectangle(lineItem.SeparatorBounds.Left - configuration.SeparatorRelativeEnd, lineItem.SeparatorBounds.Top, contentsSize + configuration.SeparatorRelativeEnd-configuration.SeparatorRelativeStart, lineItem.SeparatorBounds.Height));
                 }
-                lineItem.e(new System.Drawing.Rectangle(x, y, lineSize, lineItem.OuterBounds.Height));
+                lineItem.e(new Rectangle(x, y, lineSize, lineItem.OuterBounds.Height));
                 if (this.a().a(lineItem, configuration, control) && control is Ralrinia.DevSuite.Components.QToolBar)
                 {
                     Ralrinia.DevSuite.Components.QSpacing spacing = this.a().f(lineItem, configuration, control);
                     int hotWidth = spacing.All + lineItem.HasChildItemsBounds.Width;
-                    lineItem.j(new System.Drawing.Rectangle(lineItem.Bounds.Right - hotWidth, lineItem.Bounds.Top, hotWidth, lineItem.Bounds.Height));
+                    lineItem.j(new Rectangle(lineItem.Bounds.Right - hotWidth, lineItem.Bounds.Top, hotWidth, lineItem.Bounds.Height));
                     // The arrow is placed from the item's right edge, inset by spacing.After, its
                     // own width and the contents' left offset.
                     lineItem.g(Ralrinia.DevSuite.Components.QMath.SetX(lineItem.HasChildItemsBounds, lineItem.Bounds.Right - spacing.After-lineItem.HasChildItemsBounds.Width-lineItem.ContentsBounds.Left));
                 }
                 if (!lineItem.IsSeparator)
                 {
-                    this.a().a(lineItem, System.Drawing.StringAlignment.Center);
+                    this.a().a(lineItem, StringAlignment.Center);
                 }
                 y = y + lineItem.OuterBounds.Height;
                 if (paintParams.ai() >= 0 && itemIndex == paintParams.ai())
@@ -634,25 +634,25 @@ internal class Qdsb : Qdsc1
         int containerWidth = centered ? bounds.Width : paintParams.u().Width;
         if (paintParams.i())
         {
-            paintParams.d(new System.Drawing.Size(lineSize, bounds.Height));
+            paintParams.d(new Size(lineSize, bounds.Height));
         }
         else
         {
-            paintParams.d(new System.Drawing.Size(lineSize, position - bounds.Top + itemsLength + endItemsSize.Height + paintParams.aa().After));
+            paintParams.d(new Size(lineSize, position - bounds.Top + itemsLength + endItemsSize.Height + paintParams.aa().After));
         }
         if (stretched)
         {
-            paintParams.c(new System.Drawing.Size(containerWidth, bounds.Height));
+            paintParams.c(new Size(containerWidth, bounds.Height));
         }
         else if (limited)
         {
-            paintParams.c(new System.Drawing.Size(containerWidth, System.Math.Min(paintParams.av().Height, bounds.Height)));
+            paintParams.c(new Size(containerWidth, Math.Min(paintParams.av().Height, bounds.Height)));
         }
         else
         {
             paintParams.c(paintParams.av());
         }
-        System.Drawing.Rectangle containerBounds = new System.Drawing.Rectangle(bounds.Location, paintParams.al());
+        Rectangle containerBounds = new Rectangle(bounds.Location, paintParams.al());
         paintParams.a(Ralrinia.DevSuite.Components.QMath.SetBottom(paintParams.u(), containerBounds.Bottom-(endItemsSize.Height + paintParams.aa().After)));
         if (!paintParams.u().Size.Equals(this.lastItemsSize))
         {
@@ -666,9 +666,9 @@ internal class Qdsb : Qdsc1
             }
         }
         this.lastItemsSize = paintParams.u().Size;
-        paintParams.b(new System.Drawing.Size(lineSize, paintParams.u().Top - bounds.Top + firstItemLength + paintParams.aa().After + endItemsSize.Height));
+        paintParams.b(new Size(lineSize, paintParams.u().Top - bounds.Top + firstItemLength + paintParams.aa().After + endItemsSize.Height));
         LayoutVerticalEndItems(containerBounds, containerBounds.Bottom-endItemsSize.Height, paintParams);
-        paintParams.c(new System.Drawing.Rectangle(bounds.Left + paintParams.t().Top, paintParams.ad().Top, System.Math.Max(containerWidth - paintParams.t().Vertical, 0), paintParams.ad().Height));
+        paintParams.c(new Rectangle(bounds.Left + paintParams.t().Top, paintParams.ad().Top, Math.Max(containerWidth - paintParams.t().Vertical, 0), paintParams.ad().Height));
         graphics.Dispose();
     }
 
@@ -676,7 +676,7 @@ internal class Qdsb : Qdsc1
     /// This paints one command: a separator, or a background with its check, icon, text and
     /// sub-menu arrow.
     /// </summary>
-    public override void c(QCommand command, QCommandConfiguration configuration, Qdse paintParameters, QCommandContainer container, QCommandPaintOptions options, System.Drawing.Graphics graphics)
+    public override void c(QCommand command, QCommandConfiguration configuration, Qdse paintParameters, QCommandContainer container, QCommandPaintOptions options, Graphics graphics)
     {
         // Items with empty bounds are hidden or not yet laid out, and painting them is skipped.
         if (command.Bounds.Width <= 0 || command.Bounds.Height <= 0)
@@ -693,7 +693,7 @@ internal class Qdsb : Qdsc1
         item.Flags = options;
         if (item.IsSeparator)
         {
-            System.Drawing.Image separatorImage;
+            Image separatorImage;
             if (configuration.SeparatorMask != null)
             {
                 separatorImage = configuration.SeparatorMask;
@@ -701,10 +701,10 @@ internal class Qdsb : Qdsc1
                 {
                     // RotateFlipImage returns a new image, which is disposed below. The configured
                     // mask itself is never disposed here.
-                    separatorImage = Ralrinia.DevSuite.Components.QControlPaint.RotateFlipImage(separatorImage, System.Drawing.RotateFlipType.Rotate90FlipNone);
+                    separatorImage = Ralrinia.DevSuite.Components.QControlPaint.RotateFlipImage(separatorImage, RotateFlipType.Rotate90FlipNone);
                 }
                 // Pure red in the mask is used as the replace colour and is recoloured with aw().
-                Ralrinia.DevSuite.Components.QControlPaint.DrawImage(separatorImage, System.Drawing.Color.FromArgb(255, 0, 0), paintParams.aw(), (Ralrinia.DevSuite.Components.QImageAlign) (item.Orientation==QCommandOrientation.Horizontal ? 0 : 1), item.ContentsRectangleToParent(item.SeparatorBounds), configuration.SeparatorMask.Size, graphics);
+                Ralrinia.DevSuite.Components.QControlPaint.DrawImage(separatorImage, Color.FromArgb(255, 0, 0), paintParams.aw(), (Ralrinia.DevSuite.Components.QImageAlign) (item.Orientation==QCommandOrientation.Horizontal ? 0 : 1), item.ContentsRectangleToParent(item.SeparatorBounds), configuration.SeparatorMask.Size, graphics);
                 if (separatorImage != configuration.SeparatorMask)
                 {
                     separatorImage.Dispose();
@@ -751,11 +751,11 @@ internal class Qdsb : Qdsc1
             Ralrinia.DevSuite.Components.QColorSet foregroundColors = null;
             if (expanded)
             {
-                foregroundColors = new Ralrinia.DevSuite.Components.QColorSet(System.Drawing.Color.Empty, System.Drawing.Color.Empty, paintParams.a7());
+                foregroundColors = new Ralrinia.DevSuite.Components.QColorSet(Color.Empty, Color.Empty, paintParams.a7());
             }
             else if (hot)
             {
-                foregroundColors = new Ralrinia.DevSuite.Components.QColorSet(System.Drawing.Color.Empty, System.Drawing.Color.Empty, paintParams.ak());
+                foregroundColors = new Ralrinia.DevSuite.Components.QColorSet(Color.Empty, Color.Empty, paintParams.ak());
             }
             if (foregroundColors != null)
             {
@@ -769,7 +769,7 @@ internal class Qdsb : Qdsc1
                 // The check highlight extends 2 pixels beyond the icon on every side. For example,
                 // a 16x16 icon gets a 20x20 box.
                 int inflate = 2;
-                System.Drawing.Rectangle checkBounds = item.ContentsRectangleToParent(item.IconBounds);
+                Rectangle checkBounds = item.ContentsRectangleToParent(item.IconBounds);
                 checkBounds.Inflate(inflate, inflate);
                 Qdsy checkAppearance = new Qdsy(null);
                 checkAppearance.a(Ralrinia.DevSuite.Components.QColorStyle.Gradient);
@@ -781,7 +781,7 @@ internal class Qdsb : Qdsc1
                 // A disabled icon keeps its normal colours when DisabledIconGrayScaled is off.
                 if (item.IsEnabled || !item.DisabledIconGrayScaled)
                 {
-                    System.Drawing.Color iconColor = (hot||expanded) ? paintParams.a5() : paintParams.ar();
+                    Color iconColor = (hot||expanded) ? paintParams.a5() : paintParams.ar();
                     Ralrinia.DevSuite.Components.QControlPaint.DrawIcon(graphics, item.UsedIcon, item.UsedIconReplaceColor, iconColor, item.ContentsRectangleToParent(item.IconBounds));
                 }
                 else
@@ -790,23 +790,23 @@ internal class Qdsb : Qdsc1
                 }
             }
         }
-        System.Drawing.Brush textBrush = null;
+        Brush textBrush = null;
         // Enabled items use the active or normal text colour only when they show a title or
         // shortcut. Every other case takes the aq() colour.
         if (item.IsEnabled && (this.a().e(item, configuration, container) || this.a().d(item, configuration, container)))
         {
             if (hot||expanded||pressed)
             {
-                textBrush = new System.Drawing.SolidBrush(paintParams.a5());
+                textBrush = new SolidBrush(paintParams.a5());
             }
             else
             {
-                textBrush = new System.Drawing.SolidBrush(paintParams.ar());
+                textBrush = new SolidBrush(paintParams.ar());
             }
         }
         else
         {
-            textBrush = new System.Drawing.SolidBrush(paintParams.aq());
+            textBrush = new SolidBrush(paintParams.aq());
         }
         if (this.a().e(item, configuration, container))
         {
@@ -821,11 +821,11 @@ internal class Qdsb : Qdsc1
             textBrush.Dispose();
         }
         // Items without child items stop here, before any arrow is drawn.
-        if (!this.a().a(item, configuration, (System.Windows.Forms.Control) container))
+        if (!this.a().a(item, configuration, (Control) container))
         {
             return;
         }
-        System.Drawing.Image arrowImage = null;
+        Image arrowImage = null;
         if (item.IsEnabled)
         {
             // On toolbars, a hot item that isn't expanded also paints its split arrow area, unless
@@ -836,16 +836,16 @@ internal class Qdsb : Qdsc1
             }
             if (hot || expanded || pressed)
             {
-                arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, System.Drawing.Color.Empty, System.Drawing.Color.FromArgb(255, 0, 0), paintParams.a5());
+                arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, Color.Empty, Color.FromArgb(255, 0, 0), paintParams.a5());
             }
             else
             {
-                arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, System.Drawing.Color.Empty, System.Drawing.Color.FromArgb(255, 0, 0), paintParams.ar());
+                arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, Color.Empty, Color.FromArgb(255, 0, 0), paintParams.ar());
             }
         }
         else
         {
-            arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, System.Drawing.Color.Empty, System.Drawing.Color.FromArgb(255, 0, 0), paintParams.aq());
+            arrowImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, Color.Empty, Color.FromArgb(255, 0, 0), paintParams.aq());
         }
         // The arrow image from CreateColorizedImage is disposed once drawn.
         graphics.DrawImage(arrowImage, item.ContentsRectangleToParent(item.HasChildItemsBounds));
@@ -856,23 +856,23 @@ internal class Qdsb : Qdsc1
     /// The separator painter fills the separator bounds with color. With drawShade, it also paints
     /// a 1-pixel shade on the right edge when horizontal, or on the bottom edge when vertical.
     /// </summary>
-    public virtual void a(QMenuItem item, System.Drawing.Color color, System.Drawing.Color shadeColor, bool drawShade, System.Drawing.Graphics graphics)
+    public virtual void a(QMenuItem item, Color color, Color shadeColor, bool drawShade, Graphics graphics)
     {
-        System.Drawing.Brush brush = new System.Drawing.SolidBrush(color);
+        Brush brush = new SolidBrush(color);
         int shadeSize = 1;
         graphics.FillRectangle(brush, item.ContentsRectangleToParent(item.SeparatorBounds));
         brush.Dispose();
         if (drawShade)
         {
-            System.Drawing.Brush shadeBrush = new System.Drawing.SolidBrush(shadeColor);
-            System.Drawing.Rectangle shadeBounds = System.Drawing.Rectangle.Empty;
+            Brush shadeBrush = new SolidBrush(shadeColor);
+            Rectangle shadeBounds = Rectangle.Empty;
             if (item.Orientation == QCommandOrientation.Horizontal)
             {
-                shadeBounds = item.ContentsRectangleToParent(new System.Drawing.Rectangle(item.SeparatorBounds.Right - shadeSize, item.SeparatorBounds.Top, shadeSize, item.SeparatorBounds.Height));
+                shadeBounds = item.ContentsRectangleToParent(new Rectangle(item.SeparatorBounds.Right - shadeSize, item.SeparatorBounds.Top, shadeSize, item.SeparatorBounds.Height));
             }
             else if (item.Orientation == QCommandOrientation.Vertical)
             {
-                shadeBounds = item.ContentsRectangleToParent(new System.Drawing.Rectangle(item.SeparatorBounds.Left, item.SeparatorBounds.Bottom - shadeSize, item.SeparatorBounds.Width, shadeSize));
+                shadeBounds = item.ContentsRectangleToParent(new Rectangle(item.SeparatorBounds.Left, item.SeparatorBounds.Bottom - shadeSize, item.SeparatorBounds.Width, shadeSize));
             }
             // An orientation other than Horizontal or Vertical leaves shadeBounds empty, so the
             // fill draws nothing.
@@ -885,10 +885,10 @@ internal class Qdsb : Qdsc1
     /// The sizing grip painter draws either a grid of 2-pixel dots or a series of 1-pixel lines
     /// inside bounds. It uses only whole dots or lines that fit.
     /// </summary>
-    public virtual void a(System.Drawing.Rectangle bounds, System.Drawing.Color color, System.Drawing.Color shadeColor, QSizingGripStyle style, bool drawShade, QCommandContainerOrientation orientation, System.Drawing.Graphics graphics)
+    public virtual void a(Rectangle bounds, Color color, Color shadeColor, QSizingGripStyle style, bool drawShade, QCommandContainerOrientation orientation, Graphics graphics)
     {
-        System.Drawing.Brush brush = new System.Drawing.SolidBrush(color);
-        System.Drawing.Brush shadeBrush = new System.Drawing.SolidBrush(shadeColor);
+        Brush brush = new SolidBrush(color);
+        Brush shadeBrush = new SolidBrush(shadeColor);
         if (style == QSizingGripStyle.Normal)
         {
             int dotSize = 2;
@@ -947,7 +947,7 @@ internal class Qdsb : Qdsc1
     /// This paints the horizontal bar: the base background, then the end area, then the bevel, then
     /// the grip.
     /// </summary>
-    public override void d(System.Drawing.Rectangle bounds, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, System.Windows.Forms.Control control, System.Drawing.Graphics graphics)
+    public override void d(Rectangle bounds, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, Control control, Graphics graphics)
     {
         if (bounds.Width <= 0 || bounds.Height <= 0)
         {
@@ -959,15 +959,15 @@ internal class Qdsb : Qdsc1
         bool secondButtonVisible = (paintParams.j()&Qdsaa.c) == Qdsaa.c;
         bool endAreaVisible = (paintParams.j()&Qdsaa.d) == Qdsaa.d;
         bool gripVisible = (paintParams.j()&Qdsaa.b) == Qdsaa.b;
-        System.Drawing.Rectangle backgroundBounds = bounds;
+        Rectangle backgroundBounds = bounds;
         if (endAreaVisible)
         {
             // The end area is widened by r() so its rounded right corners extend under the
             // background. It is clamped to the bar width.
-            int endWidth = System.Math.Min(bounds.Width, paintParams.o() + paintParams.r());
-            System.Drawing.Rectangle endBounds = new System.Drawing.Rectangle(bounds.Right - endWidth, bounds.Top, endWidth, bounds.Height);
-            System.Drawing.Color startColor = paintParams.a6();
-            System.Drawing.Color endColor = paintParams.aj();
+            int endWidth = Math.Min(bounds.Width, paintParams.o() + paintParams.r());
+            Rectangle endBounds = new Rectangle(bounds.Right - endWidth, bounds.Top, endWidth, bounds.Height);
+            Color startColor = paintParams.a6();
+            Color endColor = paintParams.aj();
             if (secondButtonVisible || firstButtonVisible)
             {
                 if (paintParams.e() == Ralrinia.DevSuite.Components.QButtonState.Hot)
@@ -1005,7 +1005,7 @@ internal class Qdsb : Qdsc1
             }
             // The background excludes the o() end strip, but it still overlaps the r() extra width
             // that the end fill covered.
-            backgroundBounds = new System.Drawing.Rectangle(bounds.Left, bounds.Top, bounds.Width - paintParams.o(), bounds.Height);
+            backgroundBounds = new Rectangle(bounds.Left, bounds.Top, bounds.Width - paintParams.o(), bounds.Height);
         }
         if (paintParams.s() == Ralrinia.DevSuite.Components.QToolBarStyle.Beveled && backgroundBounds.Width > 0 && backgroundBounds.Height > 0)
         {
@@ -1013,8 +1013,8 @@ internal class Qdsb : Qdsc1
             int lineWidth = 1;
             // The bottom bevel line is inset by the corner radius minus 3, clamped at 0, so it
             // stays inside the rounded corners.
-            int lineInset = System.Math.Max(0, paintParams.r()-3);
-            System.Drawing.Pen pen = new System.Drawing.Pen(paintParams.d(), lineWidth);
+            int lineInset = Math.Max(0, paintParams.r()-3);
+            Pen pen = new Pen(paintParams.d(), lineWidth);
             graphics.DrawLine(pen, backgroundBounds.Left + lineInset, backgroundBounds.Bottom - lineWidth, backgroundBounds.Right - lineInset, backgroundBounds.Bottom - lineWidth);
             pen.Dispose();
         }
@@ -1030,7 +1030,7 @@ internal class Qdsb : Qdsc1
     /// This paints the vertical bar: the base background, then the end strip, then the bevel, then
     /// the grip.
     /// </summary>
-    public override void b(System.Drawing.Rectangle bounds, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, System.Windows.Forms.Control control, System.Drawing.Graphics graphics)
+    public override void b(Rectangle bounds, QAppearanceBase appearance, QColorSchemeBase colorScheme, Qdse paintParameters, QCommandConfiguration configuration, Control control, Graphics graphics)
     {
         if (bounds.Width <= 0 || bounds.Height <= 0)
         {
@@ -1046,15 +1046,15 @@ internal class Qdsb : Qdsc1
         // bar.
         Qdsy rotatedAppearance = new Qdsy(appearance);
         rotatedAppearance.h();
-        System.Drawing.Rectangle backgroundBounds;
+        Rectangle backgroundBounds;
         // As the horizontal bar, the vertical bar draws its end strip when the end-area flag is
         // set.
         if (endAreaVisible)
         {
-            int endHeight = System.Math.Min(bounds.Height, paintParams.o() + paintParams.r());
-            System.Drawing.Rectangle endBounds = new System.Drawing.Rectangle(bounds.Left, bounds.Bottom - endHeight, bounds.Width, endHeight);
-            System.Drawing.Color startColor = paintParams.a6();
-            System.Drawing.Color endColor = paintParams.aj();
+            int endHeight = Math.Min(bounds.Height, paintParams.o() + paintParams.r());
+            Rectangle endBounds = new Rectangle(bounds.Left, bounds.Bottom - endHeight, bounds.Width, endHeight);
+            Color startColor = paintParams.a6();
+            Color endColor = paintParams.aj();
             if (firstButtonVisible || secondButtonVisible)
             {
                 if (paintParams.e() == Ralrinia.DevSuite.Components.QButtonState.Hot)
@@ -1086,7 +1086,7 @@ internal class Qdsb : Qdsc1
                 int imageTop = Ralrinia.DevSuite.Components.QMath.GetStartForCenter(bounds.Bottom - paintParams.o(), bounds.Bottom, paintParams.af().Height);
                 graphics.DrawImage(paintParams.af(), imageLeft, imageTop, paintParams.af().Width, paintParams.af().Height);
             }
-            backgroundBounds = new System.Drawing.Rectangle(bounds.Left, bounds.Top, bounds.Width, bounds.Height-paintParams.o());
+            backgroundBounds = new Rectangle(bounds.Left, bounds.Top, bounds.Width, bounds.Height-paintParams.o());
         }
         else
         {
@@ -1097,8 +1097,8 @@ internal class Qdsb : Qdsc1
         {
             Ralrinia.DevSuite.Components.QRoundedRectanglePainter.Default.FillBackground(backgroundBounds, rotatedAppearance, new Ralrinia.DevSuite.Components.QColorSet(paintParams.ay(), paintParams.az()), new Ralrinia.DevSuite.Components.QRoundedRectanglePainterProperties(Ralrinia.DevSuite.Components.QDrawRoundedRectangleOptions.All, paintParams.r()), Ralrinia.DevSuite.Components.QAppearanceFillerProperties.Default, Ralrinia.DevSuite.Components.QPainterOptions.Default, graphics);
             int lineWidth = 1;
-            int lineInset = System.Math.Max(0, paintParams.r()-3);
-            System.Drawing.Pen pen = new System.Drawing.Pen(paintParams.d(), lineWidth);
+            int lineInset = Math.Max(0, paintParams.r()-3);
+            Pen pen = new Pen(paintParams.d(), lineWidth);
             // In the vertical layout, the bevel line runs along the right edge instead of the
             // bottom.
             graphics.DrawLine(pen, backgroundBounds.Right - lineWidth, backgroundBounds.Top + lineInset, backgroundBounds.Right - lineWidth, backgroundBounds.Bottom - lineInset);

@@ -3,17 +3,15 @@
 /// expand/collapse animation bitmap, hosted controls and the focus rectangle.
 /// </summary>
 internal class Qdsbg : Qdsc1 {
-    // Fields
     private System.Drawing.Size size;
     private bool active;
 
-    // Methods
     public Qdsbg() {
         this.a(new Qdsa0());
     }
 
     public Qdsa0 a() {
-        return ((Qdsa0)base.d());
+        return (Qdsa0)base.d();
     }
 
     public override void a(System.Drawing.Rectangle bounds, Ralrinia.DevSuite.Components.QAppearanceBase appearance, Ralrinia.DevSuite.Components.QColorSchemeBase colorScheme, Qdse parameters, Ralrinia.DevSuite.Components.QCommandConfiguration configuration, System.Windows.Forms.Control control, System.Drawing.Graphics graphics) {
@@ -29,7 +27,6 @@ internal class Qdsbg : Qdsc1 {
         // class uses it.
         Qdsb0.a(parameters, "paintParams", typeof(Qdsck));
         base.a(bounds, appearance, colorScheme, parameters, configuration, control, graphics);
-        return;
     }
 
     public override void b(System.Drawing.Rectangle bounds, Ralrinia.DevSuite.Components.QAppearanceBase appearance, Ralrinia.DevSuite.Components.QColorSchemeBase colorScheme, Qdse parameters, Ralrinia.DevSuite.Components.QCommandConfiguration configuration, System.Windows.Forms.Control control, System.Drawing.Graphics graphics) {
@@ -42,19 +39,16 @@ internal class Qdsbg : Qdsc1 {
         }
         Qdsb0.a(parameters, "paintParams", typeof(Qdsck));
         base.b(bounds, appearance, colorScheme, parameters, configuration, control, graphics);
-        return;
     }
 
     public override void a(System.Drawing.Rectangle bounds, Ralrinia.DevSuite.Components.QCommandConfiguration configuration, Qdse parameters, System.Windows.Forms.Control control, Ralrinia.DevSuite.Components.QCommandCollection commands) {
         base.a(bounds, configuration, parameters, control, commands);
-        return;
     }
 
     public override void a(Ralrinia.DevSuite.Components.QCommand command, Ralrinia.DevSuite.Components.QCommandConfiguration configuration, Qdse parameters, Ralrinia.DevSuite.Components.QCommandContainer container, Ralrinia.DevSuite.Components.QCommandPaintOptions options, System.Drawing.Graphics graphics) {
         // The public entry point paints a full, non-animation pass, with no hosted controls and no
         // bitmap excluded.
         this.a(command, configuration, parameters, container, options, graphics, false, false, null);
-        return;
     }
 
     /// <summary>
@@ -378,8 +372,7 @@ internal class Qdsbg : Qdsc1 {
                     // A disabled icon is tinted like an enabled one unless grayscale drawing for
                     // disabled icons is turned on.
                     if (item.IsEnabled || !item.DisabledIconGrayScaled) {
-                        System.Drawing.Color color = textColor;
-                        Ralrinia.DevSuite.Components.QControlPaint.DrawIcon(graphics, item.UsedIcon, item.UsedIconReplaceColor, color, item.ContentsRectangleToParent(item.IconBoundsForPaint));
+                        Ralrinia.DevSuite.Components.QControlPaint.DrawIcon(graphics, item.UsedIcon, item.UsedIconReplaceColor, textColor, item.ContentsRectangleToParent(item.IconBoundsForPaint));
                     }
                     else {
                         Ralrinia.DevSuite.Components.QControlPaint.DrawIconDisabled(graphics, item.UsedIcon, item.ContentsRectangleToParent(item.IconBoundsForPaint));
@@ -487,10 +480,10 @@ internal class Qdsbg : Qdsc1 {
                 }
                 // The glyph area is the entry's bounds minus the item padding. For example, bounds
                 // (10,20,100,24) with a padding of 4 on each side give (14,24,92,16).
-                System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(item.DepersonalizeItemBounds.Left + paintParams.g().ItemPadding.Left, item.DepersonalizeItemBounds.Top + paintParams.g().ItemPadding.Top, item.DepersonalizeItemBounds.Width - paintParams.g().ItemPadding.Horizontal, item.DepersonalizeItemBounds.Height - paintParams.g().ItemPadding.Vertical);
-                System.Drawing.Image image = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(paintParams.ac().UsedDepersonalizeMenuMask, paintParams.k(), System.Drawing.Color.FromArgb(255, 0, 0), paintParams.ae());
-                Ralrinia.DevSuite.Components.QControlPaint.DrawImage(image, Ralrinia.DevSuite.Components.QImageAlign.Centered, rectangle, graphics);
-                image.Dispose();
+                System.Drawing.Rectangle glyphBounds = new System.Drawing.Rectangle(item.DepersonalizeItemBounds.Left + paintParams.g().ItemPadding.Left, item.DepersonalizeItemBounds.Top + paintParams.g().ItemPadding.Top, item.DepersonalizeItemBounds.Width - paintParams.g().ItemPadding.Horizontal, item.DepersonalizeItemBounds.Height - paintParams.g().ItemPadding.Vertical);
+                System.Drawing.Image depersonalizeImage = Ralrinia.DevSuite.Components.QControlPaint.CreateColorizedImage(paintParams.ac().UsedDepersonalizeMenuMask, paintParams.k(), System.Drawing.Color.FromArgb(255, 0, 0), paintParams.ae());
+                Ralrinia.DevSuite.Components.QControlPaint.DrawImage(depersonalizeImage, Ralrinia.DevSuite.Components.QImageAlign.Centered, glyphBounds, graphics);
+                depersonalizeImage.Dispose();
             }
         }
 

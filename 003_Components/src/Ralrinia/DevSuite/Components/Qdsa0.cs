@@ -13,21 +13,21 @@ namespace Ralrinia.DevSuite.Components
     /// <summary>
     /// Measures caption text using the largest state font, wrapping to maxWidth.
     /// </summary>
-    internal virtual System.Drawing.Size a(
+    internal virtual Size a(
       string text,
-      System.Drawing.StringFormat format,
-      System.Windows.Forms.Control control,
+      StringFormat format,
+      Control control,
       Ralrinia.DevSuite.Components.QCommandConfiguration configuration,
-      System.Drawing.Graphics graphics,
+      Graphics graphics,
       int maxWidth)
     {
-      System.Drawing.Size size;
-      System.Drawing.Font font = (System.Drawing.Font) null;
+      Size size;
+      Font font = null;
       Ralrinia.DevSuite.Components.QExplorerBarGroupItemConfiguration groupConfiguration = configuration as Ralrinia.DevSuite.Components.QExplorerBarGroupItemConfiguration;
       Ralrinia.DevSuite.Components.QExplorerBarItemConfiguration itemConfiguration = configuration as Ralrinia.DevSuite.Components.QExplorerBarItemConfiguration;
       // With no control or no text there is nothing to measure, so the size is empty.
       if (control == null || text == null || text.Length == 0)
-        return System.Drawing.Size.Empty;
+        return Size.Empty;
       // The group configuration is tested first, so a configuration that casts to both types takes
       // the group fonts.
       if (groupConfiguration != null)
@@ -50,27 +50,27 @@ namespace Ralrinia.DevSuite.Components
       {
         // Passing maxWidth lets MeasureString wrap the text at that width, so the height grows
         // with the number of lines while the width stays within maxWidth.
-        System.Drawing.SizeF SizeF = graphics.MeasureString(text, font, maxWidth, format);
+        SizeF textSize = graphics.MeasureString(text, font, maxWidth, format);
         // Rounding up with Ceiling keeps the integer size from clipping a partial pixel, so 40.2 x
         // 13.1 becomes 41 x 14.
-        size = new System.Drawing.Size((int) Math.Ceiling((double) SizeF.Width), (int) Math.Ceiling((double) SizeF.Height));
+        size = new Size((int) Math.Ceiling(textSize.Width), (int) Math.Ceiling(textSize.Height));
       }
       else
         size = base.a(text, format, control, configuration, graphics);
       return size;
     }
 
-    protected override System.Drawing.Size a(
+    protected override Size a(
       string text,
-      System.Drawing.StringFormat format,
-      System.Windows.Forms.Control control,
+      StringFormat format,
+      Control control,
       Ralrinia.DevSuite.Components.QCommandConfiguration configuration,
-      System.Drawing.Graphics graphics)
+      Graphics graphics)
     {
-      System.Drawing.Size size;
-      System.Drawing.Font font = (System.Drawing.Font) null;
+      Size size;
+      Font font = null;
       if (control == null || text == null || text.Length == 0)
-        return System.Drawing.Size.Empty;
+        return Size.Empty;
       Ralrinia.DevSuite.Components.QExplorerBarGroupItemConfiguration group = configuration as Ralrinia.DevSuite.Components.QExplorerBarGroupItemConfiguration;
       Ralrinia.DevSuite.Components.QExplorerBarItemConfiguration itemConfiguration = configuration as Ralrinia.DevSuite.Components.QExplorerBarItemConfiguration;
       if (group != null)
@@ -89,8 +89,8 @@ namespace Ralrinia.DevSuite.Components
       {
         // PointF.Empty as the origin gives no layout width, so the text is measured without
         // wrapping.
-        System.Drawing.SizeF SizeF = graphics.MeasureString(text, font, System.Drawing.PointF.Empty, format);
-        size = new System.Drawing.Size((int) Math.Ceiling((double) SizeF.Width), (int) Math.Ceiling((double) SizeF.Height));
+        SizeF textSize = graphics.MeasureString(text, font, PointF.Empty, format);
+        size = new Size((int) Math.Ceiling(textSize.Width), (int) Math.Ceiling(textSize.Height));
       }
       else
         size = base.a(text, format, control, configuration, graphics);

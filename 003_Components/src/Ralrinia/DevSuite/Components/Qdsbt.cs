@@ -14,14 +14,14 @@ namespace Ralrinia.DevSuite.Components
 		/// </summary>
 		public override bool a(QCommand command, QCommandConfiguration configuration, Control control)
 		{
-			QToolItem qToolItem = command as QToolItem;
-			if (qToolItem != null)
+			QToolItem toolItem = command as QToolItem;
+			if (toolItem != null)
 			{
-				if (qToolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Never)
+				if (toolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Never)
 				{
 					return false;
 				}
-				if (qToolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Always)
+				if (toolItem.HasChildItemsImageVisibility == QHasChildItemsImageVisibility.Always)
 				{
 					return true;
 				}

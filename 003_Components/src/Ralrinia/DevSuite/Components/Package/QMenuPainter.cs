@@ -67,9 +67,9 @@ namespace Ralrinia.DevSuite.Components.Package
 			// summed below, and it sets ItemsWidth, which is used for the width.
 			this.CalculateColumns(a_painterParameters, a_configuration, a_ownerControl, a_commands, a_graphics);
 			
-			for (int cnt0 = 0; cnt0 < a_commands.Count; ++cnt0)
+			for (int i = 0; i < a_commands.Count; ++i)
 			{
-				QMenuItem item = (QMenuItem)QPainterHelper.CastParameter(a_commands.GetCommand(cnt0), "Command", typeof(QMenuItem));
+				QMenuItem item = (QMenuItem)QPainterHelper.CastParameter(a_commands.GetCommand(i), "Command", typeof(QMenuItem));
 				if (item.IsVisible)
 				{
 					totalHeight += item.OuterBounds.Height;
@@ -86,9 +86,9 @@ namespace Ralrinia.DevSuite.Components.Package
 			{
 				// Same height formula as in LayoutCommands. Keep the two in step, or the measured
 				// size and the laid out rows will disagree.
-				int dph = configuration.UsedDepersonalizeMenuMask.Height + configuration.ItemMargin.Vertical + configuration.ItemPadding.Vertical;
+				int depersonalizeHeight = configuration.UsedDepersonalizeMenuMask.Height + configuration.ItemMargin.Vertical + configuration.ItemPadding.Vertical;
 				
-				totalHeight += dph;
+				totalHeight += depersonalizeHeight;
 			}
 			
 			totalHeight += paintParams.BorderWidth;
@@ -127,9 +127,9 @@ namespace Ralrinia.DevSuite.Components.Package
 				paintParams.IconBackgroundColumn = new QRange(0, iconSize + configuration.ItemPadding.Left + configuration.ItemMargin.Left + iconSpacing.All);
 			}
 
-			for (int cnt0 = 0; cnt0 < a_commands.Count; ++cnt0)
+			for (int i = 0; i < a_commands.Count; ++i)
 			{
-				QMenuItem item = (QMenuItem)a_commands.GetCommand(cnt0);
+				QMenuItem item = (QMenuItem)a_commands.GetCommand(i);
 				item.NotifyBeforeArrange();
 				
 				// Separators are arranged with their own margin and a fixed height, then skipped.
@@ -243,19 +243,18 @@ namespace Ralrinia.DevSuite.Components.Package
 			this.CalculateColumns(a_painterParameters, a_configuration, a_ownerControl, a_commands, graphics);
 			graphics.Dispose();
 			
-			int dph = 0;
+			int depersonalizeHeight = 0;
 			if (paintParams.DepersonalizeItemVisible)
 			{
-				dph = configuration.UsedDepersonalizeMenuMask.Height + configuration.ItemMargin.Vertical + configuration.ItemPadding.Vertical;
+				depersonalizeHeight = configuration.UsedDepersonalizeMenuMask.Height + configuration.ItemMargin.Vertical + configuration.ItemPadding.Vertical;
 			}
 
-			int iconSize = 0;
-			iconSize = configuration.IconsVisible ? configuration.IconSize.Width : 0;
+			int iconSize = configuration.IconsVisible ? configuration.IconSize.Width : 0;
 
 			// Client area is the control's client size minus border and padding on both sides.
 			// Rows are stacked from its top.
 			Rectangle clientBounds = new Rectangle(paintParams.BorderWidth + configuration.FloatingMenuPadding.Left, paintParams.BorderWidth + configuration.FloatingMenuPadding.Top, a_ownerControl.ClientSize.Width - (paintParams.BorderWidth * 2 + configuration.FloatingMenuPadding.Horizontal), a_ownerControl.ClientSize.Height - (paintParams.BorderWidth * 2 + configuration.FloatingMenuPadding.Vertical));
-			int temporaryY = clientBounds.Top;
+			int nextRowTop = clientBounds.Top;
 			int hasMoreItemsUpHeight = configuration.UsedHasMoreItemsUpMask.Height;
 			int hasMoreItemsDownHeight = configuration.UsedHasMoreItemsDownMask.Height;
 
@@ -263,15 +262,15 @@ namespace Ralrinia.DevSuite.Components.Package
 			// arrow takes the first row.
 			if (paintParams.FirstVisibleItemIndex > 0)
 			{
-				for (int cnt1 = 0; cnt1 < paintParams.FirstVisibleItemIndex; ++cnt1)
+				for (int i = 0; i < paintParams.FirstVisibleItemIndex; ++i)
 				{
-					QMenuItem menuItem0 = (QMenuItem)a_commands.GetCommand(cnt1);
-					menuItem0.Bounds = Rectangle.Empty;
+					QMenuItem scrolledOutItem = (QMenuItem)a_commands.GetCommand(i);
+					scrolledOutItem.Bounds = Rectangle.Empty;
 				}
 				// Set the HasMoreItems up rectangle
-				paintParams.HasMoreItemsUpBounds = new Rectangle(clientBounds.Left, temporaryY, clientBounds.Width, hasMoreItemsUpHeight);
+				paintParams.HasMoreItemsUpBounds = new Rectangle(clientBounds.Left, nextRowTop, clientBounds.Width, hasMoreItemsUpHeight);
 				
-				temporaryY += hasMoreItemsUpHeight;
+				nextRowTop += hasMoreItemsUpHeight;
 			}
 			else
 			{
@@ -279,16 +278,16 @@ namespace Ralrinia.DevSuite.Components.Package
 			}
 
 			// Hidden items keep empty bounds and do not advance the row position.
-			for (int cnt0 = paintParams.FirstVisibleItemIndex; cnt0 < a_commands.Count; ++cnt0)
+			for (int i = paintParams.FirstVisibleItemIndex; i < a_commands.Count; ++i)
 			{
-				QMenuItem menuItem = (QMenuItem)a_commands.GetCommand(cnt0);
+				QMenuItem menuItem = (QMenuItem)a_commands.GetCommand(i);
 				if (!menuItem.IsVisible)
 				{
 					menuItem.SetOuterBounds(Rectangle.Empty);
 					continue;
 				}
 				
-				menuItem.SetOuterBounds(new Rectangle(clientBounds.Left, temporaryY, clientBounds.Width, menuItem.OuterBounds.Height));
+				menuItem.SetOuterBounds(new Rectangle(clientBounds.Left, nextRowTop, clientBounds.Width, menuItem.OuterBounds.Height));
 				if (!menuItem.IsSeparator)
 				{
 					// The icon is centred in the icon column. The y of 0 is relative to the item;
@@ -306,23 +305,23 @@ namespace Ralrinia.DevSuite.Components.Package
 				}
 				else
 				{
-					int index0 = configuration.ItemPadding.Left + configuration.ItemMargin.Left + configuration.SeparatorRelativeStart;
+					int separatorLeft = configuration.ItemPadding.Left + configuration.ItemMargin.Left + configuration.SeparatorRelativeStart;
 					// When the icon sidebar is drawn, separators start at the title column and do
 					// not cross the sidebar.
-					index0 += configuration.IconBackgroundVisible && configuration.IconsVisible ? paintParams.TitleColumn.Start : 0;
+					separatorLeft += configuration.IconBackgroundVisible && configuration.IconsVisible ? paintParams.TitleColumn.Start : 0;
 					// SeparatorRelativeEnd is added to the remaining width. Example: client width
 					// 200, start 30, relative end -4 gives 166.
-					int width0 = (clientBounds.Width - index0) + configuration.SeparatorRelativeEnd;
-					menuItem.SetSeparatorBounds(new Rectangle(index0, menuItem.SeparatorBounds.Top, width0, menuItem.SeparatorBounds.Height));
+					int separatorWidth = (clientBounds.Width - separatorLeft) + configuration.SeparatorRelativeEnd;
+					menuItem.SetSeparatorBounds(new Rectangle(separatorLeft, menuItem.SeparatorBounds.Top, separatorWidth, menuItem.SeparatorBounds.Height));
 				}
 				
-				temporaryY += menuItem.OuterBounds.Height;
+				nextRowTop += menuItem.OuterBounds.Height;
 			}
 
-			if (dph > 0)
+			if (depersonalizeHeight > 0)
 			{
-				paintParams.DepersonalizeItemBounds = new Rectangle(clientBounds.Left, temporaryY, clientBounds.Width, dph);
-				temporaryY += dph;
+				paintParams.DepersonalizeItemBounds = new Rectangle(clientBounds.Left, nextRowTop, clientBounds.Width, depersonalizeHeight);
+				nextRowTop += depersonalizeHeight;
 			}
 			else
 			{
@@ -331,25 +330,25 @@ namespace Ralrinia.DevSuite.Components.Package
 
 			// On overflow, the down arrow's height is taken from the client area, the
 			// depersonalize row is dropped, and items are removed from the end until the rest fit.
-			if (temporaryY > clientBounds.Bottom)
+			if (nextRowTop > clientBounds.Bottom)
 			{
 				// Set the HasMoreItems down rectangle
 				clientBounds.Height -= hasMoreItemsDownHeight;
 				
-				if (dph > 0) // Exclude de-personalization rectangle
+				if (depersonalizeHeight > 0) // Exclude de-personalization rectangle
 				{
-					temporaryY -= dph;
+					nextRowTop -= depersonalizeHeight;
 					paintParams.DepersonalizeItemBounds = Rectangle.Empty;
 				}
 				
 				int index = a_commands.Count - 1;
-				while ((index >= 0) && (temporaryY > clientBounds.Bottom))
+				while ((index >= 0) && (nextRowTop > clientBounds.Bottom))
 				{
-					QMenuItem passedcommand0 = (QMenuItem)a_commands.GetCommand(index);
+					QMenuItem removedItem = (QMenuItem)a_commands.GetCommand(index);
 					// The removal counts every item from the end, hidden ones included; their
 					// outer height is 0 here. LastVisibleItemIndex ends as the index of the last
 					// item kept. It is only written on overflow.
-					temporaryY -= passedcommand0.OuterBounds.Height;
+					nextRowTop -= removedItem.OuterBounds.Height;
 					index--;
 					paintParams.LastVisibleItemIndex = index;
 				}
@@ -357,7 +356,7 @@ namespace Ralrinia.DevSuite.Components.Package
 				// The down arrow sits directly below the reduced client area, so it fills the
 				// space taken from it.
 				paintParams.HasMoreItemsDownBounds = new Rectangle(clientBounds.Left, clientBounds.Bottom, clientBounds.Width, hasMoreItemsDownHeight);
-				temporaryY += hasMoreItemsDownHeight;
+				nextRowTop += hasMoreItemsDownHeight;
 			}
 			else
 			{
@@ -449,11 +448,11 @@ namespace Ralrinia.DevSuite.Components.Package
 			// Draw special custom background where the MenuPopupForm is located in.
 			if (paintParams.CustomBackgroundBounds != Rectangle.Empty)
 			{
-				Brush brush1 = new SolidBrush(paintParams.CustomBackgroundColor);
+				Brush customBackgroundBrush = new SolidBrush(paintParams.CustomBackgroundColor);
 				
-				a_graphics.FillRectangle(brush1, paintParams.CustomBackgroundBounds);
+				a_graphics.FillRectangle(customBackgroundBrush, paintParams.CustomBackgroundBounds);
 
-				brush1.Dispose();
+				customBackgroundBrush.Dispose();
 			}
 		}
 		
@@ -523,7 +522,7 @@ namespace Ralrinia.DevSuite.Components.Package
 					{
 						useColorSet = new QColorSet(paintParams.PressedBackgroundColor1, paintParams.PressedBackgroundColor2, paintParams.PressedBorderColor);
 					}
-					else if ((isHot || isExpanded))
+					else if (isHot || isExpanded)
 					{
 						useColorSet = new QColorSet(paintParams.HotBackgroundColor1, paintParams.HotBackgroundColor2, paintParams.HotBorderColor);
 					}
@@ -562,8 +561,8 @@ namespace Ralrinia.DevSuite.Components.Package
 					// off for disabled icons.
 					if (menuItem.IsEnabled || !menuItem.DisabledIconGrayScaled)
 					{
-						Color tempColor = (isHot || isExpanded) ? paintParams.HotTextColor : paintParams.TextColor;
-						QControlPaint.DrawIcon(a_graphics, menuItem.UsedIcon, menuItem.UsedIconReplaceColor, tempColor, menuItem.ContentsRectangleToParent(menuItem.IconBounds));
+						Color iconColor = (isHot || isExpanded) ? paintParams.HotTextColor : paintParams.TextColor;
+						QControlPaint.DrawIcon(a_graphics, menuItem.UsedIcon, menuItem.UsedIconReplaceColor, iconColor, menuItem.ContentsRectangleToParent(menuItem.IconBounds));
 					}
 					else
 					{
@@ -576,7 +575,7 @@ namespace Ralrinia.DevSuite.Components.Package
 			
 			// The disabled colour is also picked when neither titles nor shortcuts are shown. The
 			// brush is then only used if one of them is.
-			if ((menuItem.IsEnabled && (configuration.TitlesVisible || configuration.ShortcutsVisible)))
+			if (menuItem.IsEnabled && (configuration.TitlesVisible || configuration.ShortcutsVisible))
 			{
 				brush = (isHot || isExpanded) ? new SolidBrush(paintParams.HotTextColor) : new SolidBrush(paintParams.TextColor);
 			}
@@ -588,23 +587,23 @@ namespace Ralrinia.DevSuite.Components.Package
 			if (configuration.TitlesVisible)
 			{
 				// Draw the title string of the MenuItem
-				a_graphics.DrawString(menuItem.Title, paintParams.Font, brush, (RectangleF)(menuItem.ContentsRectangleToParent(menuItem.TextBounds)), paintParams.StringFormat);
+				a_graphics.DrawString(menuItem.Title, paintParams.Font, brush, menuItem.ContentsRectangleToParent(menuItem.TextBounds), paintParams.StringFormat);
 			}
 			
 			// Draw the shortcut string of the MenuItem
-			if ((configuration.ShortcutsVisible && (menuItem.ShortcutKeys != Keys.None)))
+			if (configuration.ShortcutsVisible && (menuItem.ShortcutKeys != Keys.None))
 			{
-				a_graphics.DrawString(menuItem.ShortcutString, paintParams.Font, brush, (RectangleF)(menuItem.ContentsRectangleToParent(menuItem.ShortcutBounds)), paintParams.StringFormat);
+				a_graphics.DrawString(menuItem.ShortcutString, paintParams.Font, brush, menuItem.ContentsRectangleToParent(menuItem.ShortcutBounds), paintParams.StringFormat);
 			}
 			
 			// The arrow image is colorized with the same text colour as the title, so arrow and
 			// text always match in each state.
-			if ((configuration.HasChildItemsImageVisible && menuItem.HasChildItems))
+			if (configuration.HasChildItemsImageVisible && menuItem.HasChildItems)
 			{
 				Image submenuIndicatorImage = null;
 				if (menuItem.IsEnabled)
 				{
-					if ((isHot || isExpanded))
+					if (isHot || isExpanded)
 					{
 						submenuIndicatorImage = QControlPaint.CreateColorizedImage(configuration.UsedHasChildItemsMask, Color.Empty, Color.FromArgb(255, 0, 0), paintParams.HotTextColor);
 					}
