@@ -333,7 +333,7 @@ namespace Ralrinia.DevSuite.Components
 					// apply the same minimum to their height instead, after all parts are placed.
 					if (!qMenuItem.OrientationForFlow)
 					{
-						width = checked(configuration != null ? configuration.MinimumItemHeight : 0);
+						width = configuration != null ? configuration.MinimumItemHeight : 0;
 					}
 					if (!qMenuItem.IsSeparator)
 					{

@@ -19,8 +19,8 @@ namespace Ralrinia.DevSuite.Components
 
 		public int Compare(QTabButton x, QTabButton y, bool flipLayout)
 		{
-			QTabButton xButton = x as QTabButton;
-			QTabButton yButton = y as QTabButton;
+			QTabButton xButton = x;
+			QTabButton yButton = y;
 
 			if (xButton == null && yButton == null)
 			{

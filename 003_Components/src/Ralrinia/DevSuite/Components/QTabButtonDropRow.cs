@@ -34,7 +34,7 @@ namespace Ralrinia.DevSuite.Components
 		private QTabStrip tabStrip = null;
 		private QTabButtonDockStyle buttonDockStyle;
 		private bool buttonRowVisible = true;
-		private bool autoSwitchButtonDockStyle = false;
+		private bool addingRow = false;
 		private bool active = false;
 		private bool dockStyleJustChanged = false;
 		
@@ -111,11 +111,11 @@ namespace Ralrinia.DevSuite.Components
 		{
 			get
 			{
-				return this.autoSwitchButtonDockStyle;
+				return this.addingRow;
 			}
 			set
 			{
-				this.autoSwitchButtonDockStyle = value;
+				this.addingRow = value;
 			}
 		}
 		public bool IsActive

@@ -447,21 +447,21 @@ namespace Ralrinia.DevSuite.Components {
 			int diffstretch = (size - availableSpace);
 
 			// Negative values mean we need to stretch toolbars.
-			bool shrink = diffstretch < 0;
+			bool stretch = diffstretch < 0;
 
 			// Get the toolbar with the lowest/highest priority first.
-			int requestedLength = shrink ? 0 : int.MaxValue;
+			int requestedPriority = stretch ? 0 : int.MaxValue;
 
 			IQToolBar toolBar;
 
 			if (this.ToolBarHost.Horizontal) {
-				// `shrink` is true when there is spare space. In that case bars are grown from
+				// `stretch` is true when there is spare space. In that case bars are grown from
 				// priority 0 upward; otherwise they are shrunk starting from the lowest priority.
 				// Each step asks for the next priority beyond the one just handled.
 				while (
-					(toolBar = this.GetToolBarByPriority(requestedLength, start, end, shrink)) != null) {
+					(toolBar = this.GetToolBarByPriority(requestedPriority, start, end, stretch)) != null) {
 					// We have to be sure to move to the next priority after this one.
-					requestedLength = shrink
+					requestedPriority = stretch
 						? (toolBar.UserPriority + 1)
 						: (toolBar.UserPriority - 1);
 
@@ -492,23 +492,23 @@ namespace Ralrinia.DevSuite.Components {
 					}
 				}
 
-				requestedLength = 0;
-				int toolBarWidthByPriority, maxPositionByPriority, newLeft;
+				requestedPriority = 0;
+				int minPositionByPriority, maxPositionByPriority, newLeft;
 
 				// The second pass places bars in priority order, so higher-priority bars settle
 				// first and the bounds of lower-priority ones follow them. A UserRequestedPosition
 				// of zero or more takes precedence over the current left edge.
-				while ((toolBar = this.GetToolBarByPriority(requestedLength, start, end, true)) != null) {
-					requestedLength = toolBar.UserPriority + 1;
+				while ((toolBar = this.GetToolBarByPriority(requestedPriority, start, end, true)) != null) {
+					requestedPriority = toolBar.UserPriority + 1;
 
 					if (toolBar.IsVisible) {
-						toolBarWidthByPriority = this.GetMinimumPositionByPriority(toolBar, start, startPosition);
+						minPositionByPriority = this.GetMinimumPositionByPriority(toolBar, start, startPosition);
 						maxPositionByPriority = this.GetMaximumPositionByPriority(toolBar, end, startPosition + availableSpace);
 						newLeft = toolBar.UserRequestedPosition >= 0
 							? toolBar.UserRequestedPosition : toolBar.ProposedBounds.Left;
 
-						if (toolBarWidthByPriority > newLeft) {
-							newLeft = toolBarWidthByPriority;
+						if (minPositionByPriority > newLeft) {
+							newLeft = minPositionByPriority;
 						}
 
 						// The maximum clamp is applied after the minimum clamp, so it wins when
@@ -525,9 +525,9 @@ namespace Ralrinia.DevSuite.Components {
 			}
 			else {
 				while (
-					(toolBar = this.GetToolBarByPriority(requestedLength, start, end, shrink)) != null) {
+					(toolBar = this.GetToolBarByPriority(requestedPriority, start, end, stretch)) != null) {
 					// We have to be sure to move to the next priority after this one.
-					requestedLength = shrink
+					requestedPriority = stretch
 						? (toolBar.UserPriority + 1)
 						: (toolBar.UserPriority - 1);
 
@@ -550,15 +550,15 @@ namespace Ralrinia.DevSuite.Components {
 					}
 				}
 
-				requestedLength = 0;
-				int toolBarHeightByPriority, maxPositionByPriority, newTop;
+				requestedPriority = 0;
+				int minPositionByPriority, maxPositionByPriority, newTop;
 
-				while ((toolBar = this.GetToolBarByPriority(requestedLength, start, end, true)) !=
+				while ((toolBar = this.GetToolBarByPriority(requestedPriority, start, end, true)) !=
 					null) {
-					requestedLength = toolBar.UserPriority + 1;
+					requestedPriority = toolBar.UserPriority + 1;
 
 					if (toolBar.IsVisible) {
-						toolBarHeightByPriority = this.GetMinimumPositionByPriority(toolBar, start, startPosition);
+						minPositionByPriority = this.GetMinimumPositionByPriority(toolBar, start, startPosition);
 						maxPositionByPriority = this.GetMaximumPositionByPriority(toolBar, end, startPosition + availableSpace);
 						newTop = toolBar.UserRequestedPosition >= 0
 							? toolBar.UserRequestedPosition : toolBar.ProposedBounds.Top;
@@ -571,8 +571,8 @@ namespace Ralrinia.DevSuite.Components {
 								- toolBar.ProposedBounds.Height;
 						}
 
-						if (toolBarHeightByPriority > newTop) {
-							newTop = toolBarHeightByPriority;
+						if (minPositionByPriority > newTop) {
+							newTop = minPositionByPriority;
 						}
 
 						toolBar.ProposedBounds = QMath.SetY(toolBar.ProposedBounds, newTop);
@@ -590,7 +590,7 @@ namespace Ralrinia.DevSuite.Components {
 		/// </summary>
 		internal void PerformLayout(IQToolBar changedToolBar) {
 			IQToolBar toolBarA;
-			int num = 0;
+			int toolBarIndex = 0;
 			int pos = this.ToolBarHost.ToolBarsStartPosition;
 			int space = this.ToolBarHost.ToolBarsAvailableSpace;
 
@@ -638,10 +638,10 @@ namespace Ralrinia.DevSuite.Components {
 				int fitWidth = this.GetMinimumLength(0, this.Count);
 
 				if (fitWidth > space) {
-					num = this.Count - 1;
+					toolBarIndex = this.Count - 1;
 
-					while (fitWidth > space && num > 0) {
-						toolBarA = this[num];
+					while (fitWidth > space && toolBarIndex > 0) {
+						toolBarA = this[toolBarIndex];
 
 						if (toolBarA.OriginalToolBarRow == null) {
 							toolBarA.OriginalToolBarRow = this;
@@ -656,7 +656,7 @@ namespace Ralrinia.DevSuite.Components {
 							: toolBarA.MinimumSize.Height)
 							+ this.ToolBarHost.ToolBarMargin.Horizontal;
 
-						num--;
+						toolBarIndex--;
 					}
 				}
 			}
@@ -701,16 +701,16 @@ namespace Ralrinia.DevSuite.Components {
 			// a partial layout around the changed toolbar. This prevents
 			// toolbars floating outside their regions (thus blank toolbar rows!)
 
-			num = 0;
+			toolBarIndex = 0;
 
 			// A partial layout happens only when changedToolBar has a visible toolbar before it.
-			// Otherwise num stays 0 and the whole row is laid out from pos.
+			// Otherwise toolBarIndex stays 0 and the whole row is laid out from pos.
 			toolBarA = this.GetPreviousVisibleToolBar(changedToolBar);
 
 			if (changedToolBar != null && toolBarA != null) {
 				int proposedValue = 0;
 
-				num = this.IndexOf(changedToolBar);
+				toolBarIndex = this.IndexOf(changedToolBar);
 
 				if (this.ToolBarHost.Horizontal) {
 					proposedValue = changedToolBar.ProposedBounds.Left
@@ -724,29 +724,29 @@ namespace Ralrinia.DevSuite.Components {
 				// The changed toolbar's position is clamped so that the toolbars before it fit at
 				// minimum size and those after it fit as well. When the row has spare or exact
 				// space, it is further clamped using the requested lengths.
-				int maxSizeByPriority =
-					this.GetMinimumLength(num, this.Count);
-				int minPositionByPriority = this.GetRequestedLength(0, num);
-				int minPosition =
-					this.GetRequestedLength(num, this.Count);
-				int toolBarWidthByPriority = this.GetMinimumLength(0, num);
+				int minimumLengthAfter =
+					this.GetMinimumLength(toolBarIndex, this.Count);
+				int requestedLengthBefore = this.GetRequestedLength(0, toolBarIndex);
+				int requestedLengthAfter =
+					this.GetRequestedLength(toolBarIndex, this.Count);
+				int minimumLengthBefore = this.GetMinimumLength(0, toolBarIndex);
 				proposedValue = Math.Max(proposedValue,
-					pos + toolBarWidthByPriority);
+					pos + minimumLengthBefore);
 				proposedValue = Math.Min(proposedValue,
-					pos + space - maxSizeByPriority);
+					pos + space - minimumLengthAfter);
 
 				if (diff == 0) {
 					// We need to make sure they fit in the row
 					proposedValue = Math.Max(proposedValue,
-						pos + space - minPosition);
+						pos + space - requestedLengthAfter);
 					proposedValue = Math.Min(proposedValue,
-						pos + minPositionByPriority);
+						pos + requestedLengthBefore);
 				}
 				else if (diff < 0) {
 					proposedValue = Math.Max(proposedValue,
-						pos + minPositionByPriority);
+						pos + requestedLengthBefore);
 					proposedValue = Math.Min(proposedValue,
-						pos + space - minPosition);
+						pos + space - requestedLengthAfter);
 				}
 
 				int newProposedLocation = proposedValue
@@ -761,7 +761,7 @@ namespace Ralrinia.DevSuite.Components {
 					// Toolbars before the changed one are squeezed into the space up to its
 					// leading edge. The remaining space from pos to the host's end is then laid
 					// out starting at the changed toolbar.
-					this.LayoutToolBars(0, num, pos, max);
+					this.LayoutToolBars(0, toolBarIndex, pos, max);
 
 					pos = Math.Max(toolBarA.ProposedBounds.Right +
 						this.ToolBarHost.ToolBarMargin.Right, proposedValue);
@@ -771,7 +771,7 @@ namespace Ralrinia.DevSuite.Components {
 
 					int max = changedToolBar.ProposedBounds.Top
 						- this.ToolBarHost.ToolBarMargin.Left - pos;
-					this.LayoutToolBars(0, num, pos, max);
+					this.LayoutToolBars(0, toolBarIndex, pos, max);
 
 					pos = Math.Max(toolBarA.ProposedBounds.Bottom +
 						this.ToolBarHost.ToolBarMargin.Right, proposedValue);
@@ -781,7 +781,7 @@ namespace Ralrinia.DevSuite.Components {
 			}
 			#endregion
 
-			this.LayoutToolBars(num, this.Count, pos, space);
+			this.LayoutToolBars(toolBarIndex, this.Count, pos, space);
 
 			#region Step 3: Set the layout size.
 			// We have our proper locations. Toolbar width is calculated based on our height and positions.
@@ -927,16 +927,16 @@ namespace Ralrinia.DevSuite.Components {
 			}
 
 			for (int i = 0; i < this.Count; i++) {
-				int halfWidth;
+				int midpoint;
 
 				if (this.ToolBarHost.Horizontal) {
-					halfWidth = this[i].Bounds.Left + (this[i].Bounds.Width / 2);
+					midpoint = this[i].Bounds.Left + (this[i].Bounds.Width / 2);
 				}
 				else {
-					halfWidth = this[i].Bounds.Top + (this[i].Bounds.Height / 2);
+					midpoint = this[i].Bounds.Top + (this[i].Bounds.Height / 2);
 				}
 
-				if (halfWidth > pos) {
+				if (midpoint > pos) {
 					return this[i].ToolBarPositionIndex;
 				}
 			}
@@ -1032,7 +1032,7 @@ namespace Ralrinia.DevSuite.Components {
 		/// collection.</value>
 		internal IQToolBar this[int index] {
 			get {
-				return (IQToolBar)(this.InnerList[index]);
+				return (IQToolBar)this.InnerList[index];
 			}
 		}
 

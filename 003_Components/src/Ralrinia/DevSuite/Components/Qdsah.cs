@@ -122,11 +122,9 @@ namespace Ralrinia.DevSuite.Components
 		{	
 			Point[] closestPair = FindClosestPair(leftPart, rightPart);
 			Point[] leftPaths, rightPaths, newResult;
-			int CSpoint, j;
-			Point[] result = new Point[0];
-			leftPaths = result;
-			result = new Point[0];
-			rightPaths = result;
+			int writeIndex, j;
+			leftPaths = new Point[0];
+			rightPaths = new Point[0];
 
 			if (closestPair.Length == 2)
 			{
@@ -137,24 +135,24 @@ namespace Ralrinia.DevSuite.Components
 			}
 			
 			newResult = new Point[leftPaths.Length + closestPair.Length + rightPaths.Length];
-			CSpoint = 0;
+			writeIndex = 0;
 
 			for (j = 0; j < leftPaths.Length; j++)
 			{
-				newResult[CSpoint] = leftPaths[j];
-				CSpoint++;
+				newResult[writeIndex] = leftPaths[j];
+				writeIndex++;
 			}
 
 			for (j = 0; j < closestPair.Length; j++)
 			{
-				newResult[CSpoint] = closestPair[j];
-				CSpoint++;
+				newResult[writeIndex] = closestPair[j];
+				writeIndex++;
 			}
 
 			for (j = 0; j < rightPaths.Length; j++)
 			{
-				newResult[CSpoint] = rightPaths[j];
-				CSpoint++;
+				newResult[writeIndex] = rightPaths[j];
+				writeIndex++;
 			}
 
 			return newResult;
@@ -162,35 +160,35 @@ namespace Ralrinia.DevSuite.Components
 
 		private Point[] FindClosestPair(Qdsas leftPart, Qdsas rightPart)
 		{
-			Point CSpoint = Point.Empty;
+			Point runEnd = Point.Empty;
 			int maxLength = 0;
 			int minDistance = 0; 
 
 			int diff;
 
-			int leftPoint = leftPart.Start;
-			int rightPoint = rightPart.Start;
+			int leftStart = leftPart.Start;
+			int rightStart = rightPart.Start;
 
 			for (int x = 0; x < leftPart.Count; x++)
 			{
 				for(int y = 0; y < rightPart.Count; y++)
 				{
-					if (_matches[x + leftPoint + 1, y + rightPoint + 1])
+					if (_matches[x + leftStart + 1, y + rightStart + 1])
 					{
 						int length = 1;
 						// Measures the diagonal run ending at this cell by stepping back while
 						// cells still match.
-						while ((x - length >= 0) && (y - length >= 0) && (_matches[x + 1 - length + leftPoint, y + 1 - length + rightPoint]))
+						while ((x - length >= 0) && (y - length >= 0) && (_matches[x + 1 - length + leftStart, y + 1 - length + rightStart]))
 						{
 							length++;
 						}
 						
-						diff = System.Math.Abs((x + leftPoint + 1) - (y + rightPoint + 1));
+						diff = System.Math.Abs((x + leftStart + 1) - (y + rightStart + 1));
 						// Prefers the longest run; ties go to the run with the smallest gap
 						// between left and right positions.
 						if (length > maxLength || (length == maxLength && diff < minDistance))
 						{
-							CSpoint = new Point(x + 1, y + 1);
+							runEnd = new Point(x + 1, y + 1);
 							maxLength = length; 
 							minDistance = diff;
 						}
@@ -199,18 +197,17 @@ namespace Ralrinia.DevSuite.Components
 			} 
 			
 			// Empty means no match remained, which ends the recursion.
-			if (CSpoint != Point.Empty)
+			if (runEnd != Point.Empty)
 			{
 				Point[] result = new Point[2];
 				// The pair spans the run: start is end minus length, both in sequence coordinates.
-				result[0] = new Point(leftPoint + CSpoint.X - maxLength, rightPoint + CSpoint.Y - maxLength);
-				result[1] = new Point(leftPoint + CSpoint.X, rightPoint + CSpoint.Y);
+				result[0] = new Point(leftStart + runEnd.X - maxLength, rightStart + runEnd.Y - maxLength);
+				result[1] = new Point(leftStart + runEnd.X, rightStart + runEnd.Y);
 				return result;
 			}
 			else
 			{
-				Point[] result = new Point[0];
-				return result;
+				return new Point[0];
 			}
 		}
 	}

@@ -2,12 +2,12 @@ using System.Collections;
 
 namespace Ralrinia.DevSuite.Components
 {
-	internal class Qdsbn : System.Collections.IComparer
+	internal class Qdsbn : IComparer
 	{
-		private Ralrinia.DevSuite.Components.QPartCollection parts;
-		private Ralrinia.DevSuite.Components.IQPart currentPart;
+		private QPartCollection parts;
+		private IQPart currentPart;
 
-		public Qdsbn(Ralrinia.DevSuite.Components.QPartCollection parts, Ralrinia.DevSuite.Components.IQPart currentPart)
+		public Qdsbn(QPartCollection parts, IQPart currentPart)
 		{
 			this.parts = parts;
 			this.currentPart = currentPart;
@@ -18,25 +18,25 @@ namespace Ralrinia.DevSuite.Components
 		/// </summary>
 		public int Compare(object o1, object o2)
 		{
-			Ralrinia.DevSuite.Components.IQPart p1 = o1 as Ralrinia.DevSuite.Components.IQPart;
-			Ralrinia.DevSuite.Components.IQPart p2 = o2 as Ralrinia.DevSuite.Components.IQPart;
-			if ((p1 == p2))
+			IQPart p1 = o1 as IQPart;
+			IQPart p2 = o2 as IQPart;
+			if (p1 == p2)
 			{
 				return 0;
 			}
 			else
 			{
 				// Nulls sort after every non-null part.
-				if ((p1 == null))
+				if (p1 == null)
 				{
 					return 1;
 				}
-				if ((p2 == null))
+				if (p2 == null)
 				{
 					return -1;
 				}
 				{
-					if ((p1.LayoutOrder != p2.LayoutOrder))
+					if (p1.LayoutOrder != p2.LayoutOrder)
 					{
 						return p1.LayoutOrder - p2.LayoutOrder;
 					}
