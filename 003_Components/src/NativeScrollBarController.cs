@@ -228,20 +228,20 @@ internal class NativeScrollBarController : IQWeakEventPublisher
 		}
 		EnsureHandle();
 		// Style index -16 is GWL_STYLE; the scroll-bar visibility bits live in it.
-		int windowLong = NativeMethods.GetWindowLong(control.Handle, -16);
-		bool verticalChanged = UpdateVerticalScrollBar(windowLong);
-		bool horizontalChanged = UpdateHorizontalScrollBar(windowLong);
+		int style = NativeMethods.GetWindowLong(control.Handle, -16);
+		bool verticalChanged = UpdateVerticalScrollBar(style);
+		bool horizontalChanged = UpdateHorizontalScrollBar(style);
 		// Showing the horizontal bar takes client height, which may make the vertical bar
 		// necessary, and that in turn takes client width, so both are re-evaluated against the
 		// freshly read style after the first pass.
 		if (horizontalChanged)
 		{
-			windowLong = NativeMethods.GetWindowLong(control.Handle, -16);
-			if (UpdateVerticalScrollBar(windowLong))
+			style = NativeMethods.GetWindowLong(control.Handle, -16);
+			if (UpdateVerticalScrollBar(style))
 			{
 				verticalChanged = true;
-				windowLong = NativeMethods.GetWindowLong(control.Handle, -16);
-				UpdateHorizontalScrollBar(windowLong);
+				style = NativeMethods.GetWindowLong(control.Handle, -16);
+				UpdateHorizontalScrollBar(style);
 			}
 		}
 		// Range and page are set only on visible bars, because the client size used for the page
@@ -326,10 +326,10 @@ internal class NativeScrollBarController : IQWeakEventPublisher
 
 	private bool IsScrollBarVisible(QScrollBarDirection direction)
 	{
-		int windowLong = NativeMethods.GetWindowLong(control.Handle, -16);
+		int style = NativeMethods.GetWindowLong(control.Handle, -16);
 		// 2097152 is WS_VSCROLL and 1048576 is WS_HSCROLL.
-		int flag = (direction == QScrollBarDirection.Vertical) ? 2097152 : 1048576;
-		return (windowLong & flag) == flag;
+		int styleBit = (direction == QScrollBarDirection.Vertical) ? 2097152 : 1048576;
+		return (style & styleBit) == styleBit;
 	}
 
 	private bool ShowScrollBar(QScrollBarDirection direction, bool needed, int style)
@@ -338,16 +338,16 @@ internal class NativeScrollBarController : IQWeakEventPublisher
 		{
 			return false;
 		}
-		int flag = (direction == QScrollBarDirection.Vertical) ? 2097152 : 1048576;
+		int styleBit = (direction == QScrollBarDirection.Vertical) ? 2097152 : 1048576;
 		// A bar already shown is hidden only when no longer needed, and its position returns to
 		// zero so the content is not left offset.
-		if ((style & flag) == flag)
+		if ((style & styleBit) == styleBit)
 		{
 			if (needed)
 			{
 				return false;
 			}
-			style &= ~flag;
+			style &= ~styleBit;
 			NativeMethods.SetWindowLong(control.Handle, -16, style);
 			SetPosition(0, direction);
 			// Changed style bits take effect only after the frame is recalculated.
@@ -356,7 +356,7 @@ internal class NativeScrollBarController : IQWeakEventPublisher
 		}
 		if (needed)
 		{
-			style |= flag;
+			style |= styleBit;
 			NativeMethods.SetWindowLong(control.Handle, -16, style);
 			RefreshFrame();
 			return true;

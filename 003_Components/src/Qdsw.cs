@@ -265,7 +265,7 @@ internal partial class Qdsw
 		}
 		bool disabled = QItemStatesHelper.IsDisabled(state);
 		bool isHot = QItemStatesHelper.IsHot(state);
-		Rectangle rectangle = Rectangle.Empty;
+		Rectangle pressedTrackBounds = Rectangle.Empty;
 		// The part of the track between the thumb and the pressed side gets the pressed colors;
 		// Top or Left cover the track start up to the thumb, Bottom or Right cover the thumb end
 		// up to the track end.
@@ -274,33 +274,33 @@ internal partial class Qdsw
 			switch (pressedDirection)
 			{
 			case DockStyle.Top:
-				rectangle = new Rectangle(trackArea.X, trackArea.Y, trackArea.Width, trackButton.Location.Y - trackArea.Y);
+				pressedTrackBounds = new Rectangle(trackArea.X, trackArea.Y, trackArea.Width, trackButton.Location.Y - trackArea.Y);
 				break;
 			case DockStyle.Bottom:
-				rectangle = new Rectangle(trackArea.X, trackButton.Bounds.Bottom, trackArea.Width, trackArea.Bottom - trackButton.Bounds.Bottom);
+				pressedTrackBounds = new Rectangle(trackArea.X, trackButton.Bounds.Bottom, trackArea.Width, trackArea.Bottom - trackButton.Bounds.Bottom);
 				break;
 			case DockStyle.Left:
-				rectangle = new Rectangle(trackArea.X, trackArea.Y, trackButton.Location.X - trackArea.X, trackArea.Height);
+				pressedTrackBounds = new Rectangle(trackArea.X, trackArea.Y, trackButton.Location.X - trackArea.X, trackArea.Height);
 				break;
 			case DockStyle.Right:
-				rectangle = new Rectangle(trackButton.Bounds.Right, trackArea.Y, trackArea.Right - trackButton.Bounds.Right, trackArea.Height);
+				pressedTrackBounds = new Rectangle(trackButton.Bounds.Right, trackArea.Y, trackArea.Right - trackButton.Bounds.Right, trackArea.Height);
 				break;
 			}
 		}
-		Qdsy qdsy = new Qdsy(owner.o());
+		Qdsy appearance = new Qdsy(owner.o());
 		if (IsHorizontal())
 		{
-			qdsy.h();
+			appearance.h();
 		}
 		QColorSet itemColorSet = owner.p().GetItemColorSet(this, QItemStates.Normal, QCompositeScrollBarItem.ScrollBar);
 		QShapePainterProperties properties = new QShapePainterProperties((Matrix)null, QShapePainterOptions.StayWithinBounds);
 		QAppearanceFillerProperties fillerProperties = new QAppearanceFillerProperties();
 		fillerProperties.DockStyle = (IsHorizontal() ? DockStyle.Right : DockStyle.Top);
-		QShapePainter.Default.Paint(owner.get_Bounds(), qdsy.r(), qdsy, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
-		if (!rectangle.IsEmpty && !disabled)
+		QShapePainter.Default.Paint(owner.get_Bounds(), appearance.r(), appearance, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
+		if (!pressedTrackBounds.IsEmpty && !disabled)
 		{
 			itemColorSet = owner.p().GetItemColorSet(this, QItemStates.Pressed, QCompositeScrollBarItem.ScrollBar);
-			QShapePainter.Default.Paint(rectangle, qdsy.r(), qdsy, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
+			QShapePainter.Default.Paint(pressedTrackBounds, appearance.r(), appearance, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
 		}
 		for (int i = 0; i < buttons.Count; i++)
 		{
@@ -309,12 +309,12 @@ internal partial class Qdsw
 			{
 				continue;
 			}
-			QItemStates qItemStates = buttons[i].ItemState;
+			QItemStates buttonState = buttons[i].ItemState;
 			if (disabled)
 			{
-				qItemStates |= QItemStates.Disabled;
+				buttonState |= QItemStates.Disabled;
 			}
-			itemColorSet = owner.p().GetItemColorSet(this, qItemStates, QCompositeScrollBarItem.ScrollButton);
+			itemColorSet = owner.p().GetItemColorSet(this, buttonState, QCompositeScrollBarItem.ScrollButton);
 			// When the bar is not hot, backgrounds are cleared unless AlwaysDrawBackground
 			// includes that item kind, so only the glyph is drawn.
 			if (!isHot)
@@ -367,9 +367,9 @@ internal partial class Qdsw
 				{
 					image = owner.n().UsedTrackButtonMask;
 				}
-				else if (buttons[i] is QImageButtonArea qImageButtonArea)
+				else if (buttons[i] is QImageButtonArea imageButton)
 				{
-					image = qImageButtonArea.Image;
+					image = imageButton.Image;
 				}
 				// Buttons up to and including the track dock to the leading edge and the rest to
 				// the trailing edge, so margins and fills face outward.
@@ -389,44 +389,44 @@ internal partial class Qdsw
 				{
 					image = QControlPaint.RotateFlipImage(owner.n().UsedTrackButtonMask, RotateFlipType.Rotate90FlipNone);
 				}
-				else if (buttons[i] is QImageButtonArea qImageButtonArea)
+				else if (buttons[i] is QImageButtonArea imageButton)
 				{
-					image = qImageButtonArea.Image;
+					image = imageButton.Image;
 				}
 				dockStyle = ((buttons.IndexOfButton(buttons[i]) <= buttons.IndexOfButton(trackButton)) ? DockStyle.Left : DockStyle.Right);
 				break;
 			}
 			bounds = owner.n().ButtonMargin.InflateRectangleWithMargin(bounds, false, dockStyle);
-			QShape qShape;
+			QShape buttonShape;
 			if (buttons[i] == trackButton)
 			{
-				qShape = owner.n().TrackButtonAppearance.Shape;
-				qdsy = new Qdsy(owner.n().TrackButtonAppearance);
+				buttonShape = owner.n().TrackButtonAppearance.Shape;
+				appearance = new Qdsy(owner.n().TrackButtonAppearance);
 			}
 			else
 			{
-				qShape = owner.n().ButtonAppearance.Shape;
-				qdsy = new Qdsy(owner.n().ButtonAppearance);
+				buttonShape = owner.n().ButtonAppearance.Shape;
+				appearance = new Qdsy(owner.n().ButtonAppearance);
 			}
 			if (IsHorizontal())
 			{
-				qdsy.h();
+				appearance.h();
 			}
-			if (qShape != null)
+			if (buttonShape != null)
 			{
 				properties = new QShapePainterProperties((Matrix)null, QShapePainterOptions.StayWithinBounds);
 				fillerProperties = new QAppearanceFillerProperties();
 				fillerProperties.DockStyle = dockStyle;
-				QShapePainter.Default.Paint(bounds, qShape, qdsy, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
+				QShapePainter.Default.Paint(bounds, buttonShape, appearance, itemColorSet, properties, fillerProperties, QPainterOptions.Default, graphics);
 			}
 			if (image != null)
 			{
 				bounds = owner.n().ButtonPadding.InflateRectangleWithPadding(bounds, false, dockStyle);
 				// The image area is shrunk by padding and then by the shape's content inset, where
 				// there is a shape.
-				if (qShape != null)
+				if (buttonShape != null)
 				{
-					bounds = qShape.InflateRectangle(bounds, false, dockStyle);
+					bounds = buttonShape.InflateRectangle(bounds, false, dockStyle);
 				}
 				Rectangle imageBounds = QMath.AlignElement(image.Size, ContentAlignment.MiddleCenter, bounds, true);
 				QControlPaint.DrawImage(graphics, image, Color.Red, itemColorSet.Foreground, imageBounds);
@@ -445,7 +445,7 @@ internal partial class Qdsw
 		{
 			return;
 		}
-		Rectangle rectangle = owner.o().Shape.InflateRectangle(owner.get_Bounds(), false, IsHorizontal() ? DockStyle.Right : DockStyle.Top);
+		Rectangle innerBounds = owner.o().Shape.InflateRectangle(owner.get_Bounds(), false, IsHorizontal() ? DockStyle.Right : DockStyle.Top);
 		for (int i = 0; i < buttons.Count; i++)
 		{
 			if (buttons[i] == firstButton || buttons[i] == lastButton)
@@ -462,9 +462,9 @@ internal partial class Qdsw
 			{
 				continue;
 			}
-			if (buttons[i] is QImageButtonArea qImageButtonArea && qImageButtonArea.Image != null)
+			if (buttons[i] is QImageButtonArea imageButton && imageButton.Image != null)
 			{
-				Size size = owner.n().ButtonPadding.InflateSizeWithPadding(qImageButtonArea.Image.Size, true, !IsHorizontal());
+				Size size = owner.n().ButtonPadding.InflateSizeWithPadding(imageButton.Image.Size, true, !IsHorizontal());
 				if (IsHorizontal())
 				{
 					buttons[i].Size = new Size(size.Width, Math.Min(owner.i().Height, size.Height));
@@ -495,23 +495,23 @@ internal partial class Qdsw
 				{
 					if (position < 0)
 					{
-						position = rectangle.Bottom;
+						position = innerBounds.Bottom;
 					}
 					position -= buttons[index].Size.Height;
-					buttons[index].Location = new Point(rectangle.X, position);
+					buttons[index].Location = new Point(innerBounds.X, position);
 					break;
 				}
 				if (position < 0)
 				{
-					position = rectangle.Y;
+					position = innerBounds.Y;
 				}
-				buttons[index].Location = new Point(rectangle.X, position);
+				buttons[index].Location = new Point(innerBounds.X, position);
 				if (buttons[index] == trackButton)
 				{
 					trackIndex = index;
 					index = buttons.Count;
 					trackArea.Y = position;
-					trackArea.X = rectangle.X;
+					trackArea.X = innerBounds.X;
 					position = -1;
 				}
 				else
@@ -525,24 +525,24 @@ internal partial class Qdsw
 				{
 					if (position < 0)
 					{
-						position = rectangle.Right;
+						position = innerBounds.Right;
 					}
 					position -= buttons[index].Size.Width;
-					buttons[index].Location = new Point(position, rectangle.Y);
+					buttons[index].Location = new Point(position, innerBounds.Y);
 				}
 				else
 				{
 					if (position < 0)
 					{
-						position = rectangle.X;
+						position = innerBounds.X;
 					}
-					buttons[index].Location = new Point(position, rectangle.Y);
+					buttons[index].Location = new Point(position, innerBounds.Y);
 					if (buttons[index] == trackButton)
 					{
 						trackIndex = index;
 						index = buttons.Count;
 						trackArea.X = position;
-						trackArea.Y = rectangle.Y;
+						trackArea.Y = innerBounds.Y;
 						position = -1;
 					}
 					else

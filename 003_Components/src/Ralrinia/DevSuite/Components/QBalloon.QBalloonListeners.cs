@@ -162,16 +162,16 @@ namespace Ralrinia.DevSuite.Components
             {
                 if (this._mouseEnterTickCount != 0)
                 {
-                    if (((this._mouseEnterTickCount + this._balloon.Configuration.InitialDelay) < System.Environment.TickCount))
+                    if (((this._mouseEnterTickCount + this._balloon.Configuration.InitialDelay) < Environment.TickCount))
                     {
-                        if ((this._balloon.ReShowDelayTickCount > 0) && ((this._balloon.ReShowDelayTickCount + this._balloon.Configuration.ReshowDelay) > System.Environment.TickCount))
+                        if ((this._balloon.ReShowDelayTickCount > 0) && ((this._balloon.ReShowDelayTickCount + this._balloon.Configuration.ReshowDelay) > Environment.TickCount))
                             return;
                         this.Show(false);
                     }
                 }
                 if (this._mouseExitTickCount != 0)
                 {
-                    if ((this._balloon.Configuration.AutoPopDelay >= 0) && ((this._mouseExitTickCount + this._balloon.Configuration.AutoPopDelay) < System.Environment.TickCount))
+                    if ((this._balloon.Configuration.AutoPopDelay >= 0) && ((this._mouseExitTickCount + this._balloon.Configuration.AutoPopDelay) < Environment.TickCount))
                         this.Hide(false);
                 }
             }
@@ -197,12 +197,12 @@ namespace Ralrinia.DevSuite.Components
                                 return;
                         }
                     }
-                    this._mouseEnterTickCount = System.Environment.TickCount;
+                    this._mouseEnterTickCount = Environment.TickCount;
                     return;
                 }
                 this._balloon.ShowBalloonWindow(this._offset, this, this._targetControl, this._title, this._balloonShowType, this._popupAlwaysVisible);
                 this._mouseEnterTickCount = 0;
-                this._balloon.ReShowDelayTickCount = System.Environment.TickCount;
+                this._balloon.ReShowDelayTickCount = Environment.TickCount;
             }
         }
 
@@ -210,7 +210,7 @@ namespace Ralrinia.DevSuite.Components
         {
             this._mouseEnterTickCount = 0;
             if (delayed)
-                this._mouseExitTickCount = System.Environment.TickCount;
+                this._mouseExitTickCount = Environment.TickCount;
             else
             {
                 if (this._balloon.BalloonWindow != null && this._balloon.BalloonWindow.TargetControl == this._targetControl && this._balloon.LastListener == this)

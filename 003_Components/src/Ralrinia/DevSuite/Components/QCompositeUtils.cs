@@ -93,7 +93,7 @@ namespace Ralrinia.DevSuite.Components
 			if (QRealWindowFromPoint.Check( comparingControl, point, out windowHandle ))
 			{
 				Control realWindow = QRealWindowFromPoint.GetControl( windowHandle );
-				if ((object)realWindow != null && (object)realWindow != comparingControl)
+				if (realWindow != null && realWindow != comparingControl)
 				{
 					realWindow.MouseLeave += mouseLeave;
 					return true;
@@ -109,9 +109,9 @@ namespace Ralrinia.DevSuite.Components
 		internal static QCompositeItem FindCompositeItemFromParentHierarchy( object obj, IQPart part)
 		{
 			IQPart currentPart = obj as IQPart;
-			while ((object)currentPart != null)
+			while (currentPart != null)
 			{
-				if ((object)currentPart == part)
+				if (currentPart == part)
 					break;
 
 				if (currentPart is QCompositeItem)
@@ -128,7 +128,7 @@ namespace Ralrinia.DevSuite.Components
 		/// </summary>
 		internal static bool IsRecursivelyEnabled( IQPart part, QPartVisibilitySelectionTypes selection )
 		{
-			if ((object)part == null)
+			if (part == null)
 				return true;
 			
 			QCompositeItemBase item = part as QCompositeItemBase;
@@ -147,24 +147,24 @@ namespace Ralrinia.DevSuite.Components
 		/// item are searched only when goIntoChildren is set. They are searched even when the part
 		/// has no Parts collection or is not visible.
 		/// </summary>
-		internal static QCompositeItemBase GetActivatableItem( IQPart part, bool goIntoChildren, QCompositeNavigationFilter f )
+		internal static QCompositeItemBase GetActivatableItem( IQPart part, bool goIntoChildren, QCompositeNavigationFilter filter )
 		{
-			if ((object)part == null)
+			if (part == null)
 				return null;
 
-			if ((object)part.Parts != null)
+			if (part.Parts != null)
 			{
 				QCompositeItemBase item = part as QCompositeItemBase;
 				// The part itself takes precedence over its descendants.
-				if (item != null && item.MatchesNavigationFilter(f))
+				if (item != null && item.MatchesNavigationFilter(filter))
 					return item;
 
-				if (part.IsVisible(f.PartVisibilitySelection))
+				if (part.IsVisible(filter.PartVisibilitySelection))
 				{
 					for (int i = 0; i < part.Parts.Count; i++)
 					{
 						IQPart childPart = part.Parts[i];
-						QCompositeItemBase foundItem = GetActivatableItem(childPart, goIntoChildren, f);
+						QCompositeItemBase foundItem = GetActivatableItem(childPart, goIntoChildren, filter);
 						if (foundItem != null)
 							return foundItem;
 					}
@@ -179,7 +179,7 @@ namespace Ralrinia.DevSuite.Components
 					for (int i = 0; i < compositeItem.ChildItems.Count; i++)
 					{
 						IQPart childPart = compositeItem.ChildItems[i];
-						QCompositeItemBase foundItem = GetActivatableItem(childPart, goIntoChildren, f);
+						QCompositeItemBase foundItem = GetActivatableItem(childPart, goIntoChildren, filter);
 						if (foundItem != null)
 							return foundItem;
 					}
@@ -197,7 +197,7 @@ namespace Ralrinia.DevSuite.Components
 		/// </summary>
 		internal static QCompositeItemBase GetNextVisitableItem( IQPart currentPart, IQPart inPart, QCompositeNavigationFilter filter, bool forward, bool canRepeat )
 		{
-			if ((object)inPart == null)
+			if (inPart == null)
 			{
 				inPart = currentPart;
 				canRepeat = false;
@@ -605,7 +605,7 @@ namespace Ralrinia.DevSuite.Components
 			if (toSearch == null)
 				return false;
 
-			if ((object)toSearch == (object)container.Control)
+			if (toSearch == container.Control)
 				return true;
 
 			IQCompositeContainer testContainer = toSearch as IQCompositeContainer;
@@ -628,7 +628,7 @@ namespace Ralrinia.DevSuite.Components
 		/// </summary>
 		internal static void CheckMousePosition(QComposite comp, IQPart part, MouseEventArgs e, ref bool isMultipleHot)
 		{
-			if ((object)part == null)
+			if (part == null)
 				return;
 
 			IQItemStatesImplementation itemStatesInterface = part as IQItemStatesImplementation;
@@ -685,7 +685,7 @@ namespace Ralrinia.DevSuite.Components
 			bool multipleHitTest = false;
 			
 			bool mouseIsOver = part.HitTest(e.X, e.Y) == QPartHitTestResult.Nowhere ? false : true;			
-			QCompositeItemBase cc = part as QCompositeItemBase;
+			QCompositeItemBase item = part as QCompositeItemBase;
 			IQItemStatesImplementation itemStatesInterface = part as IQItemStatesImplementation;
 			IQMouseHandler mouseHandler = part as IQMouseHandler;
 			// Called before the pressed state is checked, so every mouse handler in the tree sees
@@ -701,8 +701,8 @@ namespace Ralrinia.DevSuite.Components
 						itemStatesInterface.AdjustState(QItemStates.Pressed, false, QCompositeActivationType.Mouse);
 						if (mouseIsOver)
 						{
-							if (mouseClick && cc != null && (object)comp.CancelActivationForItem != (object)cc)
-								cc.Activate(QCompositeItemActivationOptions.Activate, QCompositeActivationType.Mouse);
+							if (mouseClick && item != null && (object)comp.CancelActivationForItem != (object)item)
+								item.Activate(QCompositeItemActivationOptions.Activate, QCompositeActivationType.Mouse);
 							multipleHitTest = true;
 						}
 					}
@@ -740,17 +740,17 @@ namespace Ralrinia.DevSuite.Components
 
 			bool mouseIsOver = part.HitTest(e.X, e.Y) == QPartHitTestResult.Nowhere ? false : true;
 
-			QCompositeItemBase cc = part as QCompositeItemBase;
+			QCompositeItemBase item = part as QCompositeItemBase;
 			IQItemStatesImplementation itemStatesInterface = part as IQItemStatesImplementation;
 			IQMouseHandler mouseHandler = part as IQMouseHandler;
 			
-			if (cc != null)
+			if (item != null)
 			{
-				if (mouseIsOver && mousePos != null && !QStringUtils.IsEmpty(cc.ToolTipText))
-					mousePos.ToolTipItem = cc;
+				if (mouseIsOver && mousePos != null && !QStringUtils.IsEmpty(item.ToolTipText))
+					mousePos.ToolTipItem = item;
 
-				if (mouseIsOver && mousePos != null && cc.Cursor != null)
-					mousePos.CursorItem = cc;
+				if (mouseIsOver && mousePos != null && item.Cursor != null)
+					mousePos.CursorItem = item;
 			}
 
 			if (itemStatesInterface != null && itemStatesInterface.HasStatesDefined(QItemStates.Hot))

@@ -68,9 +68,9 @@ namespace Ralrinia.DevSuite.Components
 			if (!this.Created)
 				this.CreateControl();
             bool initVisible = this.Visible;
-            Region tmpRegion = null;
+            Region savedRegion = null;
 			if (this.Region != null)
-				tmpRegion = this.Region.Clone();
+				savedRegion = this.Region.Clone();
             // WM_PRINTCLIENT needs a visible window. An empty region lets it be shown without
             // anything appearing on screen.
             if (!this.Visible)
@@ -78,8 +78,8 @@ namespace Ralrinia.DevSuite.Components
                 this.Region = new Region(Rectangle.Empty);
 				this.Visible = true;
             }
-			Bitmap tmp = new Bitmap(this.Width, this.Height);
-			Graphics g = Graphics.FromImage(tmp);
+			Bitmap bufferImage = new Bitmap(this.Width, this.Height);
+			Graphics g = Graphics.FromImage(bufferImage);
 			this.DoPaintParent(g);
 			g.Dispose();
 			// The new bitmap replaces the previous buffer, so the old one is disposed only after
@@ -88,13 +88,13 @@ namespace Ralrinia.DevSuite.Components
 			{
 				this.imageParentBuffer.Dispose();
 			}
-			this.imageParentBuffer = tmp;
+			this.imageParentBuffer = bufferImage;
             // Restores the hidden state and the region saved before the empty one was set. That
             // saved region may be null.
             if (!initVisible)
             {
                 this.Visible = false;
-                this.Region = tmpRegion;
+                this.Region = savedRegion;
             }
             this.justLoaded = false;
         }
@@ -283,13 +283,13 @@ namespace Ralrinia.DevSuite.Components
 					this.backgroundImage.Dispose();
 					this.backgroundImage = null;
 				}
-				QShapedWindow win = this.serviceWindow as QShapedWindow;
-				if (win != null)
+				QShapedWindow shapedWindow = this.serviceWindow as QShapedWindow;
+				if (shapedWindow != null)
 				{
 					if (this.backgroundImage == null)
-						this.backgroundImage = win.GetShapeAndBackgroundBitmap();
+						this.backgroundImage = shapedWindow.GetShapeAndBackgroundBitmap();
 					if (this.backgroundImage != null)
-						e.Graphics.DrawImage(this.backgroundImage, 0, 0, win.ContentRectangle, GraphicsUnit.Pixel);
+						e.Graphics.DrawImage(this.backgroundImage, 0, 0, shapedWindow.ContentRectangle, GraphicsUnit.Pixel);
 				}
 			}
 			else

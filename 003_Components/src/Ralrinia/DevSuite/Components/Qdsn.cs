@@ -54,10 +54,10 @@ namespace Ralrinia.DevSuite.Components
 			if (compositeWindow != null && compositeWindow.Configuration.ShapeWindow)
 			{
 				
-				QPartPaintContext ppaintc = QPartPaintContext.CreateFromControl(compositeWindow, e.Graphics);
-				ppaintc.RecursiveLevels = compositeWindow.LevelsToPaintOnShadeWindow;
-				OwnerCompositeWindow.Composite.PaintComposite (ppaintc);
-				ppaintc.Dispose ();
+				QPartPaintContext paintContext = QPartPaintContext.CreateFromControl(compositeWindow, e.Graphics);
+				paintContext.RecursiveLevels = compositeWindow.LevelsToPaintOnShadeWindow;
+				OwnerCompositeWindow.Composite.PaintComposite (paintContext);
+				paintContext.Dispose ();
 			}
 		}
         
