@@ -117,22 +117,22 @@ namespace  Ralrinia.DevSuite.Components
             // Without a configuration the window keeps its current size.
             if(this.configuration != null)
                 {
-                System.Drawing.Size a = System.Drawing.Size.Empty;
+                System.Drawing.Size contentSize = System.Drawing.Size.Empty;
                 
-                using (System.Drawing.Graphics B_0 = this.CreateGraphics())
+                using (System.Drawing.Graphics graphics = this.CreateGraphics())
                     {
                     // The size is built in three steps: the measured text, grown by the padding,
                     // then passed through the shape to allow for its outline.
-                    a = B_0.MeasureString(this.HotkeyText, this.Font).ToSize();
+                    contentSize = graphics.MeasureString(this.HotkeyText, this.Font).ToSize();
                     }
 
-                a = this.configuration.Padding.InflateSizeWithPadding(a, true, true);
+                contentSize = this.configuration.Padding.InflateSizeWithPadding(contentSize, true, true);
 
-                System.Drawing.Size d = this.configuration.Appearance.Shape.CalculateShapeSize(a, true);
+                System.Drawing.Size shapeSize = this.configuration.Appearance.Shape.CalculateShapeSize(contentSize, true);
 
                 // Only the size is applied. The zero location arguments are ignored because of
                 // BoundsSpecified.Size.
-                this.SetBounds(0, 0, d.Width, d.Height, System.Windows.Forms.BoundsSpecified.Size);
+                this.SetBounds(0, 0, shapeSize.Width, shapeSize.Height, System.Windows.Forms.BoundsSpecified.Size);
 
                 if(this.IsLayered || this.DesignMode)
                     {
@@ -156,19 +156,19 @@ namespace  Ralrinia.DevSuite.Components
                 }
             }
 
-        protected override void OnPaint(System.Windows.Forms.PaintEventArgs A_0)
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
             {
             if(this.HotkeyConfiguration != null && this.colorSet != null)
                 {
                 // The text starts at the shape's content area after the padding, matching the
                 // sizing done in OnLayout.
-                System.Drawing.Rectangle a = this.HotkeyConfiguration.Appearance.Shape.CalculateContentBounds(this.ClientRectangle, System.Windows.Forms.DockStyle.None);
+                System.Drawing.Rectangle textBounds = this.HotkeyConfiguration.Appearance.Shape.CalculateContentBounds(this.ClientRectangle, System.Windows.Forms.DockStyle.None);
 
-                a = this.HotkeyConfiguration.Padding.InflateRectangleWithPadding(a, false, true);
+                textBounds = this.HotkeyConfiguration.Padding.InflateRectangleWithPadding(textBounds, false, true);
 
                 System.Drawing.Brush brush = new System.Drawing.SolidBrush(this.colorSet.Foreground);
 
-                A_0.Graphics.DrawString(this.hotkeyText, this.Font, brush, (System.Drawing.PointF)a.Location);
+                e.Graphics.DrawString(this.hotkeyText, this.Font, brush, (System.Drawing.PointF)textBounds.Location);
 
                 brush.Dispose();
                 }

@@ -24,24 +24,24 @@ namespace  Ralrinia.DevSuite.Components
                 return true;
                 }
 
-            System.Windows.Forms.Control ctrl1 = getPassedToControl(target);
+            System.Windows.Forms.Control targetTopLevel = getPassedToControl(target);
 
-            System.Windows.Forms.Control ctrl2 = getPassedToControl(source);
+            System.Windows.Forms.Control sourceTopLevel = getPassedToControl(source);
 
-            return(ctrl1 == ctrl2);
+            return(targetTopLevel == sourceTopLevel);
             }
 
         private static System.Windows.Forms.Control getPassedToControl(System.Windows.Forms.Control control)
             {
             // A control with no top-level parent counts as its own top level.
-            System.Windows.Forms.Control ctrl1 = control.TopLevelControl;
+            System.Windows.Forms.Control topLevel = control.TopLevelControl;
             
-            if(ctrl1 == null)
+            if(topLevel == null)
                 {
-                ctrl1 = control;
+                topLevel = control;
                 }
 
-            Components.IQMenuKeyPassThrough keypass = ctrl1 as Components.IQMenuKeyPassThrough;
+            Components.IQMenuKeyPassThrough keypass = topLevel as Components.IQMenuKeyPassThrough;
 
             // A pass-through window is replaced by the control it passes keys to, and that control
             // is resolved the same way.
@@ -50,7 +50,7 @@ namespace  Ralrinia.DevSuite.Components
                 return getPassedToControl(keypass.PassToControl); 
                 }
 
-            return ctrl1;
+            return topLevel;
             }
         }
     }

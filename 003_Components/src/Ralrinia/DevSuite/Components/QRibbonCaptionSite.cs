@@ -166,7 +166,7 @@ namespace Ralrinia.DevSuite.Components
                 }
                 else if (m.Msg == 5)
                 {
-                    _caption.SetWindowState(((int)m.WParam) == 2);
+                    _caption.SetWindowState((int)m.WParam == 2);
                 }
                 else if (m.Msg == 0x80)
                 {
@@ -189,7 +189,7 @@ namespace Ralrinia.DevSuite.Components
                     {
                         // ff 0 = caption will be faded
                         if (mdiForm.MdiParent != null)
-                            _caption.Active = !(((int)m.WParam) == 0);
+                            _caption.Active = !((int)m.WParam == 0);
                     }
                 }
                 else if (m.Msg == 0x24)

@@ -14,30 +14,29 @@ namespace Ralrinia.DevSuite.Components
 
 		public Qdsau(QInputBox inputBox)
 		{
-			this.inputBox = null;
 			this.inputBox = inputBox;
 		}
 
-		public int Compare(object object0, object object1)
+		public int Compare(object x, object y)
 		{
 			// Null sorts before any item, and two nulls compare equal.
-			if (object0 == null)
+			if (x == null)
 			{
-				if (object1 == null)
+				if (y == null)
 				{
 					return 0;
 				}
 				return -1;
 			}
-			if (object1 == null)
+			if (y == null)
 			{
 				return 1;
 			}
-			string itemText = this.inputBox.GetItemText(object0);
-			string itemText2 = this.inputBox.GetItemText(object1);
+			string xText = this.inputBox.GetItemText(x);
+			string yText = this.inputBox.GetItemText(y);
 			// StringSort treats hyphens and apostrophes as ordinary symbols instead of giving them
 			// a lower weight.
-			return Application.CurrentCulture.CompareInfo.Compare(itemText, itemText2, CompareOptions.StringSort);
+			return Application.CurrentCulture.CompareInfo.Compare(xText, yText, CompareOptions.StringSort);
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace Ralrinia.DevSuite.Components
             // WM_SIZE
             if (m.Msg == 0x0005)
             {
-                int sizeState = ((IntPtr)m.WParam).ToInt32();
+                int sizeState = m.WParam.ToInt32();
                 // Only a change of state is reported; repeated WM_SIZE during a resize within the
                 // same state is ignored.
                 if (sizeState != this.m_LastSizeState)

@@ -12,7 +12,7 @@ namespace Ralrinia.DevSuite.Components
 		
 		public Qdsbz(QDockingWindow[] dockingWindows, QDockingWindow selectedDockingWindow)
 		{
-			bool m = false;
+			bool selectionFound = false;
 			_qdockingWindowItems = new Qdsce();
 
 			for (int x = 0; x < dockingWindows.Length; x++)
@@ -24,11 +24,11 @@ namespace Ralrinia.DevSuite.Components
 				if (selectedDockingWindow != null && dockingWindows[x] == selectedDockingWindow)
 				{
 					provider.Selected = true;
-					m = true;
+					selectionFound = true;
 				}
 			}
 			
-			if (this.Count > 0 && !m)
+			if (this.Count > 0 && !selectionFound)
 			{
 				this[0].Selected = true;
 			}
@@ -36,27 +36,27 @@ namespace Ralrinia.DevSuite.Components
 		
 		public SizeF Measure(Graphics g, Font font, StringFormat format)
 		{
-			float d = 0;
-			float e = 0;
+			float maxWidth = 0;
+			float maxHeight = 0;
 			for (int i = 0; i < Count; i++)
 			{
 				// Returns the widest and tallest caption among the items, so every tab can use one
 				// size.
 				if (this._qdockingWindowItems[i] is Qdsbf)
 				{
-					Qdsbf provider = this[i] as Qdsbf;
+					Qdsbf provider = this[i];
 					SizeF size = g.MeasureString (provider.DockingWindow.Text, font, PointF.Empty, format);
-					if (size.Width > d)
+					if (size.Width > maxWidth)
 					{
-						d = size.Width;
+						maxWidth = size.Width;
 					}
-					if (size.Height > e)
+					if (size.Height > maxHeight)
 					{
-						e = size.Height;
+						maxHeight = size.Height;
 					}
 				}
 			}
-			return new SizeF (d, e);
+			return new SizeF (maxWidth, maxHeight);
 		}
 		
 		public Qdsce Items

@@ -47,7 +47,7 @@ namespace Ralrinia.DevSuite.Components
 
 		private class ControlContainer : NativeWindow
 		{
-			private DelegateCollection _qdelegates;
+			private DelegateCollection _listeners;
 			/// <summary>
 			/// A weak reference, so the registry itself does not keep a control alive.
 			/// </summary>
@@ -55,7 +55,7 @@ namespace Ralrinia.DevSuite.Components
 			private bool _handleCreated;
 			private Qdsp _qkeyedDelegates;
 			
-			public ControlContainer (Qdscp qdscp, Control control)
+			public ControlContainer (Qdscp listener, Control control)
 			{
 				_control = new WeakReference (control);
 				
@@ -65,8 +65,8 @@ namespace Ralrinia.DevSuite.Components
 				_qkeyedDelegates.Add (new QWeakEventConsumer (new EventHandler(this.OnControlHandleCreated), control, "HandleCreated"));
 				_qkeyedDelegates.Add (new QWeakEventConsumer (new EventHandler(this.OnControlHandleDestroyed), control, "HandleDestroyed"));
 
-				_qdelegates = new DelegateCollection ();
-				_qdelegates.Add (qdscp);
+				_listeners = new DelegateCollection ();
+				_listeners.Add (listener);
 				
 				Initialize ();
 			}
@@ -88,9 +88,9 @@ namespace Ralrinia.DevSuite.Components
 				int x;
 				// Listeners are asked in registration order; the first that reports the message
 				// handled stops the rest and the default processing.
-				for (x = 0; x < _qdelegates.Count; x++)
+				for (x = 0; x < _listeners.Count; x++)
 				{
-					if (_qdelegates[x].HandleMessage(ref m)) 
+					if (_listeners[x].HandleMessage(ref m)) 
 					{
 						return;
 					}
@@ -98,20 +98,20 @@ namespace Ralrinia.DevSuite.Components
 				base.WndProc(ref m);
 			}
 			
-			public void Add (Qdscp q)
+			public void Add (Qdscp listener)
 			{
-				if (!_qdelegates.Contains(q))
+				if (!_listeners.Contains(listener))
 				{
-					_qdelegates.Add (q);
+					_listeners.Add (listener);
 				}
 			}
 
-			public void Remove (Qdscp q)
+			public void Remove (Qdscp listener)
 			{
-				_qdelegates.Remove (q);
+				_listeners.Remove (listener);
 				// The last listener leaving unhooks the control events and the window, and drops
 				// the container from the registry.
-				if (_qdelegates.Count == 0)
+				if (_listeners.Count == 0)
 				{
 					_qkeyedDelegates.Dispose ();
 					ReleaseHandle ();
@@ -146,7 +146,7 @@ namespace Ralrinia.DevSuite.Components
 			private void OnControlDisposed(object sender, EventArgs e)
 			{
 				// On dispose every listener is dropped at once, whatever its count.
-				_qdelegates.Clear ();
+				_listeners.Clear ();
 				Qdsco.RemoveAssignedControl (this);
 			}
 
@@ -172,75 +172,75 @@ namespace Ralrinia.DevSuite.Components
 					get { return this.InnerList[index] as Qdscp; }
 				}
 				
-				public bool Contains (Qdscp control)
+				public bool Contains (Qdscp listener)
 				{
-					return this.InnerList.Contains (control);
+					return this.InnerList.Contains (listener);
 				}
 				
-				public void Add(Qdscp control)
+				public void Add(Qdscp listener)
 				{
 					// Duplicates are ignored, so a listener gets each message once.
-					if (!this.InnerList.Contains (control))
+					if (!this.InnerList.Contains (listener))
 					{
-						this.InnerList.Add (control);
+						this.InnerList.Add (listener);
 					}
 				}
 				
-				public void Remove (Qdscp control)
+				public void Remove (Qdscp listener)
 				{
-					if (this.InnerList.Contains (control))
+					if (this.InnerList.Contains (listener))
 					{
-						InnerList.Remove (control);
+						InnerList.Remove (listener);
 					}
 				}
 			}
 		}
 		   	#endregion
 
-		private static ControlContainerCollection _container = null;
+		private static ControlContainerCollection _containers = null;
 		
-		public static void AssignControl (Qdscp qdelegates, Control control)
+		public static void AssignControl (Qdscp listener, Control control)
 		{
 			// Created lazily on first use.
-			if (_container == null)
+			if (_containers == null)
 			{
-				_container = new ControlContainerCollection ();
+				_containers = new ControlContainerCollection ();
 			}
 			
 			// One container per control; a second listener for the same control joins the existing
 			// container.
-			ControlContainer container = _container.FindContainer (control);
+			ControlContainer container = _containers.FindContainer (control);
 			if (container != null)
 			{
-				container.Add (qdelegates);
+				container.Add (listener);
 				return;
 			}
 
-			_container.Add (new ControlContainer (qdelegates, control));
+			_containers.Add (new ControlContainer (listener, control));
 		}
 		
-		public static void UnAssignControl (Qdscp qdelegates)
+		public static void UnAssignControl (Qdscp listener)
 		{
-			if (_container == null)
+			if (_containers == null)
 			{
 				return;
 			}
 			
 			// Walks backwards because Remove can delete the container from the collection while
 			// iterating.
-			for (int i = _container.Count - 1; i >= 0; i--)
+			for (int i = _containers.Count - 1; i >= 0; i--)
 			{
-				_container[i].Remove (qdelegates);
+				_containers[i].Remove (listener);
 			}
 		}
 
 		private static void RemoveAssignedControl(ControlContainer container)
 		{
-			if (_container == null)
+			if (_containers == null)
 			{
 				return;
 			}
-			_container.Remove (container);
+			_containers.Remove (container);
 		}
 	}
 }

@@ -26,9 +26,9 @@ namespace Ralrinia.DevSuite.Components
             if (parent2 == null)
                 return true;
             // Ok, get a hold on the main parents
-            Control call1 = TraverseControlHierarchy(parent1);
-            Control call2 = TraverseControlHierarchy(parent2);
-            return call1 == call2;
+            Control topLevel1 = TraverseControlHierarchy(parent1);
+            Control topLevel2 = TraverseControlHierarchy(parent2);
+            return topLevel1 == topLevel2;
         }
 
         /// <summary>
