@@ -85,7 +85,7 @@ internal class Qdsc7 : Qdse
 	/// Set only when a maximized child window's buttons belong on this bar; may stay null
 	/// otherwise.
 	/// </summary>
-	private Qdsx mdiButtons;
+	private QMdiCaptionButtons mdiButtons;
 
 	private QPadding mdiButtonsPadding;
 
@@ -481,7 +481,7 @@ internal class Qdsc7 : Qdse
 		}
 	}
 
-	public Qdsx MdiButtons
+	public QMdiCaptionButtons MdiButtons
 	{
 		get
 		{

@@ -7,7 +7,7 @@ namespace Ralrinia.DevSuite.Components
 	/// Process-wide registry that subclasses each watched control once and routes its messages to
 	/// every registered Qdscp listener.
 	/// </summary>
-	internal sealed class Qdsco
+	internal sealed class QControlSubclassRegistry
 	{
 		#region Nested Types
 		private class ControlContainerCollection : System.Collections.CollectionBase
@@ -115,7 +115,7 @@ namespace Ralrinia.DevSuite.Components
 				{
 					_qkeyedDelegates.Dispose ();
 					ReleaseHandle ();
-					Qdsco.RemoveAssignedControl (this);
+					QControlSubclassRegistry.RemoveAssignedControl (this);
 				}
 			}
 			
@@ -147,7 +147,7 @@ namespace Ralrinia.DevSuite.Components
 			{
 				// On dispose every listener is dropped at once, whatever its count.
 				_listeners.Clear ();
-				Qdsco.RemoveAssignedControl (this);
+				QControlSubclassRegistry.RemoveAssignedControl (this);
 			}
 
 			private void OnControlHandleDestroyed(object sender, EventArgs e)

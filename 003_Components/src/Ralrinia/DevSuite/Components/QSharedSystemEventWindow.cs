@@ -11,18 +11,18 @@ namespace Ralrinia.DevSuite.Components
     /// Hidden window, shared through Application, that turns system colour and theme messages into
     /// weakly held events.
     /// </summary>
-    internal sealed class Qdsdl : NativeWindow, IQWeakEventPublisher
+    internal sealed class QSharedSystemEventWindow : NativeWindow, IQWeakEventPublisher
     {
         /// <summary>
         /// Created once per application domain; its constructor creates a native window, so the
         /// first access must happen on a thread able to own windows.
         /// </summary>
-        private static Qdsdl _application = new Qdsdl();
+        private static QSharedSystemEventWindow _application = new QSharedSystemEventWindow();
         private QWeakDelegate _themeChangedDelegate;
         private QWeakDelegate _systemColorsChangedDelegate;
         private bool _isAlive = true;
 
-        internal Qdsdl()
+        internal QSharedSystemEventWindow()
         {
             // Default CreateParams give a plain hidden window, used only to receive broadcast
             // system messages.
@@ -69,7 +69,7 @@ namespace Ralrinia.DevSuite.Components
             get { return this._isAlive; }
         }
 
-        public static Qdsdl Application
+        public static QSharedSystemEventWindow Application
         {
             get { return _application; }
         }

@@ -3,17 +3,17 @@ using System.Drawing;
 namespace Ralrinia.DevSuite.Components
 {
 	/// <summary>
-	/// One docking-window tab item, optionally attached to a Qdsbz group.
+	/// One docking-window tab item, optionally attached to a QDockingWindowTabGroup group.
 	/// </summary>
-	internal class Qdsbf : IQDockingWindowItem
+	internal class QDockingWindowTabItem : IQDockingWindowItem
 	{
-		private Qdsbz _qdockingWindowProviders;
+		private QDockingWindowTabGroup _qdockingWindowProviders;
 		private bool _selected;
 		public QDockingWindow DockingWindow;
 		public Rectangle CaptionBounds;
 		public bool CaptionOver;
 		public int CaptionWidth;
-		public Qdsbf(QDockingWindow dockingWindow, Qdsbz providers)
+		public QDockingWindowTabItem(QDockingWindow dockingWindow, QDockingWindowTabGroup providers)
 		{
 			_qdockingWindowProviders = providers;
 			DockingWindow = dockingWindow;
@@ -59,7 +59,7 @@ namespace Ralrinia.DevSuite.Components
 			get { return _qdockingWindowProviders != null; }
 		}
 		
-		public Qdsbz Providers
+		public QDockingWindowTabGroup Providers
 		{
 			get { return _qdockingWindowProviders; }
 		}

@@ -6,9 +6,9 @@ using Ralrinia.DevSuite.Components;
 /// One caption button of a maximized child window; its type decides which glyph, theme part and
 /// frame control it draws.
 /// </summary>
-internal class Qdsz
+internal class QMdiCaptionButton
 {
-	private Qdsx owner;
+	private QMdiCaptionButtons owner;
 
 	private Qdsci buttonType;
 
@@ -20,7 +20,7 @@ internal class Qdsz
 
 	private Point location;
 
-	public Qdsz(Qdsx owner, Qdsci buttonType)
+	public QMdiCaptionButton(QMdiCaptionButtons owner, Qdsci buttonType)
 	{
 		this.owner = owner;
 		this.buttonType = buttonType;
@@ -271,13 +271,13 @@ internal class Qdsz
 				NativeMethods.g rect = Qdsa6.a(this.X, this.Y, this.Width, this.Height);
 				if (this.owner.HasTheme)
 				{
-					int part = Qdsz.GetThemePart(this.buttonType);
-					int themeState = Qdsz.GetThemeState(true, this.state);
+					int part = QMdiCaptionButton.GetThemePart(this.buttonType);
+					int themeState = QMdiCaptionButton.GetThemeState(true, this.state);
 					NativeMethods.DrawThemeBackground(this.owner.ThemeHandle, hdc, part, themeState, ref rect, ref rect);
 				}
 				else
 				{
-					int frameType = Qdsz.GetFrameControlType(this.buttonType);
+					int frameType = QMdiCaptionButton.GetFrameControlType(this.buttonType);
 					int frameState = 0;
 					// Only the pressed state adds 0x200 to the frame control flags.
 					frameState = ((this.state != QButtonState.Pressed) ? frameState : (frameState | 0x200));

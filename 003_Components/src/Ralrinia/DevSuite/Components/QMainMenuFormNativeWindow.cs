@@ -13,7 +13,7 @@ namespace Ralrinia.DevSuite.Components
     /// Subclasses a form's window to report window-state changes to the main menu, following the
     /// form's handle as it is recreated.
     /// </summary>
-    internal sealed class Qdsbm : NativeWindow
+    internal sealed class QMainMenuFormNativeWindow : NativeWindow
     {
         private Qdsq m_EventConsumers;
         private Qdsas m_Owner;
@@ -21,7 +21,7 @@ namespace Ralrinia.DevSuite.Components
         private Form m_Form;
         private int m_LastSizeState;
 
-        public Qdsbm(Qdsas owner, IQMainMenu menu, Form form)
+        public QMainMenuFormNativeWindow(Qdsas owner, IQMainMenu menu, Form form)
         {
             this.m_EventConsumers = new Qdsq();
             this.m_Owner = owner;

@@ -6,7 +6,7 @@ namespace Ralrinia.DevSuite.Components
 
     #endregion
 
-    internal class Qdsu
+    internal class QShortcutScopeHelper
     {
         /// <summary>
         /// Application scope always matches; otherwise both controls must resolve to the same

@@ -8,7 +8,7 @@ namespace Ralrinia.DevSuite.Components
 	/// Subclasses the watched control's window so WM_CONTEXTMENU can open the composite menu; the
 	/// handle is reattached whenever the control recreates it.
 	/// </summary>
-	internal sealed class Qdsb1 : NativeWindow
+	internal sealed class QCompositeContextMenuWindow : NativeWindow
 	{
 		private QCompositeMenu _qcompositeMenu;
 		private Control _control;
@@ -16,7 +16,7 @@ namespace Ralrinia.DevSuite.Components
 		private bool _handleCreated;
 		private Qdsp _qkeyedDelegates;
 
-		public Qdsb1(QCompositeMenu qcompositeMenu, Control control, bool waitForHandleCreated)
+		public QCompositeContextMenuWindow(QCompositeMenu qcompositeMenu, Control control, bool waitForHandleCreated)
 		{
 			_waitForHandleCreated = waitForHandleCreated;
 			_control = control;

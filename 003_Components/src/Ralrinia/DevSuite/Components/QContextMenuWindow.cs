@@ -8,7 +8,7 @@ namespace Ralrinia.DevSuite.Components
 	/// Subclasses the control's window to show a QContextMenu on WM_CONTEXTMENU; the handle follows
 	/// the control's handle lifetime.
 	/// </summary>
-	internal sealed class Qdscu : NativeWindow
+	internal sealed class QContextMenuWindow : NativeWindow
 	{
 		private QContextMenu _qcontextMenu;
 		private bool _waitForHandleCreated;
@@ -16,7 +16,7 @@ namespace Ralrinia.DevSuite.Components
 		private Control _control;
 		private Qdsp _qkeyedDelegates;
 
-		public Qdscu(QContextMenu qcontextMenu, Control control, bool waitForHandleCreated)
+		public QContextMenuWindow(QContextMenu qcontextMenu, Control control, bool waitForHandleCreated)
 		{
 			_waitForHandleCreated = waitForHandleCreated;
 			_control = control;
@@ -117,7 +117,7 @@ namespace Ralrinia.DevSuite.Components
 			this.Initialize();
 		}
 
-		~Qdscu()
+		~QContextMenuWindow()
 		{
 			if (_control != null)
 			{

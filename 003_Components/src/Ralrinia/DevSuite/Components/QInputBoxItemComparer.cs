@@ -8,11 +8,11 @@ namespace Ralrinia.DevSuite.Components
 	/// <summary>
 	/// Orders input-box items by their display text using the current application culture.
 	/// </summary>
-	internal class Qdsau : IComparer
+	internal class QInputBoxItemComparer : IComparer
 	{
 		private QInputBox inputBox;
 
-		public Qdsau(QInputBox inputBox)
+		public QInputBoxItemComparer(QInputBox inputBox)
 		{
 			this.inputBox = inputBox;
 		}

@@ -10,11 +10,11 @@ namespace Ralrinia.DevSuite.Components
     /// Keyboard message filter that forwards key messages to a filter target it holds through a
     /// weak reference.
     /// </summary>
-    internal class Qdsbs : QWeakMessageFilter
+    internal class QKeyboardMessageFilter : QWeakMessageFilter
     {
         private bool m_IsFilterSet;
 
-        public Qdsbs(IQKeyboardMessageFilter filter)
+        public QKeyboardMessageFilter(IQKeyboardMessageFilter filter)
             : base(filter) {}
 
         public bool IsFilterSet

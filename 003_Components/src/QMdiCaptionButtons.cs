@@ -8,9 +8,9 @@ using Ralrinia.DevSuite.Components;
 /// Owns the minimize, restore and close buttons a main menu shows for a maximized child window, and
 /// the window theme handle used to draw them.
 /// </summary>
-internal class Qdsx : Component
+internal class QMdiCaptionButtons : Component
 {
-	private Qdsz[] buttons;
+	private QMdiCaptionButton[] buttons;
 
 	private IntPtr themeHandle = IntPtr.Zero;
 
@@ -26,17 +26,17 @@ internal class Qdsx : Component
 	/// Joins the container so disposal closes the theme handle; the buttons are fixed at three,
 	/// stored minimize, restore, close.
 	/// </summary>
-	public Qdsx(QMainMenu mainMenu, IContainer container)
+	public QMdiCaptionButtons(QMainMenu mainMenu, IContainer container)
 	{
 		container.Add(this);
 		this.mainMenu = mainMenu;
 		// A theme change discards the cached handle so the next use reopens it against the new
 		// theme.
 		this.mainMenu.WindowsXPThemeChanged += OnWindowsXPThemeChanged;
-		this.buttons = new Qdsz[3];
-		this.buttons[0] = new Qdsz(this, Qdsci.a);
-		this.buttons[1] = new Qdsz(this, Qdsci.b);
-		this.buttons[2] = new Qdsz(this, Qdsci.c);
+		this.buttons = new QMdiCaptionButton[3];
+		this.buttons[0] = new QMdiCaptionButton(this, Qdsci.a);
+		this.buttons[1] = new QMdiCaptionButton(this, Qdsci.b);
+		this.buttons[2] = new QMdiCaptionButton(this, Qdsci.c);
 	}
 
 	public QMainMenu MainMenu
@@ -95,7 +95,7 @@ internal class Qdsx : Component
 		}
 	}
 
-	public Qdsz GetButtonAt(int x, int y)
+	public QMdiCaptionButton GetButtonAt(int x, int y)
 	{
 		for (int i = 0; i < this.Count; i++)
 		{
@@ -131,7 +131,7 @@ internal class Qdsx : Component
 	/// Makes this button the only one out of Normal: others reset silently, then one repaint covers
 	/// all.
 	/// </summary>
-	public void SetButtonState(Qdsz button, QButtonState state)
+	public void SetButtonState(QMdiCaptionButton button, QButtonState state)
 	{
 		if (button.State != state)
 		{
@@ -237,7 +237,7 @@ internal class Qdsx : Component
 		}
 	}
 
-	public Qdsz this[int index]
+	public QMdiCaptionButton this[int index]
 	{
 		get
 		{
@@ -281,7 +281,7 @@ internal class Qdsx : Component
 	{
 		for (int i = 0; i < this.Count; i++)
 		{
-			Qdsz button = this[i];
+			QMdiCaptionButton button = this[i];
 			button.Draw(graphics);
 		}
 	}

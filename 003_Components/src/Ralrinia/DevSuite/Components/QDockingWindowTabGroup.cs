@@ -6,18 +6,18 @@ namespace Ralrinia.DevSuite.Components
 	/// <summary>
 	/// Group of docking-window tab items in which only one is selected at a time.
 	/// </summary>
-	internal class Qdsbz : IQDockingWindowItem
+	internal class QDockingWindowTabGroup : IQDockingWindowItem
 	{
 		private Qdsce _qdockingWindowItems;
 		
-		public Qdsbz(QDockingWindow[] dockingWindows, QDockingWindow selectedDockingWindow)
+		public QDockingWindowTabGroup(QDockingWindow[] dockingWindows, QDockingWindow selectedDockingWindow)
 		{
 			bool selectionFound = false;
 			_qdockingWindowItems = new Qdsce();
 
 			for (int x = 0; x < dockingWindows.Length; x++)
 			{
-				Qdsbf provider = new Qdsbf(dockingWindows[x], this);
+				QDockingWindowTabItem provider = new QDockingWindowTabItem(dockingWindows[x], this);
 				_qdockingWindowItems.Add (provider);
 				// Selects the requested window; a null or unmatched request falls back to the
 				// first item.
@@ -42,9 +42,9 @@ namespace Ralrinia.DevSuite.Components
 			{
 				// Returns the widest and tallest caption among the items, so every tab can use one
 				// size.
-				if (this._qdockingWindowItems[i] is Qdsbf)
+				if (this._qdockingWindowItems[i] is QDockingWindowTabItem)
 				{
-					Qdsbf provider = this[i];
+					QDockingWindowTabItem provider = this[i];
 					SizeF size = g.MeasureString (provider.DockingWindow.Text, font, PointF.Empty, format);
 					if (size.Width > maxWidth)
 					{
@@ -64,9 +64,9 @@ namespace Ralrinia.DevSuite.Components
 			get { return _qdockingWindowItems; }
 		}
 		
-		public Qdsbf this[int index]
+		public QDockingWindowTabItem this[int index]
 		{
-			get { return (Qdsbf)Items[index]; }
+			get { return (QDockingWindowTabItem)Items[index]; }
 		}
 		
 		public bool IsVisible
@@ -90,7 +90,7 @@ namespace Ralrinia.DevSuite.Components
 		}
 		
 		/// <summary>
-		/// Deselects all; Qdsbf calls this before selecting itself to keep one selection.
+		/// Deselects all; QDockingWindowTabItem calls this before selecting itself to keep one selection.
 		/// </summary>
 		public void Clear()
 		{
