@@ -6,7 +6,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 
 [Designer(typeof(QShapeDesigner), typeof(IDesigner))]
-internal class Qdsa9 : QShape
+internal class QPredefinedShape : QShape
 {
 	private QBaseShapeType baseShapeType;
 
@@ -14,7 +14,7 @@ internal class Qdsa9 : QShape
 	/// The base is built with true; shape name, size, content bounds and base type are then set in
 	/// that order.
 	/// </summary>
-	internal Qdsa9(string shapeName, QBaseShapeType shapeBaseType, Size size, Rectangle contentBounds)
+	internal QPredefinedShape(string shapeName, QBaseShapeType shapeBaseType, Size size, Rectangle contentBounds)
 		: base(true)
 	{
 		ShapeName = shapeName;

@@ -7,9 +7,9 @@ namespace Ralrinia.DevSuite.Components
 	/// A button area that enters the pressed state only when the mouse goes down while it is
 	/// already hot.
 	/// </summary>
-	internal class Qdsc5 : QButtonArea
+	internal class QHotPressButtonArea : QButtonArea
 	{
-		internal Qdsc5(MouseButtons buttons)
+		internal QHotPressButtonArea(MouseButtons buttons)
 			: base(buttons)
 		{
 		}

@@ -9,7 +9,7 @@ namespace Ralrinia.DevSuite.Components
 	/// Translucent layered window that draws a drop shadow behind a control and follows its size
 	/// and position.
 	/// </summary>
-	internal class Qdscq : QTranslucentWindow
+	internal class QShadeWindow : QTranslucentWindow
 	{
 		private Control _control = null;
 		private Color _shadeColor = Color.Empty;
@@ -20,7 +20,7 @@ namespace Ralrinia.DevSuite.Components
 		private QWeakDelegate _paintBackground;
 		private QWeakDelegate _paint;
 
-		public Qdscq(Control control, IWin32Window ownerWindow) : base(QTranslucentWindowOptions.None)
+		public QShadeWindow(Control control, IWin32Window ownerWindow) : base(QTranslucentWindowOptions.None)
 		{
 			_qkeyedDelegates = new Qdsp ();
 			_control = control;

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-internal partial class Qdsw
+internal partial class QCompositeScrollBarController
 {
 	/// <summary>
 	/// Holds the scroll buttons in insertion order; layout treats every entry before the track
@@ -98,7 +98,7 @@ internal partial class Qdsw
 		return true;
 	}
 
-	public Qdsw(Qdsq owner)
+	public QCompositeScrollBarController(Qdsq owner)
 	{
 		this.owner = owner;
 		firstButton = new QButtonArea(MouseButtons.Left);

@@ -7,9 +7,9 @@ namespace Ralrinia.DevSuite.Components
 	/// Shade window that can follow a custom shape and repaint the owning composite window's
 	/// content onto itself.
 	/// </summary>
-	internal class Qdsn : Qdscq
+	internal class QCompositeShadeWindow : QShadeWindow
 	{
-		public Qdsn(Control control, IWin32Window ownerWindow) : base (control, ownerWindow)
+		public QCompositeShadeWindow(Control control, IWin32Window ownerWindow) : base (control, ownerWindow)
 		{
 		}
 		
