@@ -9,7 +9,7 @@ namespace Ralrinia.DevSuite.Components
 	/// Computes insert, delete and change runs between two int sequences by recursively taking the
 	/// longest common run.
 	/// </summary>
-	internal class Qdsah
+	internal class QDiffCalculator
 	{
 		private ArrayList _diffIndexes = new ArrayList();
 		
@@ -17,7 +17,7 @@ namespace Ralrinia.DevSuite.Components
 		private int[] _rightHandle;
 		private bool[,] _matches;
 		
-		internal Qdsah(int[] leftHandle, int[] rightHandle)
+		internal QDiffCalculator(int[] leftHandle, int[] rightHandle)
 		{
 			_leftHandle = leftHandle;
 			_rightHandle = rightHandle;

@@ -8,7 +8,7 @@ using System.IO.IsolatedStorage;
 namespace Ralrinia.DevSuite.Components
 {
 	/// <exclude/>
-	internal class Qdsc
+	internal class QToolBarController
 	{
 		private Qdsp eventConsumers;
 		private IQToolBar toolBar;
@@ -19,7 +19,7 @@ namespace Ralrinia.DevSuite.Components
 
 		private QFloatingMenu menu;
 
-		public Qdsc(IQToolBar toolBar)
+		public QToolBarController(IQToolBar toolBar)
 			: base()
 		{
 			eventConsumers=new Qdsp();
@@ -156,7 +156,7 @@ namespace Ralrinia.DevSuite.Components
 				// edge lined up; the call below may move it to fit.
 				Rectangle menuBounds=new Rectangle(itemBounds.Left,itemBounds.Bottom,requestedSize.Width,requestedSize.Height);
 
-				Qdsdg area=QMenu.a(menuBounds,itemBounds,QRelativePositions.Above|QRelativePositions.Left,QCommandDirections.Down|QCommandDirections.Right,Qdsbp.a);
+				QMenuPlacement area=QMenu.a(menuBounds,itemBounds,QRelativePositions.Above|QRelativePositions.Left,QCommandDirections.Down|QCommandDirections.Right,Qdsbp.a);
 				this.Menu.ShowMenu(area.a(),itemBounds,area.c(),area.b());
 			}
 		}

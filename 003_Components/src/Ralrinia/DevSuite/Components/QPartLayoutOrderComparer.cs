@@ -2,12 +2,12 @@ using System.Collections;
 
 namespace Ralrinia.DevSuite.Components
 {
-	internal class Qdsbn : IComparer
+	internal class QPartLayoutOrderComparer : IComparer
 	{
 		private QPartCollection parts;
 		private IQPart currentPart;
 
-		public Qdsbn(QPartCollection parts, IQPart currentPart)
+		public QPartLayoutOrderComparer(QPartCollection parts, IQPart currentPart)
 		{
 			this.parts = parts;
 			this.currentPart = currentPart;

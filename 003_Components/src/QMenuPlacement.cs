@@ -5,7 +5,7 @@ using Ralrinia.DevSuite.Components;
 /// Immutable record of a rectangle with its relative position and opening direction, fixed at
 /// construction.
 /// </summary>
-internal class Qdsdg
+internal class QMenuPlacement
 {
 	private Rectangle bounds;
 
@@ -13,7 +13,7 @@ internal class Qdsdg
 
 	private QCommandDirections direction;
 
-	public Qdsdg(Rectangle bounds, QRelativePositions position, QCommandDirections direction)
+	public QMenuPlacement(Rectangle bounds, QRelativePositions position, QCommandDirections direction)
 	{
 		this.bounds = bounds;
 		this.position = position;
