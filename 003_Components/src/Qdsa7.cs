@@ -6,7 +6,7 @@ using Ralrinia.DevSuite.Components;
 /// Painter subclass whose overrides only forward to the base class, so the base drawing is
 /// unchanged; the constructor alone supplies a Qdsat.
 /// </summary>
-internal class Qdsa7 : Qdsb
+internal class Qdsa7 : QToolBarPainter
 {
 	public Qdsa7()
 	{

@@ -1,8 +1,8 @@
 using Ralrinia.DevSuite.Components;
 
 /// <summary>
-/// Adds no members; it exists as a separate type over Qdsc7.
+/// Adds no members; it exists as a separate type over QToolBarPainterParameters.
 /// </summary>
-internal class Qdscm : Qdsc7
+internal class Qdscm : QToolBarPainterParameters
 {
 }

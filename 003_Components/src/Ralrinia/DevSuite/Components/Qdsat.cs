@@ -3,9 +3,9 @@ using System.Windows.Forms;
 namespace Ralrinia.DevSuite.Components
 {
 	/// <summary>
-	/// Uses the same child-items image rule as Qdsbt without changes.
+	/// Uses the same child-items image rule as QToolBarPaintingStrategy without changes.
 	/// </summary>
-	internal class Qdsat : Qdsbt
+	internal class Qdsat : QToolBarPaintingStrategy
 	{
 		public Qdsat()
 		{

@@ -5,7 +5,7 @@ using Ralrinia.DevSuite.Components;
 /// Per-toolbar state bag: layout rectangles, button states, flags and the maximized child window's
 /// icon and buttons.
 /// </summary>
-internal class Qdsc7 : Qdse
+internal class QToolBarPainterParameters : Qdse
 {
 	private Color backgroundColor;
 
@@ -93,7 +93,7 @@ internal class Qdsc7 : Qdse
 
 	private Rectangle mdiButtonsBounds;
 
-	public Qdsc7()
+	public QToolBarPainterParameters()
 	{
 	}
 

@@ -8,22 +8,22 @@ using Ralrinia.DevSuite.Components;
 /// This lays out and paints menu items on classic bars, in both horizontal and vertical
 /// orientations.
 /// </summary>
-internal class Qdsb : Qdsc1
+internal class QToolBarPainter : Qdsc1
 {
     private Size lastItemsSize;
 
-    public Qdsb() : base()
+    public QToolBarPainter() : base()
     {
         // The layout calls this.a().a, .c and .f on the helper installed here.
-        this.a(new Qdsbt());
+        this.a(new QToolBarPaintingStrategy());
     }
 
-    public Qdsbt a()
+    public QToolBarPaintingStrategy a()
     {
-        return (Qdsbt) base.d();
+        return (QToolBarPaintingStrategy) base.d();
     }
 
-    private static Size MeasureHorizontalEndItems(Qdsc7 paintParams)
+    private static Size MeasureHorizontalEndItems(QToolBarPainterParameters paintParams)
     {
         int width = 0;
         int height = 0;
@@ -59,7 +59,7 @@ internal class Qdsb : Qdsc1
         return new Size(width, height);
     }
 
-    private static void LayoutHorizontalEndItems(Rectangle bounds, int position, Qdsc7 paintParams)
+    private static void LayoutHorizontalEndItems(Rectangle bounds, int position, QToolBarPainterParameters paintParams)
     {
         if (paintParams.a() != null)
         {
@@ -89,7 +89,7 @@ internal class Qdsb : Qdsc1
     public override void a(Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, Control control, QCommandCollection commands)
     {
         base.a(bounds, configuration, paintParameters, control, commands);
-        Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
+        QToolBarPainterParameters paintParams = (QToolBarPainterParameters) Qdsb0.a(paintParameters, "paintParams", typeof(QToolBarPainterParameters));
         // The three Qdso flags are independent bits. With both stretched and limited set,
         // stretched wins when the container size is picked.
         bool stretched = (paintParams.ab()&Qdso.b) == Qdso.b;
@@ -381,7 +381,7 @@ internal class Qdsb : Qdsc1
         graphics.Dispose();
     }
 
-    private static Size MeasureVerticalEndItems(Qdsc7 paintParams)
+    private static Size MeasureVerticalEndItems(QToolBarPainterParameters paintParams)
     {
         int width = 0;
         int height = 0;
@@ -413,7 +413,7 @@ internal class Qdsb : Qdsc1
         return new Size(width, height);
     }
 
-    private static void LayoutVerticalEndItems(Rectangle bounds, int position, Qdsc7 paintParams)
+    private static void LayoutVerticalEndItems(Rectangle bounds, int position, QToolBarPainterParameters paintParams)
     {
         if (paintParams.a() != null)
         {
@@ -442,7 +442,7 @@ internal class Qdsb : Qdsc1
     public override void b(Rectangle bounds, QCommandConfiguration configuration, Qdse paintParameters, Control control, QCommandCollection commands)
     {
         base.b(bounds, configuration, paintParameters, control, commands);
-        Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
+        QToolBarPainterParameters paintParams = (QToolBarPainterParameters) Qdsb0.a(paintParameters, "paintParams", typeof(QToolBarPainterParameters));
         bool stretched = (paintParams.ab()&Qdso.b) == Qdso.b;
         bool centered = (paintParams.ab()&Qdso.c) == Qdso.c;
         bool limited = (paintParams.ab()&Qdso.d) == Qdso.d;
@@ -684,7 +684,7 @@ internal class Qdsb : Qdsc1
             return;
         }
         QMenuItem item = (QMenuItem) Qdsb0.a(command, "command", typeof(QMenuItem));
-        Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
+        QToolBarPainterParameters paintParams = (QToolBarPainterParameters) Qdsb0.a(paintParameters, "paintParams", typeof(QToolBarPainterParameters));
         bool hot = (options & QCommandPaintOptions.Hot) == QCommandPaintOptions.Hot;
         bool expanded = (options & QCommandPaintOptions.Expanded) == QCommandPaintOptions.Expanded;
         bool pressed = (options & QCommandPaintOptions.Pressed) == QCommandPaintOptions.Pressed;
@@ -953,7 +953,7 @@ internal class Qdsb : Qdsc1
         {
             return;
         }
-        Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
+        QToolBarPainterParameters paintParams = (QToolBarPainterParameters) Qdsb0.a(paintParameters, "paintParams", typeof(QToolBarPainterParameters));
         base.a(bounds, appearance, colorScheme, paintParameters, configuration, control, graphics);
         bool firstButtonVisible = (paintParams.j()&Qdsaa.e) == Qdsaa.e;
         bool secondButtonVisible = (paintParams.j()&Qdsaa.c) == Qdsaa.c;
@@ -1036,7 +1036,7 @@ internal class Qdsb : Qdsc1
         {
             return;
         }
-        Qdsc7 paintParams = (Qdsc7) Qdsb0.a(paintParameters, "paintParams", typeof(Qdsc7));
+        QToolBarPainterParameters paintParams = (QToolBarPainterParameters) Qdsb0.a(paintParameters, "paintParams", typeof(QToolBarPainterParameters));
         base.b(bounds, appearance, colorScheme, paintParameters, configuration, control, graphics);
         bool firstButtonVisible = (paintParams.j()&Qdsaa.e) == Qdsaa.e;
         bool secondButtonVisible = (paintParams.j()&Qdsaa.c) == Qdsaa.c;

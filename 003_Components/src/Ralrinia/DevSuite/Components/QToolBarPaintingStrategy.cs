@@ -2,9 +2,9 @@ using System.Windows.Forms;
 
 namespace Ralrinia.DevSuite.Components
 {
-	internal class Qdsbt : Qdsf
+	internal class QToolBarPaintingStrategy : Qdsf
 	{
-		public Qdsbt()
+		public QToolBarPaintingStrategy()
 		{
 		}
 

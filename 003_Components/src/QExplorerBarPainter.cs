@@ -2,16 +2,16 @@
 /// Paints explorer-bar commands: separators, group headers with their panels, child items, the
 /// expand/collapse animation bitmap, hosted controls and the focus rectangle.
 /// </summary>
-internal class Qdsbg : Qdsc1 {
+internal class QExplorerBarPainter : Qdsc1 {
     private System.Drawing.Size size;
     private bool active;
 
-    public Qdsbg() {
-        this.a(new Qdsa0());
+    public QExplorerBarPainter() {
+        this.a(new QExplorerBarPaintingStrategy());
     }
 
-    public Qdsa0 a() {
-        return (Qdsa0)base.d();
+    public QExplorerBarPaintingStrategy a() {
+        return (QExplorerBarPaintingStrategy)base.d();
     }
 
     public override void a(System.Drawing.Rectangle bounds, Ralrinia.DevSuite.Components.QAppearanceBase appearance, Ralrinia.DevSuite.Components.QColorSchemeBase colorScheme, Qdse parameters, Ralrinia.DevSuite.Components.QCommandConfiguration configuration, System.Windows.Forms.Control control, System.Drawing.Graphics graphics) {

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 
 namespace Ralrinia.DevSuite.Components
 {
-  internal class Qdsa0 : Ralrinia.DevSuite.Components.Qdsf
+  internal class QExplorerBarPaintingStrategy : Ralrinia.DevSuite.Components.Qdsf
   {
-    public Qdsa0()
+    public QExplorerBarPaintingStrategy()
     {
     }
 
