@@ -52,28 +52,28 @@ namespace Ralrinia.DevSuite.Components
 			{
 				return string.Empty;
 			}
-			string[] array = value.Split(new char[]
+			string[] items = value.Split(new char[]
 			{
 				','
 			});
-			if (array.Length != this.values.Length)
+			if (items.Length != this.values.Length)
 			{
 				throw new System.InvalidOperationException(QResources.ExceptionsString("QStringOrderHelper_InvalidCount", new object[0]));
 			}
-			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-			for (int i = 0; i < array.Length; i++)
+			StringBuilder stringBuilder = new StringBuilder();
+			for (int i = 0; i < items.Length; i++)
 			{
-				string value2 = array[i].Trim();
-				int num = this.IndexOf(value2);
-				if (num < 0)
+				string item = items[i].Trim();
+				int index = this.IndexOf(item);
+				if (index < 0)
 				{
 					throw new System.InvalidOperationException(QResources.ExceptionsString("QStringOrderHelper_ItemNotFound", new object[]
 					{
-						value2
+						item
 					}));
 				}
-				stringBuilder.Append(this.values[num]);
-				if (i < array.Length - 1)
+				stringBuilder.Append(this.values[index]);
+				if (i < items.Length - 1)
 				{
 					stringBuilder.Append(", ");
 				}
